@@ -1,0 +1,7 @@
+namespace StreamCatcher.UI.Utils
+{
+    /// <summary>
+    /// Display mode of the capture indicator control.
+    /// </summary>
+    public enum Mode { COMBO, BUTTON_EDIT };
+}
