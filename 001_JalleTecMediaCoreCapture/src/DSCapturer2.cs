@@ -224,7 +224,7 @@ namespace JalleTec.Media.Core.Capture
 			{
 				RemoveHandlers();
 
-				Marshal.ReleaseComObject(mVMR);
+				DsUtils.ReleaseComObject(mVMR);
 				this.mVMR = null;
 			}
 
@@ -232,13 +232,13 @@ namespace JalleTec.Media.Core.Capture
 			// Assigning them hands ownership to this object.
 			if (this.mVideoCaptureSource != null)
 			{
-				hr = Marshal.ReleaseComObject(mVideoCaptureSource);
+				hr = DsUtils.ReleaseComObject(mVideoCaptureSource);
 				this.mVideoCaptureSource = null;
 			}
 
 			if (this.mAudioCaptureSource != null)
 			{
-				hr = Marshal.ReleaseComObject(mAudioCaptureSource);
+				hr = DsUtils.ReleaseComObject(mAudioCaptureSource);
 				this.mAudioCaptureSource = null;
 			}
 			base.Dispose();

@@ -245,7 +245,7 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 					else
 					{
 						hr = graphBuilder.RemoveFilter(tempTuner);
-						Marshal.ReleaseComObject(tempTuner);
+						DsUtils.ReleaseComObject(tempTuner);
 					}
 				}
 				finally
@@ -291,7 +291,7 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 						if (hr < 0)
 						{
 							hr = graphBuilder.RemoveFilter(tempReceiver);
-							Marshal.ReleaseComObject(tempReceiver);
+							DsUtils.ReleaseComObject(tempReceiver);
 							bdaReceiver = null;
 						}
 						break;
@@ -299,7 +299,7 @@ namespace JalleTec.Media.Core.Capture.BDACapture
                     else
                     {
                         hr = graphBuilder.RemoveFilter(tempReceiver);
-                        Marshal.ReleaseComObject(tempReceiver);
+                        DsUtils.ReleaseComObject(tempReceiver);
                         bdaReceiver = null;
                     }
 				}
@@ -355,15 +355,15 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 			IPin pRawOut = DsFindPin.ByDirection(mpeg2Demux, PinDirection.Output, 0);
 			hr = graphBuilder.Render(pRawOut);
             DsUtils.CheckHR(hr);
-			Marshal.ReleaseComObject(pRawOut);
+			DsUtils.ReleaseComObject(pRawOut);
 
 			pRawOut = DsFindPin.ByDirection(mpeg2Demux, PinDirection.Output, 3);
 			hr = graphBuilder.Render(pRawOut);
-			Marshal.ReleaseComObject(pRawOut);
+			DsUtils.ReleaseComObject(pRawOut);
 
 			pRawOut = DsFindPin.ByDirection(mpeg2Demux, PinDirection.Output, 4);
 			hr = graphBuilder.Render(pRawOut);
-			Marshal.ReleaseComObject(pRawOut);
+			DsUtils.ReleaseComObject(pRawOut);
 		}
 
 		private void GetTuneRequest()
@@ -519,50 +519,50 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 
 			if (networkProvider != null)
 			{
-				Marshal.ReleaseComObject(networkProvider); networkProvider = null;
+				DsUtils.ReleaseComObject(networkProvider); networkProvider = null;
 			}
 			if (mpeg2Demux != null)
 			{
-				Marshal.ReleaseComObject(mpeg2Demux); mpeg2Demux = null;
+				DsUtils.ReleaseComObject(mpeg2Demux); mpeg2Demux = null;
 			}
 			if (networkProviderTuner != null)
 			{
-				Marshal.ReleaseComObject(networkProviderTuner); networkProviderTuner = null;
+				DsUtils.ReleaseComObject(networkProviderTuner); networkProviderTuner = null;
 			}
 			if (bdaTuner != null)
 			{
-				Marshal.ReleaseComObject(bdaTuner); bdaTuner = null;
+				DsUtils.ReleaseComObject(bdaTuner); bdaTuner = null;
 			}
 			if (bdaReceiver != null)
 			{
-				Marshal.ReleaseComObject(bdaReceiver); bdaReceiver = null;
+				DsUtils.ReleaseComObject(bdaReceiver); bdaReceiver = null;
 			}
 			if (bdaTIF != null)
 			{
-				Marshal.ReleaseComObject(bdaTIF); bdaTIF = null;
+				DsUtils.ReleaseComObject(bdaTIF); bdaTIF = null;
 			}
 			if (bdaSectionsTables != null)
 			{
-				Marshal.ReleaseComObject(bdaSectionsTables); bdaSectionsTables = null;
+				DsUtils.ReleaseComObject(bdaSectionsTables); bdaSectionsTables = null;
 			}
 
 			// Release DShow interfaces
 			if (capBuilder != null)
 			{
-				while (Marshal.ReleaseComObject(capBuilder) > 0) ;
+				while (DsUtils.ReleaseComObject(capBuilder) > 0) ;
 				capBuilder = null;
 			}
 
 			if (mediaControl != null)
 			{
-				Marshal.ReleaseComObject(mediaControl); mediaControl = null;
+				DsUtils.ReleaseComObject(mediaControl); mediaControl = null;
 			}
 
 			// The loop releases until the reference count reaches zero, so the graph object itself
 			// is freed.
 			if (graphBuilder != null)
 			{
-				while (Marshal.ReleaseComObject(graphBuilder) > 0) ;
+				while (DsUtils.ReleaseComObject(graphBuilder) > 0) ;
 				graphBuilder = null;
 			}
 		}

@@ -124,7 +124,7 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 			DsUtils.CheckHR(hr);
 			// The locator has been handed back to the tune request, so this local reference is
 			// released.
-			Marshal.ReleaseComObject(tLocator);
+			DsUtils.ReleaseComObject(tLocator);
 
 			hr = ((IDVBTuneRequest)TuneRequest as IDVBTuneRequest).put_ONID(aProgram.ONID);
 			DsUtils.CheckHR(hr);
@@ -236,11 +236,11 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 			IPin pin = DsFindPin.ByDirection(this.Mpeg2Demux, PinDirection.Output, (int)DVBPid.Video);
 			this.hr = CapBuilder.RenderStream(null, null, pin, null, this.mVideoInfTeeFilter);
 			DsUtils.CheckHR(this.hr);
-			Marshal.ReleaseComObject(pin);
+			DsUtils.ReleaseComObject(pin);
 			pin = DsFindPin.ByDirection(this.Mpeg2Demux, PinDirection.Output, (int)DVBPid.Audio);
 			this.hr = CapBuilder.RenderStream(null, null, pin, null, this.mAudioInfTeeFilter);
 			DsUtils.CheckHR(this.hr);
-			Marshal.ReleaseComObject(pin);
+			DsUtils.ReleaseComObject(pin);
 		}
 
 		private void ConnectPreviewFrontend()
@@ -656,27 +656,27 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 			// left to the base Dispose.
 			if (this.mVideoInfTeeFilter != null)
 			{
-				Marshal.ReleaseComObject(this.mVideoInfTeeFilter);
+				DsUtils.ReleaseComObject(this.mVideoInfTeeFilter);
 				this.mVideoInfTeeFilter = null;
 			}
 			if (this.mAudioInfTeeFilter != null)
 			{
-				Marshal.ReleaseComObject(this.mAudioInfTeeFilter);
+				DsUtils.ReleaseComObject(this.mAudioInfTeeFilter);
 				this.mAudioInfTeeFilter = null;
 			}
 			if (this.mSinkFilter != null)
 			{
-				Marshal.ReleaseComObject(this.mSinkFilter);
+				DsUtils.ReleaseComObject(this.mSinkFilter);
 				this.mSinkFilter = null;
 			}
 			if (this.mVideoDecoder != null)
 			{
-				Marshal.ReleaseComObject(this.mVideoDecoder);
+				DsUtils.ReleaseComObject(this.mVideoDecoder);
 				this.mVideoDecoder = null;
 			}
 			if (this.mAudioDecoder != null)
 			{
-				Marshal.ReleaseComObject(this.mAudioDecoder);
+				DsUtils.ReleaseComObject(this.mAudioDecoder);
 				this.mAudioDecoder = null;
 			}
 

@@ -253,7 +253,7 @@ namespace JalleTec.Media.Core.Converter
                     // so the graph holds no extra COM references.
                     if (ibf != null)
                     {
-                        hr = Marshal.ReleaseComObject(ibf);
+                        hr = DsUtils.ReleaseComObject(ibf);
                     }
                 }
             }
@@ -293,7 +293,7 @@ namespace JalleTec.Media.Core.Converter
                 mInputVideoHook = DsUtils.GetDSUpstreamPin(videoRenderer);
                 Console.WriteLine("RemoveVideoRenderer");
                 EncoderGraph.RemoveFilter(videoRenderer);
-                Marshal.ReleaseComObject(videoRenderer);
+                DsUtils.ReleaseComObject(videoRenderer);
                 videoRenderer = null;
             }
 
@@ -305,7 +305,7 @@ namespace JalleTec.Media.Core.Converter
                 // Only the audio removal result is checked; a failure there throws before the
                 // renderer reference is released.
                 DsUtils.CheckHR(hr);
-                Marshal.ReleaseComObject(audioRenderer);
+                DsUtils.ReleaseComObject(audioRenderer);
                 audioRenderer = null;
             }
         }

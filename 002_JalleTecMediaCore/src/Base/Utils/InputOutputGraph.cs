@@ -507,19 +507,19 @@ namespace JalleTec.Media.Core.Base.Utils
                 // are released once wiring is done.
                 if (ImScaler != null)
                 {
-                    Marshal.ReleaseComObject(ImScaler);
+                    DsUtils.ReleaseComObject(ImScaler);
                     ImScaler = null;
                 }
 
                 if (lAVIMux != null)
                 {
-                    Marshal.ReleaseComObject(lAVIMux);
+                    DsUtils.ReleaseComObject(lAVIMux);
                     lAVIMux = null;
                 }
 
                 if (lFileSink != null)
                 {
-                    Marshal.ReleaseComObject(lFileSink);
+                    DsUtils.ReleaseComObject(lFileSink);
                     lFileSink = null;
                 }
             }
@@ -561,7 +561,7 @@ namespace JalleTec.Media.Core.Base.Utils
                     DsUtils.ConnectFilters(CaptureGraphBuilder, mInputVideoHook, lFilter, lItem);
                     // The old video pin is released before the hook is replaced. The audio branch
                     // below does not release the old pin.
-                    this.hr = Marshal.ReleaseComObject(mInputVideoHook);
+                    this.hr = DsUtils.ReleaseComObject(mInputVideoHook);
                     DsUtils.CheckHR(this.hr);
                     mInputVideoHook = DsUtils.GetOutputPin(lFilter, MediaType.Video);
                 }
@@ -834,17 +834,17 @@ namespace JalleTec.Media.Core.Base.Utils
                 // themselves stay in the graph.
                 if (lMuxFilter != null)
                 {
-                    this.hr = Marshal.ReleaseComObject(lMuxFilter);
+                    this.hr = DsUtils.ReleaseComObject(lMuxFilter);
                     lMuxFilter = null;
                 }
                 if (lVideoFilter != null)
                 {
-                    this.hr = Marshal.ReleaseComObject(lVideoFilter);
+                    this.hr = DsUtils.ReleaseComObject(lVideoFilter);
                     lVideoFilter = null;
                 }
                 if (lAudioFilter != null)
                 {
-                    this.hr = Marshal.ReleaseComObject(lAudioFilter);
+                    this.hr = DsUtils.ReleaseComObject(lAudioFilter);
                     lAudioFilter = null;
                 }
 
@@ -990,7 +990,7 @@ namespace JalleTec.Media.Core.Base.Utils
             finally
             {
                 //free the format buffer
-                DirectShowLib.DsUtils.FreeAMMediaType(media);
+                DsUtils.FreeAMMediaType(media);
                 media = null;
             }
 
@@ -1033,7 +1033,7 @@ namespace JalleTec.Media.Core.Base.Utils
                 DsUtils.CheckHR(hr);
 
                 //cleanup
-                hr = Marshal.ReleaseComObject(mInputVideoHook);
+                hr = DsUtils.ReleaseComObject(mInputVideoHook);
                 mInputVideoHook = null;
                 mInputVideoHook = DsUtils.GetOutputPin(mSampleGrabber, MediaType.Video);
             }
@@ -1061,7 +1061,7 @@ namespace JalleTec.Media.Core.Base.Utils
             // result just stored in hr.
             DsUtils.CheckHR(this.hr);
 
-            hr = Marshal.ReleaseComObject(mInputVideoHook);
+            hr = DsUtils.ReleaseComObject(mInputVideoHook);
             mInputVideoHook = null;
             mInputVideoHook = DsUtils.GetOutputPin(mGrabberCSC, MediaType.Video);
 
@@ -1076,7 +1076,7 @@ namespace JalleTec.Media.Core.Base.Utils
 
 
             // The sample is released right away, since only its time is used.
-            Marshal.ReleaseComObject(pSample);
+            DsUtils.ReleaseComObject(pSample);
 
             if (ProgressEvent != null)
             {
@@ -1209,7 +1209,7 @@ namespace JalleTec.Media.Core.Base.Utils
 
                 lHr = mAVISink.SetFileName(mLastFileName, null);
                 DsUtils.CheckHR(lHr);
-                DirectShowLib.DsUtils.FreeAMMediaType(lMediaType);
+                DsUtils.FreeAMMediaType(lMediaType);
                 lMediaType = null;
                 this.Run();
             }
@@ -1230,25 +1230,25 @@ namespace JalleTec.Media.Core.Base.Utils
             {
                 if (mVideoCompressor != null)
                 {
-                    this.hr = Marshal.ReleaseComObject(mVideoCompressor);
+                    this.hr = DsUtils.ReleaseComObject(mVideoCompressor);
                     mVideoCompressor = null;
                 }
                 if (mAudioCompressor != null)
                 {
-                    this.hr = Marshal.ReleaseComObject(mAudioCompressor);
+                    this.hr = DsUtils.ReleaseComObject(mAudioCompressor);
                     mAudioCompressor = null;
                 }
             }
 
             if (mSampleGrabber != null)
             {
-                hr = Marshal.ReleaseComObject(mSampleGrabber);
+                hr = DsUtils.ReleaseComObject(mSampleGrabber);
                 mSampleGrabber = null;
             }
 
             if (mGrabberCSC != null)
             {
-                hr = Marshal.ReleaseComObject(mGrabberCSC);
+                hr = DsUtils.ReleaseComObject(mGrabberCSC);
                 mGrabberCSC = null;
             }
 
@@ -1256,7 +1256,7 @@ namespace JalleTec.Media.Core.Base.Utils
             {
                 for (int i = 0; i < mOutputFilters.Count; i++)
                 {
-                    this.hr = Marshal.ReleaseComObject(mOutputFilters[i]);
+                    this.hr = DsUtils.ReleaseComObject(mOutputFilters[i]);
                     mOutputFilters[i] = null;
                 }
                 mOutputFilters = null;
@@ -1264,13 +1264,13 @@ namespace JalleTec.Media.Core.Base.Utils
 
             if (mInputVideoHook != null)
             {
-                this.hr = Marshal.ReleaseComObject(mInputVideoHook);
+                this.hr = DsUtils.ReleaseComObject(mInputVideoHook);
                 mInputVideoHook = null;
             }
 
             if (mInputAudioHook != null)
             {
-                this.hr = Marshal.ReleaseComObject(mInputAudioHook);
+                this.hr = DsUtils.ReleaseComObject(mInputAudioHook);
                 mInputAudioHook = null;
             }
 

@@ -461,7 +461,7 @@ namespace StreamCatcher.Export.Presenter
                 {
                     if (filter != null)
                     {
-                        Marshal.ReleaseComObject(filter);
+                        DsUtils.ReleaseComObject(filter);
                         filter = null;
                     }
                 }
