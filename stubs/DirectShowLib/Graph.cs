@@ -11,8 +11,11 @@ using DirectShowLib.BDA;
 
 namespace DirectShowLib
 {
-    public class Pin : IPin
+    public class Pin : IPin, IAMAudioInputMixer
     {
+        private double mMixLevel = 1.0;
+        private bool mMixEnabled;
+
         internal Pin(Filter filter, PinDirection direction, string name, Guid majorType)
         {
             Filter = filter;
@@ -79,6 +82,30 @@ namespace DirectShowLib
             return type == Guid.Empty || type == mediaType.majorType ? 0 : 1;
         }
 
+        public int put_Enable(bool enable)
+        {
+            mMixEnabled = enable;
+            return 0;
+        }
+
+        public int get_Enable(out bool enable)
+        {
+            enable = mMixEnabled;
+            return 0;
+        }
+
+        public int put_MixLevel(double level)
+        {
+            mMixLevel = level;
+            return 0;
+        }
+
+        public int get_MixLevel(out double level)
+        {
+            level = mMixLevel;
+            return 0;
+        }
+
         public int Disconnect()
         {
             if (Peer != null)
@@ -91,7 +118,7 @@ namespace DirectShowLib
     }
 
     /// <summary>A filter of the graph. What it offers follows from its class id.</summary>
-    public class Filter : IBaseFilter, IFileSinkFilter, ISampleGrabber, IAMAudioInputMixer, IVideoWindow, IBasicVideo,
+    public class Filter : IBaseFilter, IFileSinkFilter, ISampleGrabber, IVideoWindow, IBasicVideo,
         IVMRWindowlessControl, IVMRWindowlessControl9, ITuner
     {
         internal static readonly Guid FileSourceAsync = new Guid("e436ebb5-524f-11ce-9f53-0020af0ba770");
@@ -114,16 +141,21 @@ namespace DirectShowLib
             new Guid("cf2521a7-4029-4cc1-8c6e-f82bd82bb343"), new Guid("2be4d180-6f2e-4b3a-b0bd-e880917238dc")
         };
 
+        private static readonly Guid AudioCapture = new Guid("e30629d2-27e5-11ce-875d-00608cf99e70");
+
         private readonly Guid mClsid;
-        private double mMixLevel = 1.0;
-        private bool mMixEnabled = true;
 
         internal Filter(Guid clsid, string name)
         {
             mClsid = clsid;
             Name = name;
             Pins = new List<Pin>();
-            if (clsid == ScreenCaptureSource)
+            if (clsid == AudioCapture)
+            {
+                AddAudioInputs();
+                AddPin(PinDirection.Output, "Capture", MediaType.Audio);
+            }
+            else if (clsid == ScreenCaptureSource)
             {
                 AddPin(PinDirection.Output, "Capture", MediaType.Video);
             }
@@ -145,7 +177,16 @@ namespace DirectShowLib
                 IsFileSink = true;
                 AddPin(PinDirection.Input, "Input 01", Guid.Empty);
             }
-            else if (clsid == Splitter || clsid == Mpeg2Demux)
+            else if (clsid == Mpeg2Demux)
+            {
+                AddPin(PinDirection.Input, "MPEG-2 Stream", Guid.Empty);
+                AddPin(PinDirection.Output, "PSI", MediaType.Stream);
+                AddPin(PinDirection.Output, "Video", MediaType.Video);
+                AddPin(PinDirection.Output, "Audio", MediaType.Audio);
+                AddPin(PinDirection.Output, "Sections", MediaType.Stream);
+                AddPin(PinDirection.Output, "Transport Information", MediaType.Stream);
+            }
+            else if (clsid == Splitter)
             {
                 AddPin(PinDirection.Input, "Input", Guid.Empty);
                 AddPin(PinDirection.Output, "Video", MediaType.Video);
@@ -164,6 +205,7 @@ namespace DirectShowLib
             filter.Pins.Clear();
             if (category == FilterCategory.AudioInputDevice)
             {
+                filter.AddAudioInputs();
                 filter.AddPin(PinDirection.Output, "Capture", MediaType.Audio);
             }
             else if (category == FilterCategory.VideoInputDevice)
@@ -218,6 +260,15 @@ namespace DirectShowLib
         internal bool IsRenderer
         {
             get { return !Pins.Any(p => p.Direction == PinDirection.Output) && !IsFileSink; }
+        }
+
+        /// <summary>The mixer lines of a sound card, each an input pin with its own level.</summary>
+        private void AddAudioInputs()
+        {
+            foreach (string line in new[] { "Microphone", "Line In", "Stereo Mix" })
+            {
+                AddPin(PinDirection.Input, line, MediaType.Audio);
+            }
         }
 
         internal Pin AddPin(PinDirection direction, string name, Guid majorType)
@@ -314,30 +365,6 @@ namespace DirectShowLib
         public int SetCallback(ISampleGrabberCB callback, int whichMethodToCallback)
         {
             Callback = callback;
-            return 0;
-        }
-
-        public int put_Enable(bool enable)
-        {
-            mMixEnabled = enable;
-            return 0;
-        }
-
-        public int get_Enable(out bool enable)
-        {
-            enable = mMixEnabled;
-            return 0;
-        }
-
-        public int put_MixLevel(double level)
-        {
-            mMixLevel = level;
-            return 0;
-        }
-
-        public int get_MixLevel(out double level)
-        {
-            level = mMixLevel;
             return 0;
         }
 

@@ -11,13 +11,4 @@ namespace JalleTec.Media.Core.Capture.BDACapture
         DVBT,
         DVBS
     }
-
-    /// <summary>
-    /// Whether the BDA graph is playing.
-    /// </summary>
-    public enum BDAGraphState
-    {
-        Stopped,
-        Running
-    }
 }

@@ -169,7 +169,7 @@ namespace JalleTec.Media.Core.Base.Utils
         {
             return GetFilters(graph).Find(f =>
             {
-                if (GetDSPinList(f, PinDirection.Output).Count > 0 || f is IFileSinkFilter)
+                if (GetDSPinList(f, PinDirection.Output).Count > 0)
                 {
                     return false;
                 }
