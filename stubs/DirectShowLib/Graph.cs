@@ -130,6 +130,10 @@ namespace DirectShowLib
         internal static readonly Guid SampleGrabberId = new Guid("c1f400a0-3f08-11d3-9f0b-006008039e37");
         internal static readonly Guid Mpeg2Demux = new Guid("afb6c280-2c41-11d3-8a60-0000f81e0e4a");
         internal static readonly Guid Splitter = new Guid("1b544c20-fd0b-11ce-8c63-00aa0044b51e");
+        private static readonly Guid[] Tees =
+        {
+            new Guid("f8388a40-d5bb-11d0-be5a-0080c706568e"), new Guid("08c0de0e-d048-4d36-840e-2b2135f79a21")
+        };
         private static readonly Guid ScreenCaptureSource = new Guid("e821bf02-16cb-40c1-904c-d11a2f4d3034");
         private static readonly Guid[] VideoRenderers =
         {
@@ -199,6 +203,14 @@ namespace DirectShowLib
             }
         }
 
+        /// <summary>The class ids whose filters this stand-in models; others get a plain transform.</summary>
+        internal static bool IsKnown(Guid clsid)
+        {
+            return clsid == AudioCapture || clsid == ScreenCaptureSource || clsid == FileSourceAsync || clsid == AudioRenderer
+                || clsid == AviMux || clsid == Mpeg2Demux || clsid == Splitter || clsid == SampleGrabberId
+                || VideoRenderers.Contains(clsid) || FileSinks.Contains(clsid) || Tees.Contains(clsid);
+        }
+
         internal static Filter ForDevice(Guid category, string name)
         {
             var filter = new Filter(category, name);
@@ -242,6 +254,12 @@ namespace DirectShowLib
         }
 
         internal string Name { get; set; }
+
+        /// <summary>A tee offers a new output for each one that gets connected.</summary>
+        internal bool IsTee
+        {
+            get { return Tees.Contains(mClsid); }
+        }
 
         internal List<Pin> Pins { get; private set; }
 
@@ -499,6 +517,10 @@ namespace DirectShowLib
             }
             output.Peer = input;
             input.Peer = output;
+            if (output.Filter.IsTee)
+            {
+                output.Filter.AddPin(PinDirection.Output, "Output " + output.Filter.Pins.Count, Guid.Empty);
+            }
             return 0;
         }
 

@@ -144,7 +144,7 @@ namespace DirectShowLib
         {
             public static bool IsThisComObjectInstalled(Guid clsid)
             {
-                return true;
+                return Filter.IsKnown(clsid);
             }
 
             public static IBaseFilter AddFilterFromClsid(IGraphBuilder graphBuilder, Guid clsid, string name)

@@ -129,6 +129,55 @@ namespace StreamCatcher.Tests.Capture
             Assert.Equal(0.497, level, 6);
         }
 
+        private static IBaseFilter Device(Guid category)
+        {
+            Guid iid = typeof(IBaseFilter).GUID;
+            object filter;
+            DsDevice.GetDevicesOfCat(category)[0].Mon.BindToObject(null, null, ref iid, out filter);
+            return (IBaseFilter)filter;
+        }
+
+        [Fact]
+        public void DeviceCaptureWithPreviewWritesTheOutputFile()
+        {
+            string output = Path.Combine(mDir, "capture.avi");
+            string profile = Path.Combine(mDir, "Mux.xml");
+            File.WriteAllText(profile, "<GraphProfile><Filter Id=\"mux\" Name=\"AVI Mux\" Guid=\"e2510970-f137-11ce-8b67-00aa00a3f1a6\">" +
+                "<Connection DownStream=\"writer\" SourcePin=\"0\" SinkPin=\"0\"/></Filter>" +
+                "<Filter Id=\"writer\" Name=\"File writer\" Guid=\"8596e5f0-0da5-11d0-bd21-00a0c911ce86\"/></GraphProfile>");
+            var capturer = new DSCapturer2(new System.Windows.Forms.Control(), output)
+            {
+                VideoCaptureSource = Device(FilterCategory.VideoInputDevice),
+                AudioCaptureSource = Device(FilterCategory.AudioInputDevice),
+                ViewControl = new System.Windows.Forms.Control(),
+                InsertPreviewBranch = true,
+                OutputProfile = profile,
+                UseSampleGrabber = false
+            };
+
+            capturer.Run();
+            capturer.Stop();
+            capturer.Dispose();
+
+            Assert.True(File.Exists(output));
+        }
+
+        [Fact]
+        public void DvbtCapturerTunesAProgramAndCapturesToAFile()
+        {
+            var capturer = new DVBTCapturer(new System.Windows.Forms.Control());
+            capturer.InitGraph();
+            capturer.FileName = Path.Combine(mDir, "tv.mpg");
+            capturer.Program = new DVBTProgram(506000, 8468, 1, 16, "Das Erste");
+
+            capturer.PreviewStart();
+            capturer.CaptureStart();
+            capturer.Stop();
+            capturer.Dispose();
+
+            Assert.True(File.Exists(Path.Combine(mDir, "tv.mpg")));
+        }
+
         [Fact]
         public void ChannelListIsSavedAndReadBackForItsRegion()
         {
