@@ -6,10 +6,6 @@ using StreamCatcher.Main;
 
 namespace StreamCatcher.UI.Progress
 {
-    public delegate void WorkingDelegate(BackgroundWorker worker, DoWorkEventArgs e);
-    public delegate void ProgressedDelegate(ProgressChangedEventArgs e);
-    public delegate void CompletedDelegate(RunWorkerCompletedEventArgs e);
-
     /// <summary>
     /// "The ownership of EVERY asynchronous event is with the UI thread, ...". Hide your dirty background-work in a cleaner form.  (It's better than nothing.)
     /// </summary>
