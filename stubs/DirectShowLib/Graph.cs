@@ -39,12 +39,13 @@ namespace DirectShowLib
         {
             get
             {
-                if (MajorType != Guid.Empty || Direction == PinDirection.Input)
+                if (MajorType != Guid.Empty)
                 {
-                    return MajorType != Guid.Empty ? MajorType : (Peer != null ? Peer.EffectiveType : Guid.Empty);
+                    return MajorType;
                 }
-                Pin input = Filter.Pins.FirstOrDefault(p => p.Direction == PinDirection.Input && p.Peer != null);
-                return input != null ? input.Peer.EffectiveType : Guid.Empty;
+                Pin upstream = Direction == PinDirection.Input ? Peer
+                    : Filter.Pins.Where(p => p.Direction == PinDirection.Input && p.Peer != null).Select(p => p.Peer).FirstOrDefault();
+                return upstream != null ? upstream.EffectiveType : Guid.Empty;
             }
         }
 
@@ -273,8 +274,6 @@ namespace DirectShowLib
 
         internal string FileName { get; private set; }
 
-        internal ISampleGrabberCB Callback { get; private set; }
-
         internal bool IsRenderer
         {
             get { return !Pins.Any(p => p.Direction == PinDirection.Output) && !IsFileSink; }
@@ -382,7 +381,6 @@ namespace DirectShowLib
 
         public int SetCallback(ISampleGrabberCB callback, int whichMethodToCallback)
         {
-            Callback = callback;
             return 0;
         }
 

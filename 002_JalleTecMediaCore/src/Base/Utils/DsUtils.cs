@@ -115,7 +115,7 @@ namespace JalleTec.Media.Core.Base.Utils
             return GetDSPinList(filter, PinDirection.Output, PinConnectedStatus.Unconnected).Find(p => Accepts(p, majorType));
         }
 
-        public static List<IBaseFilter> GetFilters(IFilterGraph graph)
+        private static List<IBaseFilter> GetFilters(IFilterGraph graph)
         {
             IBaseFilter[] filters;
             CheckHR(graph.EnumFilters(out filters));
