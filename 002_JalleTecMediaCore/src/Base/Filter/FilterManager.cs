@@ -9,6 +9,17 @@ namespace JalleTec.Media.Core.Base.Filter
 {
     public delegate void SyncCallDelegate();
 
+    /// <summary>Where the program keeps filters of its own that are not registered with the system.</summary>
+    public class FilterLocator
+    {
+        public FilterLocator(string folder)
+        {
+            Folder = folder;
+        }
+
+        public string Folder { get; private set; }
+    }
+
     /// <summary>Creates DirectShow filters by class id and configures them from filter parameters.</summary>
     public class FilterManager
     {
@@ -35,6 +46,8 @@ namespace JalleTec.Media.Core.Base.Filter
             }
             return mInstance;
         }
+
+        public FilterLocator FilterLocator { get; set; }
 
         public IBaseFilter CreateFilter(FilterItem item)
         {

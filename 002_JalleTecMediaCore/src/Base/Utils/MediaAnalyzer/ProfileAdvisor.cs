@@ -59,6 +59,44 @@ namespace JalleTec.Media.Core.Base.Utils.MediaAnalyzer
 
         public Dictionary<ProfileItem, List<Guid>> Profile2MediaDescriptorGuid { get; set; }
 
+        /// <summary>Profiles by kind, media and the video and audio stream types.</summary>
+        private readonly Dictionary<string, string> mMedia2AVStreamProfiles = new Dictionary<string, string>();
+
+        private static string Media2AVStreamKey(ProfileType type, Guid media, Guid video, Guid audio)
+        {
+            return type + "|" + media + "|" + video + "|" + audio;
+        }
+
+        /// <summary>Registers a profile for a media with the given streams; a later one replaces an earlier.</summary>
+        public void AddProfile2Media2AVStream(ProfileType type, Guid media, Guid video, Guid audio, string profile)
+        {
+            mMedia2AVStreamProfiles[Media2AVStreamKey(type, media, video, audio)] = profile;
+        }
+
+        /// <summary>The profile registered for the media and streams, or null.</summary>
+        public string GetProfileFromMediaAndAVStreams(ProfileType type, Guid media, Guid video, Guid audio)
+        {
+            string profile;
+            return mMedia2AVStreamProfiles.TryGetValue(Media2AVStreamKey(type, media, video, audio), out profile) ? profile : null;
+        }
+
+        /// <summary>The first profile of the kind that serves the media, or null.</summary>
+        public string GetProfileFromMediaDescriptorGuid(ProfileType type, Guid media)
+        {
+            if (Profile2MediaDescriptorGuid == null)
+            {
+                return null;
+            }
+            foreach (KeyValuePair<ProfileItem, List<Guid>> entry in Profile2MediaDescriptorGuid)
+            {
+                if (entry.Key.Type == type && entry.Value.Contains(media))
+                {
+                    return entry.Key.Path;
+                }
+            }
+            return null;
+        }
+
         /// <summary>
         /// The profiles whose stream pairs hold the given video and audio subtypes. Encoding asks
         /// for the decoding (input) profiles of such streams.
