@@ -1,6 +1,7 @@
 // Stand-in for DirectShowLib's graph interfaces (Windows DirectShow), with only the members that
 // the project calls. The stand-in classes in Graph.cs implement them.
 using System;
+using System.Runtime.InteropServices;
 
 namespace DirectShowLib
 {
@@ -40,6 +41,19 @@ namespace DirectShowLib
         int GetState(int msTimeout, out FilterState state);
 
         int SetSyncSource(object clock);
+    }
+
+    /// <summary>The property pages of an object (no stand-in filter has any).</summary>
+    public interface ISpecifyPropertyPages
+    {
+        int GetPages(out DsCAUUID pPages);
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct DsCAUUID
+    {
+        public int cElems;
+        public IntPtr pElems;
     }
 
     public interface IBaseFilter : IMediaFilter

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalleTec.Media.Core.Capture.Capture;
 using JalleTec.Media.Core.Base.Utils;
 using System.IO;
 using DirectShowLib;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
-using StreamCatcher.Config.Interfaces;
 
 namespace StreamCatcher.Config
 {

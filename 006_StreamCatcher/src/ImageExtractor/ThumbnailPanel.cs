@@ -5,11 +5,9 @@ using System.Windows.Forms;
 using JalleTec.Media.Core.ImageExtractor;
 using JalleTec.Media.Core.Base;
 using DevExpress.XtraEditors;
-using StreamCatcher.Utility;
 using StreamCatcher.Main;
 using StreamCatcher.Config;
 using DevExpress.XtraGrid.Columns;
-using StreamCatcher.Listeners;
 
 namespace StreamCatcher.ImageExtractor
 {

@@ -28,7 +28,7 @@ namespace StreamCatcher.UI
 			
 			// With a non-default skin, the dark end is the skin's ButtonFace color divided by 1.1
 			// per channel. For example, 240 becomes 218, and the int cast truncates.
-			if(UserConfiguration.GetInstance().Skin != SkinNames.DefaultSkin)
+			if(UserConfiguration.GetInstance().Skin != SkinType.Default)
 			{
 				DkColor = UserConfiguration.GetInstance().GetCurrentSkin().GetSystemColor( SystemColors.ButtonFace );
 				int r = (int)( DkColor.R/1.1);

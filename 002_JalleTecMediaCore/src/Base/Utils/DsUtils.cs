@@ -220,6 +220,34 @@ namespace JalleTec.Media.Core.Base.Utils
             }
         }
 
+        public static bool HasPropertyPage(IBaseFilter filter)
+        {
+            return filter is ISpecifyPropertyPages;
+        }
+
+        /// <summary>Opens the filter's property pages in the system's property frame, owned by the window.</summary>
+        public static void ShowPropertyPage(IBaseFilter filter, IntPtr owner)
+        {
+            DsCAUUID pages;
+            CheckHR(((ISpecifyPropertyPages)filter).GetPages(out pages));
+            FilterInfo info;
+            filter.QueryFilterInfo(out info);
+            object unknown = filter;
+            try
+            {
+                CheckHR(OleCreatePropertyFrame(owner, 0, 0, info.achName, 1, ref unknown, pages.cElems, pages.pElems, 0, 0, IntPtr.Zero));
+            }
+            finally
+            {
+                Marshal.FreeCoTaskMem(pages.pElems);
+                ReleaseComObject(info.pGraph);
+            }
+        }
+
+        [DllImport("oleaut32.dll", CharSet = CharSet.Unicode)]
+        private static extern int OleCreatePropertyFrame(IntPtr owner, int x, int y, string caption, int objects,
+            [MarshalAs(UnmanagedType.Interface)] ref object unknown, int pages, IntPtr pageClsids, int lcid, int reserved, IntPtr reserved2);
+
         public static List<DsDeviceItem> GetCompressorsOfCat(Guid category)
         {
             return new List<DsDeviceItem>(Array.ConvertAll(DsDevice.GetDevicesOfCat(category), d => new DsDeviceItem(d)));

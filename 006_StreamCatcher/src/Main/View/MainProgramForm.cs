@@ -1,7 +1,6 @@
 using System.Windows.Forms;
-using StreamCatcher.Recorder.Control.Monitor;
 using StreamCatcher.Recorder.View;
-using LineAnalyzer;
+using LineAnalyzerLib;
 using StreamCatcher.Config;
 
 namespace StreamCatcher.Main.View
@@ -15,7 +14,7 @@ namespace StreamCatcher.Main.View
         /// <summary>
         /// What type of subform will be started on startup.
         /// </summary>
-        private StreamCatcher.StartupScreen.StartupModeType mStartupType;
+        private StreamCatcher.Main.View.StartupScreen.StartupModeType mStartupType;
 
         /// <summary>
         /// This is the recorders toolbar.
@@ -63,7 +62,7 @@ namespace StreamCatcher.Main.View
         /// <summary>
         /// Sets/Gets the value of mStartupType
         /// </summary>
-        public StreamCatcher.StartupScreen.StartupModeType StartupType
+        public StreamCatcher.Main.View.StartupScreen.StartupModeType StartupType
         {
             get { return mStartupType; }
             set { mStartupType = value; }
@@ -79,9 +78,9 @@ namespace StreamCatcher.Main.View
             Application.DoEvents();
             switch (this.StartupType)
             {
-                case StreamCatcher.StartupScreen.StartupModeType.None:
+                case StreamCatcher.Main.View.StartupScreen.StartupModeType.None:
                     break;
-                case StreamCatcher.StartupScreen.StartupModeType.RecorderModule:
+                case StreamCatcher.Main.View.StartupScreen.StartupModeType.RecorderModule:
                     this.OpenCapturer();
                     break;
             }

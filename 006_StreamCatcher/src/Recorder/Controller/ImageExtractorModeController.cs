@@ -14,7 +14,6 @@ using StreamCatcher.Recorder.View;
 using StreamCatcher.UI.Progress;
 using System.Drawing;
 using System.Net;
-using StreamCatcher.Main.EventArgs;
 
 namespace StreamCatcher.Recorder.Controller {
 

@@ -7,7 +7,6 @@ using System.Drawing;
 
 using DevExpress.XtraEditors;
 
-using JalleTec.Media.Core.Export;
 using JalleTec.Media.Core.Converter;
 using JalleTec.Media.Core.Base.Utils;
 using JalleTec.Media.Core.Base.Exceptions;

@@ -1,18 +1,16 @@
 namespace StreamCatcher.Recorder.View
 {
-    using JalleTec.Media.Core.Audio.AudioDevice;
-    using JalleTec.Media.Core.AudioVideoConverter;
     using JalleTec.Media.Core.Base.Utils;
     using JalleTec.Media.Core.Capture;
     using JalleTec.Media.Core.Capture.AudioCapture;
     using JalleTec.Media.Core.ImageExtractor;
     using DevExpress.XtraEditors;
+    using DevExpress.XtraEditors.Mask;
     using StreamCatcher.Config;
     using StreamCatcher.Main;
     using StreamCatcher.Main.Controller;
     using StreamCatcher.Recorder.Controller;
     using StreamCatcher.Recorder.View.Settings;
-    using StreamCatcher.Services.Recording;
     using StreamCatcher.Services.UI;
     using System;
     using System.Collections.Generic;
@@ -99,7 +97,7 @@ namespace StreamCatcher.Recorder.View
 
         private void BtnDetection_Click(object sender, System.EventArgs e)
         {
-            if (UserConfiguration.GetInstance().DetectionMode == DetectionMode.EDGE_DETECTION)
+            if (UserConfiguration.GetInstance().DetectionMode == DetectionModes.EdgeDetection)
             {
                 StartEdgeDetection();
                 return;

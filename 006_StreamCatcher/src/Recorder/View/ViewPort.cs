@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Media.Core.Utils;
-using DotNetColorFunctions.ObjectLib;
 using StreamCatcher.Main;
 using StreamCatcher.Main.Controller;
 using JalleTec.Media.Core.Base.Utils;

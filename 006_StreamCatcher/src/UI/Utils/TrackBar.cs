@@ -66,7 +66,7 @@ namespace StreamCatcher.UI.Utils
 		{
 			// The standard skin keeps the default bar colour; only other skins take the skin's
 			// control colour.
-			if (StreamCatcher.Config.UserConfiguration.GetInstance().Skin != Skins.Standard)
+			if (StreamCatcher.Config.UserConfiguration.GetInstance().Skin != SkinType.Default)
 			{
 				trackBar1.BackColor = StreamCatcher.Config.UserConfiguration.GetInstance().
 					GetCurrentSkin().GetSystemColor(SystemColors.Control);

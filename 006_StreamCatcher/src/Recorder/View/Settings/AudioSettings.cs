@@ -9,7 +9,6 @@ using JalleTec.Media.Core.Capture.AudioCapture;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using Localize;
 using StreamCatcher.Config;
 using StreamCatcher.Main;
 using StreamCatcher.UI.Utils;

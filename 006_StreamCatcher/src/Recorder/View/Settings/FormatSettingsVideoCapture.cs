@@ -16,7 +16,6 @@ using StreamCatcher.Config;
 using StreamCatcher.Main;
 using JalleTec.Media.Core.Capture;
 using System.Timers;
-using StreamCatcher.Config.FileType;
 using JalleTec.Media.Core.Base;
 using Timer = System.Timers.Timer;
 
