@@ -159,6 +159,7 @@ namespace DevExpress.XtraEditors.Repository
         public int IndexOf(object item) { return List.IndexOf(item); }
         public void Remove(object item) { List.Remove(item); }
         public void Insert(int index, object item) { List.Insert(index, item); }
+        protected override void OnValidate(object value) { }
         protected override void OnClearComplete() { OnChanged(); }
         protected override void OnInsertComplete(int index, object value) { OnChanged(); }
         protected override void OnRemoveComplete(int index, object value) { OnChanged(); }
@@ -257,8 +258,10 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
     }
 
-    public class StyleController : Component
+    public class StyleController : Component, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         public StyleController() { }
         public StyleController(IContainer container) { container.Add(this); }
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
@@ -301,8 +304,10 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>Base of the editors: holds EditValue and the Properties, raises the value events.</summary>
-    public class BaseEdit : Control
+    public class BaseEdit : Control, ISupportInitialize
     {
+        public void BeginInit() { }
+        public void EndInit() { }
         private readonly ToolTip mToolTip = new ToolTip();
         private string mToolTipText;
         private object mEditValue;
