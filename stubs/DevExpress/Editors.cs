@@ -299,7 +299,7 @@ namespace DevExpress.XtraEditors
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
         public BorderStyles ButtonStyle { get; set; }
         public ToolTipController ToolTipController { get; set; }
-        public bool AllowFocus { get { return GetStyle(ControlStyles.Selectable); } set { SetStyle(ControlStyles.Selectable, value); } }
+        public bool AllowFocus { get { return TabStop; } set { TabStop = value; } }
         public string ToolTip { get { return mToolTipText; } set { mToolTipText = value; mToolTip.SetToolTip(this, value); } }
     }
 

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using JalleTec.Media.Core.Base.Filter;
@@ -10,11 +12,66 @@ namespace StreamCatcher.Tests.StreamCatcher
 {
     /// <summary>
     /// Starts the program as Program.Main joins it (filter locator, then the application object)
-    /// and answers its modal startup screen with "free start".
+    /// and answers its modal startup screen with "free start". Message boxes that come up are
+    /// closed and their texts kept in Messages, so a test fails instead of waiting.
     /// </summary>
     static class ProgramRunner
     {
         public static readonly Assembly Program = typeof(CapToolBarForm).Assembly;
+        public static readonly List<string> Messages = new List<string>();
+        private static Timer sWatcher;
+
+        /// <summary>
+        /// The program reads its data from Resources beside the running executable, which under a
+        /// test runner is the runner's folder: the program's data is copied there once.
+        /// </summary>
+        static ProgramRunner()
+        {
+            CopyDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"), Path.Combine(Application.StartupPath, "Resources"));
+        }
+
+        private static void CopyDirectory(string source, string target)
+        {
+            if (source == target) return;
+            Directory.CreateDirectory(target);
+            foreach (string file in Directory.GetFiles(source)) File.Copy(file, Path.Combine(target, Path.GetFileName(file)), true);
+            foreach (string dir in Directory.GetDirectories(source)) CopyDirectory(dir, Path.Combine(target, Path.GetFileName(dir)));
+        }
+
+        /// <summary>Closes open message boxes and keeps their texts; clicks "free start" on the startup screen.</summary>
+        public static void Watch()
+        {
+            if (sWatcher != null) return;
+            sWatcher = new Timer { Interval = 200 };
+            sWatcher.Tick += delegate
+            {
+                foreach (Form form in new List<Form>(EnumerateForms()))
+                {
+                    if (form.GetType().Name.Contains("MessageBox") && form.Visible)
+                    {
+                        Messages.Add(Texts(form));
+                        form.Close();
+                    }
+                    else if (form is StartupScreen && form.Visible)
+                    {
+                        Get<Button>(form, "btnOk").PerformClick();
+                    }
+                }
+            };
+            sWatcher.Start();
+        }
+
+        private static IEnumerable<Form> EnumerateForms()
+        {
+            foreach (Form form in Application.OpenForms) yield return form;
+        }
+
+        private static string Texts(Control control)
+        {
+            string text = control.Text;
+            foreach (Control child in control.Controls) text += " " + Texts(child);
+            return text;
+        }
 
         public static T Get<T>(object target, string field)
         {
@@ -26,32 +83,15 @@ namespace StreamCatcher.Tests.StreamCatcher
             return (T)target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(target, args);
         }
 
-        /// <summary>Runs the start; returns the application context (its MainForm is the hidden main form).</summary>
+        /// <summary>Runs the start; returns the application context (its MainForm is the program's main form).</summary>
         public static ApplicationContext Start()
         {
             FilterManager.GetInstance().FilterLocator = FilterConfiguration.GetInstance().FilterLocator;
-            Timer timer = new Timer { Interval = 200 };
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form is StartupScreen && form.Visible)
-                    {
-                        timer.Stop();
-                        Get<Button>(form, "btnOk").PerformClick();
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            try
-            {
-                return (ApplicationContext)Activator.CreateInstance(Program.GetType("StreamCatcher.Main.StreamCatcherApplication"), true);
-            }
-            finally
-            {
-                timer.Dispose();
-            }
+            Watch();
+            ApplicationContext app = (ApplicationContext)Activator.CreateInstance(Program.GetType("StreamCatcher.Main.StreamCatcherApplication"), true);
+            // As Application.Run does with the context's main form.
+            if (app.MainForm != null) app.MainForm.Visible = true;
+            return app;
         }
 
         /// <summary>Lets the forms handle their pending messages for a while.</summary>

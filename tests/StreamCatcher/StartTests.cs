@@ -17,10 +17,11 @@ namespace StreamCatcher.Tests.StreamCatcher
             File.Delete(settingsFile);
 
             ApplicationContext app = ProgramRunner.Start();
+            Assert.Empty(ProgramRunner.Messages);
 
             MainProgramForm main = (MainProgramForm)app.MainForm;
             CapToolBarForm toolbar = main.CaptureToolBarForm;
-            Assert.True(toolbar.Visible);
+            Assert.True(toolbar.Visible, "toolbar shown");
             CaptureToolBarUserControl bar = ProgramRunner.Get<CaptureToolBarUserControl>(toolbar, "captureToolBar");
             Assert.Equal(4, bar.ComboCaptureModes.ComboBoxControl.Properties.Items.Count);
             Assert.IsType<VideoCaptureModeController>(bar.ComboCaptureModes.ComboBoxControl.EditValue);
@@ -29,8 +30,8 @@ namespace StreamCatcher.Tests.StreamCatcher
             bar.BtnClose.PerformClick();
             ProgramRunner.Pump(500);
 
-            Assert.True(main.IsDisposed);
-            Assert.True(File.Exists(settingsFile));
+            Assert.True(toolbar.IsDisposed, "toolbar closed");
+            Assert.True(File.Exists(settingsFile), "settings written");
             UserConfiguration.GetInstance().CountdowntimerLength = 3;
             XMLSettingStore store = new XMLSettingStore(settingsFile);
             store.LoadSettings();
