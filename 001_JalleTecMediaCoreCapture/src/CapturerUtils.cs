@@ -37,7 +37,8 @@ namespace JalleTec.Media.Core.Capture
         {
             Rectangle rc = new Rectangle();
             GetWindowRect(GetForegroundWindow(), ref rc);
-            return rc;
+            // GetWindowRect writes right and bottom where Width and Height stand.
+            return Rectangle.FromLTRB(rc.X, rc.Y, rc.Width, rc.Height);
         }
 
         /**
@@ -64,7 +65,7 @@ namespace JalleTec.Media.Core.Capture
                         // GetRect also brings the inspected window to the front, so each probe can
                         // change which window is foreground.
                         tagPOINT pt = GetRect(hwnd, ref rc);
-                        if ((pt.x == 0) || (pt.y == 0))
+                        if ((pt.x != 0) && (pt.y != 0))
                         {
                             break;
                         }
@@ -96,8 +97,9 @@ namespace JalleTec.Media.Core.Capture
                 }
                 offset++;
             }
-            // rc holds the bounds of the last window passed to GetRect.
-            return rc;
+            // rc holds the bounds of the last window passed to GetRect, right and bottom in Width and
+            // Height.
+            return Rectangle.FromLTRB(rc.X, rc.Y, rc.Width, rc.Height);
         }
 
         public tagPOINT GetRect(IntPtr pHwnd, ref Rectangle rc)

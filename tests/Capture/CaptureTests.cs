@@ -75,6 +75,34 @@ namespace StreamCatcher.Tests.Capture
         }
 
         [Fact]
+        public void DialogAndWindowScreenshotsTakeTheActiveWindow()
+        {
+            var form = new System.Windows.Forms.Form { Text = "Dialog", StartPosition = System.Windows.Forms.FormStartPosition.Manual, Bounds = new Rectangle(0, 0, 240, 160) };
+            form.Show();
+            form.Activate();
+            var end = DateTime.Now.AddSeconds(1);
+            while (DateTime.Now < end) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
+            var capturer = new ScreenShotCapturer { Path = Path.Combine(mDir, "window"), CaptureFormat = ImageFormat.Png };
+            var saved = new List<string>();
+            capturer.ScreenShotCompleted += (s, e) => saved.Add(e.Path);
+            capturer.Capture(EScreenShotArea.DIALOG);
+            capturer.Capture(EScreenShotArea.WINDOW);
+            // Without a window manager Mono draws the frame itself, so the window is its whole area
+            // or its client area.
+            var sizes = new[] { form.Size, form.ClientSize };
+            form.Dispose();
+
+            Assert.Equal(2, saved.Count);
+            foreach (string file in saved)
+            {
+                using (var image = Image.FromFile(file))
+                {
+                    Assert.Contains(image.Size, sizes);
+                }
+            }
+        }
+
+        [Fact]
         public void PeakLevelControllerMeasuresTheSoundCardAndDrivesItsMixer()
         {
             PeakLevelController controller = PeakLevelController.GetInstance();

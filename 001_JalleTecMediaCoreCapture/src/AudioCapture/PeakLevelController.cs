@@ -208,6 +208,10 @@ namespace JalleTec.Media.Core.Capture.AudioCapture
             mMixers.Clear();
             mActiveMixer = null;
             IsWorking = false;
+            // The windows that listened are gone with the controller.
+            PeakLevelChanged = null;
+            MixLevelChanged = null;
+            MixChannelChanged = null;
         }
     }
 }

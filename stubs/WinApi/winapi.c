@@ -1,0 +1,324 @@
+/*
+ * Stand-in for the Windows DLL entry points that the program calls (user32, shell32, ole32,
+ * kernel32, msvcrt), for Mono on Linux, where those DLLs do not exist. Mono maps the DLL names
+ * to this library through the dllmap entries in the assemblies' .config files.
+ * The X11 display is the desktop here: a window handle is an X window, as Mono's Windows Forms
+ * hands it out. Window calls answer from the X server; for no window they answer as Windows does.
+ */
+#define _GNU_SOURCE
+#include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <string.h>
+#include <sched.h>
+#include <pthread.h>
+#include <sys/stat.h>
+#include <X11/Xlib.h>
+#include <X11/Xutil.h>
+
+typedef struct { int32_t x, y; } POINT;
+typedef struct { int32_t left, top, right, bottom; } RECT;
+
+/* ---- user32 ---- */
+
+static Display *display;
+static int ignore_error(Display *d, XErrorEvent *e) { (void)d; (void)e; return 0; }
+
+static Display *get_display(void)
+{
+    if (!display && getenv("DISPLAY")) {
+        display = XOpenDisplay(NULL);
+        if (display) XSetErrorHandler(ignore_error);
+    }
+    return display;
+}
+
+/* The child of the root window that holds the window: its top-level window. */
+static Window top_level(Display *d, Window w)
+{
+    Window root, parent, *children;
+    unsigned int n;
+    while (w && XQueryTree(d, w, &root, &parent, &children, &n)) {
+        if (children) XFree(children);
+        if (parent == root) return w;
+        w = parent;
+    }
+    return 0;
+}
+
+int GetWindowRect(void *hwnd, RECT *rect)
+{
+    Display *d = get_display();
+    XWindowAttributes a;
+    Window child;
+    int x, y;
+    if (!d || !hwnd || !XGetWindowAttributes(d, (Window)hwnd, &a)) return 0;
+    XTranslateCoordinates(d, (Window)hwnd, a.root, 0, 0, &x, &y, &child);
+    rect->left = x;
+    rect->top = y;
+    rect->right = x + a.width;
+    rect->bottom = y + a.height;
+    return 1;
+}
+
+/* The deepest mapped window under the point. */
+void *WindowFromPoint(POINT pt)
+{
+    Display *d = get_display();
+    Window w, child;
+    int x, y;
+    if (!d) return NULL;
+    w = DefaultRootWindow(d);
+    for (;;) {
+        if (!XTranslateCoordinates(d, DefaultRootWindow(d), w, pt.x, pt.y, &x, &y, &child) || !child) break;
+        w = child;
+    }
+    return w == DefaultRootWindow(d) ? NULL : (void *)w;
+}
+
+/* The window with the input focus; without one (no window manager gives it), the topmost shown
+   top-level window. */
+void *GetForegroundWindow(void)
+{
+    Display *d = get_display();
+    Window focus = None, root, parent, *children = NULL;
+    unsigned int n;
+    XWindowAttributes a;
+    int revert;
+    if (!d) return NULL;
+    XGetInputFocus(d, &focus, &revert);
+    if (focus != None && focus != PointerRoot) return (void *)focus;
+    focus = None;
+    if (XQueryTree(d, DefaultRootWindow(d), &root, &parent, &children, &n)) {
+        for (int i = (int)n - 1; i >= 0 && focus == None; i--)
+            if (XGetWindowAttributes(d, children[i], &a) && a.map_state == IsViewable && a.width > 1 && a.height > 1) focus = children[i];
+        if (children) XFree(children);
+    }
+    return focus == None ? NULL : (void *)focus;
+}
+
+int SetForegroundWindow(void *hwnd)
+{
+    Display *d = get_display();
+    Window w = d && hwnd ? top_level(d, (Window)hwnd) : 0;
+    if (!w) return 0;
+    XRaiseWindow(d, w);
+    XSetInputFocus(d, w, RevertToParent, CurrentTime);
+    XFlush(d);
+    return 1;
+}
+
+#define GW_HWNDNEXT 2
+#define GW_OWNER 4
+/* GW_OWNER answers the window the top-level window is transient for, GW_HWNDNEXT the sibling
+   below the window in the stacking order. */
+void *GetWindow(void *hwnd, uint32_t cmd)
+{
+    Display *d = get_display();
+    Window owner = 0, root, parent, *children = NULL, next = 0;
+    unsigned int n;
+    if (!d || !hwnd) return NULL;
+    if (cmd == GW_OWNER) {
+        Window w = top_level(d, (Window)hwnd);
+        return w && XGetTransientForHint(d, w, &owner) ? (void *)owner : NULL;
+    }
+    if (cmd != GW_HWNDNEXT || !XQueryTree(d, (Window)hwnd, &root, &parent, &children, &n)) return NULL;
+    if (children) XFree(children);
+    if (XQueryTree(d, parent, &root, &parent, &children, &n)) {
+        for (unsigned int i = 1; i < n; i++)
+            if (children[i] == (Window)hwnd) next = children[i - 1];
+        if (children) XFree(children);
+    }
+    return (void *)next;
+}
+
+int GetWindowTextLength(void *hwnd)
+{
+    Display *d = get_display();
+    Window w = d && hwnd ? top_level(d, (Window)hwnd) : 0;
+    char *name = NULL;
+    int length = 0;
+    if (w && XFetchName(d, w, &name) && name) {
+        length = (int)strlen(name);
+        XFree(name);
+    }
+    return length;
+}
+
+/* Window longs (styles) are kept per window and index, as the program sets them. */
+#define MAX_LONGS 64
+static struct { void *hwnd; int index; int32_t value; } longs[MAX_LONGS];
+static pthread_mutex_t longs_lock = PTHREAD_MUTEX_INITIALIZER;
+
+int32_t GetWindowLong(void *hwnd, int index)
+{
+    int32_t value = 0;
+    pthread_mutex_lock(&longs_lock);
+    for (int i = 0; i < MAX_LONGS; i++)
+        if (longs[i].hwnd == hwnd && longs[i].index == index) value = longs[i].value;
+    pthread_mutex_unlock(&longs_lock);
+    return value;
+}
+
+int32_t SetWindowLong(void *hwnd, int index, int32_t value)
+{
+    int32_t old = 0, slot = -1;
+    pthread_mutex_lock(&longs_lock);
+    for (int i = 0; i < MAX_LONGS; i++) {
+        if (longs[i].hwnd == hwnd && longs[i].index == index) { slot = i; old = longs[i].value; break; }
+        if (!longs[i].hwnd && slot < 0) slot = i;
+    }
+    if (slot >= 0) { longs[slot].hwnd = hwnd; longs[slot].index = index; longs[slot].value = value; }
+    pthread_mutex_unlock(&longs_lock);
+    return old;
+}
+
+/* The drag messages (WM_NCLBUTTONDOWN) start the window manager's move; there is nothing to answer. */
+intptr_t SendMessage(void *hwnd, int msg, intptr_t wparam, intptr_t lparam)
+{
+    (void)hwnd; (void)msg; (void)wparam; (void)lparam;
+    return 0;
+}
+
+int ReleaseCapture(void)
+{
+    Display *d = get_display();
+    if (d) { XUngrabPointer(d, CurrentTime); XFlush(d); }
+    return 1;
+}
+
+/* ---- shell32 ---- */
+
+/* A UTF-16 string as UTF-8. */
+static char *utf8(const uint16_t *s, size_t *consumed)
+{
+    size_t n = 0, o = 0;
+    while (s[n]) n++;
+    char *out = malloc(n * 3 + 1);
+    for (size_t i = 0; i < n; i++) {
+        uint32_t c = s[i];
+        if (c >= 0xd800 && c < 0xdc00 && i + 1 < n) c = 0x10000 + ((c - 0xd800) << 10) + (s[++i] - 0xdc00);
+        if (c < 0x80) out[o++] = (char)c;
+        else if (c < 0x800) { out[o++] = 0xc0 | (c >> 6); out[o++] = 0x80 | (c & 0x3f); }
+        else if (c < 0x10000) { out[o++] = 0xe0 | (c >> 12); out[o++] = 0x80 | ((c >> 6) & 0x3f); out[o++] = 0x80 | (c & 0x3f); }
+        else { out = realloc(out, o + 5 + (n - i) * 3); out[o++] = 0xf0 | (c >> 18); out[o++] = 0x80 | ((c >> 12) & 0x3f); out[o++] = 0x80 | ((c >> 6) & 0x3f); out[o++] = 0x80 | (c & 0x3f); }
+    }
+    out[o] = 0;
+    if (consumed) *consumed = n + 1;
+    return out;
+}
+
+typedef struct {
+    void *hwnd;
+    uint32_t wFunc;
+    const uint16_t *pFrom;
+    const uint16_t *pTo;
+    uint16_t fFlags;
+    int32_t fAnyOperationsAborted;
+    void *hNameMappings;
+    const uint16_t *lpszProgressTitle;
+} SHFILEOPSTRUCTW;
+
+#define FO_DELETE 3
+#define FOF_ALLOWUNDO 0x40
+
+/* Deletes the files of the double-null-terminated list; with FOF_ALLOWUNDO they go to the trash. */
+int SHFileOperation(SHFILEOPSTRUCTW *op)
+{
+    int result = 0;
+    if (op->wFunc != FO_DELETE || !op->pFrom) return 0x78; /* only the delete is asked for */
+    for (const uint16_t *p = op->pFrom; *p; ) {
+        size_t used;
+        char *path = utf8(p, &used);
+        p += used;
+        int done = 0;
+        const char *home = getenv("HOME");
+        if ((op->fFlags & FOF_ALLOWUNDO) && home) {
+            const char *name = strrchr(path, '/') ? strrchr(path, '/') + 1 : path;
+            char dir[2048], target[4096];
+            const char *parts[] = { "/.local", "/.local/share", "/.local/share/Trash", "/.local/share/Trash/files" };
+            for (int i = 0; i < 4; i++) {
+                snprintf(dir, sizeof dir, "%s%s", home, parts[i]);
+                mkdir(dir, 0700);
+            }
+            snprintf(target, sizeof target, "%s/%s", dir, name);
+            done = rename(path, target) == 0;
+        }
+        if (!done && remove(path) != 0) result = 2;
+        free(path);
+    }
+    op->fAnyOperationsAborted = 0;
+    return result;
+}
+
+/* The shell's recent-documents list: accepted. */
+void SHAddToRecentDocs(uint32_t flags, const void *path)
+{
+    (void)flags; (void)path;
+}
+
+/* ---- ole32 ---- */
+
+typedef struct { uint32_t Data1; uint16_t Data2, Data3; uint8_t Data4[8]; } GUID;
+
+/* Parses "{xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx}" (UTF-16). */
+int32_t CLSIDFromString(const uint16_t *text, GUID *guid)
+{
+    char *s = text ? utf8(text, NULL) : NULL;
+    unsigned int b[8], d2, d3;
+    unsigned long d1;
+    int ok = s && sscanf(s, "{%8lx-%4x-%4x-%2x%2x-%2x%2x%2x%2x%2x%2x}", &d1, &d2, &d3,
+                         &b[0], &b[1], &b[2], &b[3], &b[4], &b[5], &b[6], &b[7]) == 11 && strlen(s) == 38;
+    free(s);
+    if (!ok) { memset(guid, 0, sizeof *guid); return (int32_t)0x800401F3; /* CO_E_CLASSSTRING */ }
+    guid->Data1 = (uint32_t)d1;
+    guid->Data2 = (uint16_t)d2;
+    guid->Data3 = (uint16_t)d3;
+    for (int i = 0; i < 8; i++) guid->Data4[i] = (uint8_t)b[i];
+    return 0;
+}
+
+void *CoTaskMemAlloc(uint32_t size) { return malloc(size ? size : 1); }
+void CoTaskMemFree(void *p) { free(p); }
+
+/* ---- msvcrt: operator new and delete (bound by their decorated names through dllentry) ---- */
+
+void *win_new(uint32_t size) { return malloc(size ? size : 1); }
+void win_delete(void *p) { free(p); }
+
+/* ---- kernel32 ---- */
+
+/* An event handle is a signalled flag (int32) of the caller's; SetEvent raises it. */
+int SetEvent(void *event)
+{
+    if (!event) return 0;
+    __atomic_store_n((int32_t *)event, 1, __ATOMIC_SEQ_CST);
+    return 1;
+}
+
+typedef struct {
+    void *DebugInfo;
+    int32_t LockCount;
+    int32_t RecursionCount;
+    void *OwningThread;
+    void *LockSemaphore;
+    uintptr_t SpinCount;
+} CRITICAL_SECTION;
+
+/* A recursive lock kept in the structure itself; a zeroed structure is an unlocked one. */
+void EnterCriticalSection(CRITICAL_SECTION *cs)
+{
+    void *self = (void *)pthread_self();
+    if (__atomic_load_n(&cs->OwningThread, __ATOMIC_SEQ_CST) == self) { cs->RecursionCount++; return; }
+    void *none = NULL;
+    while (!__atomic_compare_exchange_n(&cs->OwningThread, &none, self, 0, __ATOMIC_SEQ_CST, __ATOMIC_SEQ_CST)) {
+        none = NULL;
+        sched_yield();
+    }
+    cs->RecursionCount = 1;
+}
+
+void LeaveCriticalSection(CRITICAL_SECTION *cs)
+{
+    if (--cs->RecursionCount == 0) __atomic_store_n(&cs->OwningThread, NULL, __ATOMIC_SEQ_CST);
+}
