@@ -66,6 +66,24 @@ namespace StreamCatcher.Tests.StreamCatcher
         }
 
         [Fact]
+        public void VideoModeRecordsTheCaptureAreaAsWmvAndKeepsTheFile()
+        {
+            UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(MediaTypeConst.Video, mDir);
+            UserConfiguration.GetInstance().CountdowntimerLength = 1;
+            ProgramRunner.Answers[typeof(KeepRecordingForm)] = "_yesSimpleButton";
+            SwitchTo<VideoCaptureModeController>();
+
+            Record();
+            ProgramRunner.Pump(1500);
+            Assert.Equal("Stop", mBar.BtnRecord.Tag);
+            Record();
+
+            Assert.Equal("Start", mBar.BtnRecord.Tag);
+            Assert.Single(Directory.GetFiles(mDir, "Video_*.wmv"));
+            Assert.Empty(ProgramRunner.Messages);
+        }
+
+        [Fact]
         public void ScreenshotModeSavesTheCaptureAreaWithoutOverwriting()
         {
             UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(MediaTypeConst.Image, mDir);

@@ -19,6 +19,9 @@ namespace StreamCatcher.Tests.StreamCatcher
     {
         public static readonly Assembly Program = typeof(CapToolBarForm).Assembly;
         public static readonly List<string> Messages = new List<string>();
+
+        /// <summary>The button (field name) that answers a dialog of the type when it comes up.</summary>
+        public static readonly Dictionary<Type, string> Answers = new Dictionary<Type, string> { { typeof(StartupScreen), "btnOk" } };
         private static Timer sWatcher;
 
         /// <summary>
@@ -38,7 +41,7 @@ namespace StreamCatcher.Tests.StreamCatcher
             foreach (string dir in Directory.GetDirectories(source)) CopyDirectory(dir, Path.Combine(target, Path.GetFileName(dir)));
         }
 
-        /// <summary>Closes open message boxes and keeps their texts; clicks "free start" on the startup screen.</summary>
+        /// <summary>Closes open message boxes and keeps their texts; answers the dialogs of Answers.</summary>
         public static void Watch()
         {
             if (sWatcher != null) return;
@@ -52,9 +55,9 @@ namespace StreamCatcher.Tests.StreamCatcher
                         Messages.Add(Texts(form));
                         form.Close();
                     }
-                    else if (form is StartupScreen && form.Visible)
+                    else if (Answers.ContainsKey(form.GetType()) && form.Visible)
                     {
-                        Get<Button>(form, "btnOk").PerformClick();
+                        Get<Button>(form, Answers[form.GetType()]).PerformClick();
                     }
                 }
             };

@@ -173,16 +173,16 @@ namespace StreamCatcher.Export.Controller
       switch (format)
       {
         case VideoFormat.Mpeg1:
-          result = ProfileConfiguration.GetInstance().Advisor.GetProfileFromMediaAndAVStreams(JalleTec.Media.Core.Base.Utils.MediaAnalyzer.ProfileType.Demux, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.MediaDescriptorIDs.Mpeg1, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mpeg1Video, hasAudio ? JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mpeg2Audio : JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.NoAudio);
+          result = ProfileConfiguration.GetInstance().Advisor.GetProfileFromMediaAndAVStreams(JalleTec.Media.Core.Base.Utils.MediaAnalyzer.ProfileType.Output, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.MediaDescriptorIDs.Mpeg1, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mpeg1Video, hasAudio ? JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mpeg2Audio : JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.NoAudio);
           break;
         case VideoFormat.Vcd:
-          result = ProfileConfiguration.GetInstance().Advisor.GetProfileFromMediaAndAVStreams(JalleTec.Media.Core.Base.Utils.MediaAnalyzer.ProfileType.Demux, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.MediaDescriptorIDs.VCD, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mpeg1Video, hasAudio ? JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mpeg2Audio : JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.NoAudio);
+          result = ProfileConfiguration.GetInstance().Advisor.GetProfileFromMediaAndAVStreams(JalleTec.Media.Core.Base.Utils.MediaAnalyzer.ProfileType.Output, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.MediaDescriptorIDs.VCD, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mpeg1Video, hasAudio ? JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mpeg2Audio : JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.NoAudio);
           break;
         case VideoFormat.Wmv:
-          result = ProfileConfiguration.GetInstance().Advisor.GetProfileFromMediaAndAVStreams(JalleTec.Media.Core.Base.Utils.MediaAnalyzer.ProfileType.Demux, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.MediaDescriptorIDs.Asf, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.WMV, hasAudio ? JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.WMA : JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.NoAudio);
+          result = ProfileConfiguration.GetInstance().Advisor.GetProfileFromMediaAndAVStreams(JalleTec.Media.Core.Base.Utils.MediaAnalyzer.ProfileType.Output, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.MediaDescriptorIDs.Asf, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.WMV, hasAudio ? JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.WMA : JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.NoAudio);
           break;
         case VideoFormat.SWF_Flash:
-          result = ProfileConfiguration.GetInstance().Advisor.GetProfileFromMediaAndAVStreams(JalleTec.Media.Core.Base.Utils.MediaAnalyzer.ProfileType.Demux, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.MediaDescriptorIDs.Flash, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.H263, hasAudio ? JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mp3 : JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.NoAudio);
+          result = ProfileConfiguration.GetInstance().Advisor.GetProfileFromMediaAndAVStreams(JalleTec.Media.Core.Base.Utils.MediaAnalyzer.ProfileType.Output, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.MediaDescriptorIDs.Flash, JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.H263, hasAudio ? JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.Mp3 : JalleTec.Media.Core.Base.Utils.MediaAnalyzer.StreamDescriptorIDs.NoAudio);
           break;
         case VideoFormat.AviAudioExtractMp3:
           result = Path.Combine(SystemConfiguration.GetInstance().ProfilesFolder, @"Output\AudioExtractMp3Enc.xml");
