@@ -23,6 +23,15 @@ namespace StreamCatcher.Tests.StreamCatcher
         public ModeTests()
         {
             Directory.CreateDirectory(mDir);
+            // A first start: no saved settings, every media type records into the test's folder.
+            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Resources"), "*.xml"))
+            {
+                File.Delete(file);
+            }
+            foreach (MediaTypeConst mediaType in Enum.GetValues(typeof(MediaTypeConst)))
+            {
+                UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(mediaType, mDir);
+            }
             ApplicationContext app = ProgramRunner.Start();
             mToolbar = ((MainProgramForm)app.MainForm).CaptureToolBarForm;
             mBar = ProgramRunner.Get<CaptureToolBarUserControl>(mToolbar, "captureToolBar");
@@ -53,7 +62,6 @@ namespace StreamCatcher.Tests.StreamCatcher
         [Fact]
         public void AudioModeRecordsAWavFileIntoTheChosenFolder()
         {
-            UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(MediaTypeConst.Audio, mDir);
             SwitchTo<AudioCaptureModeController>();
 
             Record();
@@ -68,7 +76,6 @@ namespace StreamCatcher.Tests.StreamCatcher
         [Fact]
         public void VideoModeRecordsTheCaptureAreaAsWmvAndKeepsTheFile()
         {
-            UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(MediaTypeConst.Video, mDir);
             UserConfiguration.GetInstance().CountdowntimerLength = 1;
             ProgramRunner.Answers[typeof(KeepRecordingForm)] = "_yesSimpleButton";
             SwitchTo<VideoCaptureModeController>();
@@ -86,7 +93,6 @@ namespace StreamCatcher.Tests.StreamCatcher
         [Fact]
         public void ScreenshotModeSavesTheCaptureAreaWithoutOverwriting()
         {
-            UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(MediaTypeConst.Image, mDir);
             ScreenshotModeController controller = SwitchTo<ScreenshotModeController>();
             Rectangle area = controller.CaptureArea;
 

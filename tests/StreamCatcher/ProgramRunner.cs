@@ -71,7 +71,8 @@ namespace StreamCatcher.Tests.StreamCatcher
 
         private static string Texts(Control control)
         {
-            string text = control.Text;
+            FieldInfo message = control.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            string text = control.Text + (message != null ? " " + message.GetValue(control) : "");
             foreach (Control child in control.Controls) text += " " + Texts(child);
             return text;
         }
@@ -90,6 +91,7 @@ namespace StreamCatcher.Tests.StreamCatcher
         public static ApplicationContext Start()
         {
             FilterManager.GetInstance().FilterLocator = FilterConfiguration.GetInstance().FilterLocator;
+            Messages.Clear();
             Watch();
             ApplicationContext app = (ApplicationContext)Activator.CreateInstance(Program.GetType("StreamCatcher.Main.StreamCatcherApplication"), true);
             // As Application.Run does with the context's main form.
