@@ -348,10 +348,10 @@ namespace StreamCatcher.Recorder.Controller {
 		private void SaveImage ( Image img, string path, string basename, int number ) {
 			string fileName;
 			try {
-                fileName = path + "\\" + this.CreateFilename ( number ) + System.IO.Path.GetExtension(basename);
+                fileName = System.IO.Path.Combine(path, this.CreateFilename ( number ) + System.IO.Path.GetExtension(basename));
 				img.Save ( fileName );
 			} catch ( Exception exception ) {
-				fileName = path + "\\" + this.CreateFilename ( number ) + ".jpg";
+				fileName = System.IO.Path.Combine(path, this.CreateFilename ( number ) + ".jpg");
 				JpegImageSaveUtil.SaveJPGWithCompressionSetting ( img, fileName, UserConfiguration.GetInstance( ).PictureConfiguration.JpegQuality );	
 			}
 		}
