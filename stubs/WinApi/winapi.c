@@ -61,18 +61,48 @@ int GetWindowRect(void *hwnd, RECT *rect)
     return 1;
 }
 
-/* The deepest mapped window under the point. */
+static int32_t window_long(void *hwnd, int index);
+#define GWL_EXSTYLE (-20)
+#define WS_EX_TRANSPARENT 0x20
+
+/* Whether the window is marked WS_EX_TRANSPARENT, itself or through the window directly inside
+   it (Mono's window handle is the client window inside the frame window). */
+static int passed_through(Display *d, Window w)
+{
+    Window root, parent, *children = NULL;
+    unsigned int n;
+    int marked = (window_long((void *)w, GWL_EXSTYLE) & WS_EX_TRANSPARENT) != 0;
+    if (!marked && XQueryTree(d, w, &root, &parent, &children, &n))
+        for (unsigned int i = 0; i < n && !marked; i++)
+            marked = (window_long((void *)children[i], GWL_EXSTYLE) & WS_EX_TRANSPARENT) != 0;
+    if (children) XFree(children);
+    return marked;
+}
+
+/* The deepest shown window under the point (coordinates of w); a window marked
+   WS_EX_TRANSPARENT is passed through, as Windows' hit test passes it. */
+static Window window_at(Display *d, Window w, int x, int y)
+{
+    Window root, parent, *children = NULL, found = 0;
+    unsigned int n;
+    XWindowAttributes a;
+    if (!XQueryTree(d, w, &root, &parent, &children, &n)) return w;
+    for (int i = (int)n - 1; i >= 0 && !found; i--) {
+        if (!XGetWindowAttributes(d, children[i], &a) || a.map_state != IsViewable) continue;
+        if (x < a.x || y < a.y || x >= a.x + a.width || y >= a.y + a.height) continue;
+        if (passed_through(d, children[i])) continue;
+        found = window_at(d, children[i], x - a.x - a.border_width, y - a.y - a.border_width);
+    }
+    if (children) XFree(children);
+    return found ? found : w;
+}
+
 void *WindowFromPoint(POINT pt)
 {
     Display *d = get_display();
-    Window w, child;
-    int x, y;
+    Window w;
     if (!d) return NULL;
-    w = DefaultRootWindow(d);
-    for (;;) {
-        if (!XTranslateCoordinates(d, DefaultRootWindow(d), w, pt.x, pt.y, &x, &y, &child) || !child) break;
-        w = child;
-    }
+    w = window_at(d, DefaultRootWindow(d), pt.x, pt.y);
     return w == DefaultRootWindow(d) ? NULL : (void *)w;
 }
 
@@ -150,7 +180,7 @@ int GetWindowTextLength(void *hwnd)
 static struct { void *hwnd; int index; int32_t value; } longs[MAX_LONGS];
 static pthread_mutex_t longs_lock = PTHREAD_MUTEX_INITIALIZER;
 
-int32_t GetWindowLong(void *hwnd, int index)
+static int32_t window_long(void *hwnd, int index)
 {
     int32_t value = 0;
     pthread_mutex_lock(&longs_lock);
@@ -158,6 +188,11 @@ int32_t GetWindowLong(void *hwnd, int index)
         if (longs[i].hwnd == hwnd && longs[i].index == index) value = longs[i].value;
     pthread_mutex_unlock(&longs_lock);
     return value;
+}
+
+int32_t GetWindowLong(void *hwnd, int index)
+{
+    return window_long(hwnd, index);
 }
 
 int32_t SetWindowLong(void *hwnd, int index, int32_t value)

@@ -77,7 +77,7 @@ namespace StreamCatcher.Tests.StreamCatcher
         public void VideoModeRecordsTheCaptureAreaAsWmvAndKeepsTheFile()
         {
             UserConfiguration.GetInstance().CountdowntimerLength = 1;
-            ProgramRunner.Answers[typeof(KeepRecordingForm)] = "_yesSimpleButton";
+            ProgramRunner.Answers[typeof(KeepRecordingForm)] = ProgramRunner.Press("_yesSimpleButton");
             SwitchTo<VideoCaptureModeController>();
 
             Record();

@@ -20,8 +20,14 @@ namespace StreamCatcher.Tests.StreamCatcher
         public static readonly Assembly Program = typeof(CapToolBarForm).Assembly;
         public static readonly List<string> Messages = new List<string>();
 
-        /// <summary>The button (field name) that answers a dialog of the type when it comes up.</summary>
-        public static readonly Dictionary<Type, string> Answers = new Dictionary<Type, string> { { typeof(StartupScreen), "btnOk" } };
+        /// <summary>What answers a dialog of the type when it comes up.</summary>
+        public static readonly Dictionary<Type, Action<Form>> Answers = new Dictionary<Type, Action<Form>> { { typeof(StartupScreen), Press("btnOk") } };
+
+        /// <summary>Presses the dialog's button (field name).</summary>
+        public static Action<Form> Press(string button)
+        {
+            return form => Get<Button>(form, button).PerformClick();
+        }
         private static Timer sWatcher;
 
         /// <summary>
@@ -57,7 +63,7 @@ namespace StreamCatcher.Tests.StreamCatcher
                     }
                     else if (Answers.ContainsKey(form.GetType()) && form.Visible)
                     {
-                        Get<Button>(form, Answers[form.GetType()]).PerformClick();
+                        Answers[form.GetType()](form);
                     }
                 }
             };

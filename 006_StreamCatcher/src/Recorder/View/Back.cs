@@ -1,11 +1,14 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
+using StreamCatcher.Utils;
 
 namespace StreamCatcher.Recorder.View
 {
     /// <summary>
     /// A dark, half transparent layer over the screen with a clear area: the part of the screen
-    /// that is chosen or captured. A frame is drawn around the marked area.
+    /// that is chosen or captured. A frame is drawn around the marked area. Clicks and window
+    /// searches pass through the layer to the windows below.
     /// </summary>
     public class Back : Form
     {
@@ -21,6 +24,12 @@ namespace StreamCatcher.Recorder.View
             BackColor = Color.Black;
             Opacity = 0.5;
             TopMost = true;
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            WinAPI.SetWindowLong(Handle, WinAPI.GWL_EXSTYLE, WinAPI.GetWindowLong(Handle, WinAPI.GWL_EXSTYLE) | WinAPI.WS_EX_TRANSPARENT);
         }
 
         /// <summary>Clears the area (screen coordinates) and frames the marked rectangle.</summary>

@@ -1,0 +1,121 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using JalleTec.Media.Core.Base.Utils;
+using StreamCatcher.Config;
+using StreamCatcher.Main.View;
+using StreamCatcher.Recorder.View;
+using Xunit;
+
+namespace StreamCatcher.Tests.StreamCatcher
+{
+    /// <summary>The toolbar and its capture frame in video mode.</summary>
+    public class ToolbarTests : IDisposable
+    {
+        private readonly CapToolBarForm mToolbar;
+        private readonly CaptureToolBarUserControl mBar;
+
+        public ToolbarTests()
+        {
+            mToolbar = ((MainProgramForm)ProgramRunner.Start().MainForm).CaptureToolBarForm;
+            mBar = ProgramRunner.Get<CaptureToolBarUserControl>(mToolbar, "captureToolBar");
+        }
+
+        public void Dispose()
+        {
+            mBar.BtnClose.PerformClick();
+            ProgramRunner.Pump(300);
+        }
+
+        /// <summary>The capture frame of the current mode.</summary>
+        private ICaptureForm Frame
+        {
+            get { return (ICaptureForm)mToolbar.GetType().GetProperty("CurrentCaptureForm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(mToolbar); }
+        }
+
+        [Fact]
+        public void APresetSizesTheFrameAndTheCurrentSizeIsSavedUnderAName()
+        {
+            ICaptureForm frame = Frame;
+            ComboBoxEdit sizes = mBar.CboResolutions.ComboBoxControl;
+            Resolution preset = sizes.Properties.Items.OfType<Resolution>().First(r => r.Width == 640);
+
+            sizes.EditValue = preset;
+            ProgramRunner.Pump(200);
+            Assert.Equal(new Size(640, 480), frame.CaptureArea.Size);
+
+            string name = "Preset " + Guid.NewGuid().ToString("N");
+            ProgramRunner.Answers[typeof(ResolutionNameForm)] = form => { ((ResolutionNameForm)form).ResolutionName = name; form.AcceptButton.PerformClick(); };
+            mBar.BtnSaveResolution.PerformClick();
+            ProgramRunner.Pump(500);
+
+            Resolution saved = UserConfiguration.GetInstance().Resolutions.Last();
+            Assert.Equal(name, saved.Description);
+            Assert.Equal(new Size(640, 480), new Size(saved.Width, saved.Height));
+            Assert.Same(saved, sizes.EditValue);
+        }
+
+        [Fact]
+        public void EdgeDetectionOffersTheAreaAroundTheClickAndMovesTheFrameThere()
+        {
+            var window = new Form { BackColor = Color.White, FormBorderStyle = FormBorderStyle.None, StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(300, 200, 200, 150) };
+            window.Show();
+            ProgramRunner.Pump(300);
+
+            mBar.BtnDetection.PerformClick();
+            ProgramRunner.Pump(500);
+            ViewForm picker = Application.OpenForms.OfType<ViewForm>().Single();
+            Rectangle area = picker.FindArea(new Point(400, 275));
+            picker.GetType().GetMethod("OnMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(picker, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 400, 275, 0) });
+            ProgramRunner.Pump(300);
+            window.Dispose();
+
+            Assert.InRange(area.Left, 298, 302);
+            Assert.InRange(area.Top, 198, 202);
+            Assert.InRange(area.Right, 498, 502);
+            Assert.InRange(area.Bottom, 348, 352);
+            Assert.True(picker.IsDisposed);
+            Assert.Equal(1.0, mToolbar.Opacity);
+            Rectangle frame = Frame.CaptureArea;
+            Assert.InRange(frame.Left, 290, 310);
+            Assert.InRange(frame.Top, 190, 210);
+        }
+    
+        [Fact]
+        public void WindowDetectionTakesTheWindowUnderTheMouse()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            XMLSettingStore store = new XMLSettingStore(file);
+            store.WriteString("usersettings", "DetectionMode", DetectionModes.ControlDetection.ToString());
+            UserConfiguration.GetInstance().ReadSettings(store);
+            var window = new Form { Text = "Target", StartPosition = FormStartPosition.Manual, Bounds = new Rectangle(300, 200, 200, 150) };
+            window.Show();
+            ProgramRunner.Pump(300);
+            try
+            {
+                mBar.BtnDetection.PerformClick();
+                ProgramRunner.Pump(500);
+                SelectControlForm picker = Application.OpenForms.OfType<SelectControlForm>().Single();
+                Cursor.Position = new Point(400, 275);
+                ProgramRunner.Pump(200);
+                ProgramRunner.Call<object>(picker, "pictureBox1_Click", picker, EventArgs.Empty);
+                ProgramRunner.Pump(300);
+
+                Assert.True(picker.IsDisposed);
+                Rectangle frame = Frame.CaptureArea;
+                Assert.InRange(frame.Left, 290, 310);
+                Assert.InRange(frame.Top, 190, 210);
+            }
+            finally
+            {
+                window.Dispose();
+                store.WriteString("usersettings", "DetectionMode", DetectionModes.EdgeDetection.ToString());
+                UserConfiguration.GetInstance().ReadSettings(store);
+            }
+        }
+    }
+}
