@@ -15,6 +15,7 @@
 #include <sys/stat.h>
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
+#include <X11/Xatom.h>
 
 typedef struct { int32_t x, y; } POINT;
 typedef struct { int32_t left, top, right, bottom; } RECT;
@@ -127,13 +128,17 @@ void *GetForegroundWindow(void)
     return focus == None ? NULL : (void *)focus;
 }
 
+/* Raises the window and makes it the active one, as a window manager records it on the root
+   window (_NET_ACTIVE_WINDOW). */
 int SetForegroundWindow(void *hwnd)
 {
     Display *d = get_display();
-    Window w = d && hwnd ? top_level(d, (Window)hwnd) : 0;
+    Window w = d && hwnd ? top_level(d, (Window)hwnd) : 0, active = (Window)hwnd;
     if (!w) return 0;
     XRaiseWindow(d, w);
     XSetInputFocus(d, w, RevertToParent, CurrentTime);
+    XChangeProperty(d, DefaultRootWindow(d), XInternAtom(d, "_NET_ACTIVE_WINDOW", False), XA_WINDOW, 32,
+                    PropModeReplace, (unsigned char *)&active, 1);
     XFlush(d);
     return 1;
 }

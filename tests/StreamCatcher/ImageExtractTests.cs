@@ -33,15 +33,13 @@ namespace StreamCatcher.Tests.StreamCatcher
 
         public ImageExtractTests()
         {
-            Directory.CreateDirectory(mDir);
             int port = new Random().Next(20000, 40000);
             mSite = "http://127.0.0.1:" + port + "/";
             mServer.Prefixes.Add(mSite);
             mServer.Start();
             ThreadPool.QueueUserWorkItem(delegate { Serve(); });
 
-            mToolbar = ((MainProgramForm)ProgramRunner.Start().MainForm).CaptureToolBarForm;
-            UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(MediaTypeConst.Image, mDir);
+            mToolbar = ((MainProgramForm)ProgramRunner.FreshStart(mDir).MainForm).CaptureToolBarForm;
             mBar = ProgramRunner.Get<CaptureToolBarUserControl>(mToolbar, "captureToolBar");
             ComboBoxEdit modes = mBar.ComboCaptureModes.ComboBoxControl;
             mController = modes.Properties.Items.OfType<ImageExtractorModeController>().First();

@@ -22,17 +22,7 @@ namespace StreamCatcher.Tests.StreamCatcher
 
         public ModeTests()
         {
-            Directory.CreateDirectory(mDir);
-            // A first start: no saved settings, every media type records into the test's folder.
-            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Resources"), "*.xml"))
-            {
-                File.Delete(file);
-            }
-            foreach (MediaTypeConst mediaType in Enum.GetValues(typeof(MediaTypeConst)))
-            {
-                UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(mediaType, mDir);
-            }
-            ApplicationContext app = ProgramRunner.Start();
+            ApplicationContext app = ProgramRunner.FreshStart(mDir);
             mToolbar = ((MainProgramForm)app.MainForm).CaptureToolBarForm;
             mBar = ProgramRunner.Get<CaptureToolBarUserControl>(mToolbar, "captureToolBar");
         }

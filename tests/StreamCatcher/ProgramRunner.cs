@@ -2,11 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using JalleTec.Media.Core.Base.Filter;
 using StreamCatcher.Config;
 using StreamCatcher.Main.View;
 using StreamCatcher.Recorder.View;
+using StreamCatcher.Services;
 
 namespace StreamCatcher.Tests.StreamCatcher
 {
@@ -103,6 +105,31 @@ namespace StreamCatcher.Tests.StreamCatcher
             // As Application.Run does with the context's main form.
             if (app.MainForm != null) app.MainForm.Visible = true;
             return app;
+        }
+
+        [DllImport("user32.dll")]
+        private static extern bool SetForegroundWindow(IntPtr window);
+
+        /// <summary>Makes the form the active window, as the desktop does when it is clicked.</summary>
+        public static void Activate(Form form)
+        {
+            SetForegroundWindow(form.Handle);
+            Pump(100);
+        }
+
+        /// <summary>A first start: no saved settings, and every media type records into the folder.</summary>
+        public static ApplicationContext FreshStart(string folder)
+        {
+            Directory.CreateDirectory(folder);
+            foreach (string file in Directory.GetFiles(Path.Combine(Application.StartupPath, "Resources"), "*.xml"))
+            {
+                File.Delete(file);
+            }
+            foreach (MediaTypeConst mediaType in Enum.GetValues(typeof(MediaTypeConst)))
+            {
+                UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(mediaType, folder);
+            }
+            return Start();
         }
 
         /// <summary>Lets the forms handle their pending messages for a while.</summary>

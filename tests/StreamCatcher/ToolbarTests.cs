@@ -15,12 +15,13 @@ namespace StreamCatcher.Tests.StreamCatcher
     /// <summary>The toolbar and its capture frame in video mode.</summary>
     public class ToolbarTests : IDisposable
     {
+        private readonly string mDir = Path.Combine(Path.GetTempPath(), "sc-bar-" + Guid.NewGuid().ToString("N"));
         private readonly CapToolBarForm mToolbar;
         private readonly CaptureToolBarUserControl mBar;
 
         public ToolbarTests()
         {
-            mToolbar = ((MainProgramForm)ProgramRunner.Start().MainForm).CaptureToolBarForm;
+            mToolbar = ((MainProgramForm)ProgramRunner.FreshStart(mDir).MainForm).CaptureToolBarForm;
             mBar = ProgramRunner.Get<CaptureToolBarUserControl>(mToolbar, "captureToolBar");
         }
 
@@ -28,6 +29,7 @@ namespace StreamCatcher.Tests.StreamCatcher
         {
             mBar.BtnClose.PerformClick();
             ProgramRunner.Pump(300);
+            Directory.Delete(mDir, true);
         }
 
         /// <summary>The capture frame of the current mode.</summary>
@@ -116,6 +118,47 @@ namespace StreamCatcher.Tests.StreamCatcher
                 store.WriteString("usersettings", "DetectionMode", DetectionModes.EdgeDetection.ToString());
                 UserConfiguration.GetInstance().ReadSettings(store);
             }
+        }
+    
+        [Fact]
+        public void MovingTheFrameCarriesTheDockedToolbarAndADragGoesThroughTheWindowCalls()
+        {
+            Form frame = Frame.AsForm;
+            frame.Location = new Point(frame.Left + 50, frame.Top + 40);
+            ProgramRunner.Pump(300);
+
+            Assert.Equal(frame.Right, mToolbar.Right);
+            Assert.Equal(frame.Bottom, mToolbar.Top);
+
+            object manager = ProgramRunner.Get<object>(frame, "_resizeAndMoveManager");
+            Control moveArea = ProgramRunner.Get<Control>(frame, "pictureBox1");
+            var position = manager.GetType().GetField("mCurrentPos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            position.SetValue(manager, Enum.ToObject(position.FieldType, 2));
+            ProgramRunner.Call<object>(manager, "control_MouseDown", moveArea, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+        }
+    
+        [Fact]
+        public void TheRecordHotkeyActsAsTheRecordButton()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+            XMLSettingStore store = new XMLSettingStore(file);
+            store.WriteString("hotkeys", "RecordFirstKey", ((int)Keys.None).ToString());
+            store.WriteString("hotkeys", "RecordSecondKey", ((int)Keys.F9).ToString());
+            UserConfiguration.GetInstance().ReadSettings(store);
+            ProgramRunner.Activate(mToolbar);
+            Assert.Same(mToolbar, Form.ActiveForm);
+            HookManager hooks = ProgramRunner.Get<HookManager>(mToolbar, "mHookManager");
+
+            Message keyDown = Message.Create(mToolbar.Handle, 0x100, (IntPtr)Keys.F9, IntPtr.Zero);
+            Assert.True(hooks.PreFilterMessage(ref keyDown));
+            ProgramRunner.Pump(1500);
+            Assert.Empty(ProgramRunner.Messages);
+            Assert.Equal("Stop", mBar.BtnRecord.Tag);
+
+            keyDown = Message.Create(mToolbar.Handle, 0x100, (IntPtr)Keys.F9, IntPtr.Zero);
+            hooks.PreFilterMessage(ref keyDown);
+            ProgramRunner.Pump(300);
+            Assert.Equal("Start", mBar.BtnRecord.Tag);
         }
     }
 }
