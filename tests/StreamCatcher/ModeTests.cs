@@ -97,5 +97,93 @@ namespace StreamCatcher.Tests.StreamCatcher
             }
             Assert.Empty(ProgramRunner.Messages);
         }
+    
+        [Fact]
+        public void TheAudioPanelSetsChannelLevelAndRegulationOfTheSoundCard()
+        {
+            AudioCaptureModeController controller = SwitchTo<AudioCaptureModeController>();
+            Control panel = controller.GetControlForCaptureSettingsType(CapToolBarForm.CaptureSettingsType.AUDIO);
+            var peak = JalleTec.Media.Core.Capture.AudioCapture.PeakLevelController.GetInstance();
+
+            ProgramRunner.Get<RadioGroup>(panel, "rgChannel").SelectedIndex = 0;
+            ProgramRunner.Get<ComboBoxEdit>(panel, "cbChannels").EditValue = "Microphone";
+            ProgramRunner.Get<TrackBarControl>(panel, "tbLevel").Value = 30;
+            ProgramRunner.Get<RadioGroup>(panel, "radioGroupLevelAuto").SelectedIndex = 0;
+
+            Assert.Equal("Microphone", peak.ActiveMixer);
+            Assert.Equal(30, peak.MixLevel);
+            Assert.False(peak.AutoRegulation);
+            ProgramRunner.Get<RadioGroup>(panel, "radioGroupLevelAuto").SelectedIndex = 1;
+            Assert.True(peak.AutoRegulation);
+        }
+
+        /// <summary>Lets the recording time of the free edition run out now.</summary>
+        private static void ExpireRecordingTime(ICaptureModeController controller)
+        {
+            object timer = ProgramRunner.Get<object>(controller, "_recordTimeViewer");
+            ProgramRunner.Call<object>(timer, "Start", new Rectangle(0, 0, 70, 40), (TimeSpan?)TimeSpan.FromMilliseconds(1));
+            ProgramRunner.Pump(500);
+        }
+
+        [Fact]
+        public void TheFreeEditionsCapStopsAnAudioRecording()
+        {
+            AudioCaptureModeController controller = SwitchTo<AudioCaptureModeController>();
+            Record();
+
+            ExpireRecordingTime(controller);
+
+            Assert.Null(ProgramRunner.Get<object>(controller, "mAudioCapturer"));
+            Assert.Single(Directory.GetFiles(mDir, "Audio_*.wav"));
+        }
+
+        [Fact]
+        public void TheFreeEditionsCapStopsAVideoRecordingAndSaysSo()
+        {
+            UserConfiguration.GetInstance().CountdowntimerLength = 1;
+            string expired = null;
+            ProgramRunner.Answers[typeof(TimeExpiredForm)] = form => { expired = ProgramRunner.Get<Label>(form, "lblText").Text; ProgramRunner.Press("btnOk")(form); };
+            ProgramRunner.Answers[typeof(KeepRecordingForm)] = ProgramRunner.Press("_yesSimpleButton");
+            VideoCaptureModeController controller = SwitchTo<VideoCaptureModeController>();
+            Record();
+            ProgramRunner.Pump(1500);
+
+            ExpireRecordingTime(controller);
+            ProgramRunner.Pump(1000);
+
+            Assert.Contains("5 Minuten", expired);
+            Assert.Single(Directory.GetFiles(mDir, "Video_*.wmv"));
+        }
+    
+        [Fact]
+        public void Mp3NeedsTheCodecAndTheChosenQualityReachesTheRecording()
+        {
+            AudioCaptureModeController controller = SwitchTo<AudioCaptureModeController>();
+            Control format = controller.GetControlForCaptureSettingsType(CapToolBarForm.CaptureSettingsType.FORMAT_SETTINGS);
+            RadioGroup formats = ProgramRunner.Get<RadioGroup>(format, "radioGroup1");
+            string codec = Path.Combine(Environment.SystemDirectory, "l3codecp.acm");
+
+            formats.SelectedIndex = 1;
+            ProgramRunner.Pump(300);
+            Assert.Equal(0, formats.SelectedIndex);
+            Assert.Contains(ProgramRunner.Messages, m => m.Contains("Windows Media Player"));
+
+            File.WriteAllText(codec, "");
+            try
+            {
+                formats.SelectedIndex = 1;
+                ProgramRunner.Get<TrackBarControl>(format, "trackBar1").Value = 5;
+                Record();
+                var recording = ProgramRunner.Get<JalleTec.Media.Core.Converter.DSConverterGraph>(controller, "mAudioCapturer");
+                Assert.Equal(256000, recording.AudioBitRate);
+                Assert.Equal(2, recording.AudioChannels);
+                Record();
+            }
+            finally
+            {
+                File.Delete(codec);
+            }
+            Assert.Single(Directory.GetFiles(mDir, "Audio_*.mp3"));
+        }
     }
 }
