@@ -185,5 +185,23 @@ namespace StreamCatcher.Tests.StreamCatcher
             }
             Assert.Single(Directory.GetFiles(mDir, "Audio_*.mp3"));
         }
+    
+        [Fact]
+        public void TheKeepDialogRenamesOrDeletesTheRecording()
+        {
+            UserConfiguration.GetInstance().CountdowntimerLength = 1;
+            SwitchTo<VideoCaptureModeController>();
+            ProgramRunner.Answers[typeof(KeepRecordingForm)] = form => { ProgramRunner.Get<TextEdit>(form, "_nameText").Text = "Meine Aufnahme"; ProgramRunner.Press("_yesSimpleButton")(form); };
+            Record();
+            ProgramRunner.Pump(1500);
+            Record();
+            Assert.Equal(new[] { "Meine Aufnahme.wmv" }, Directory.GetFiles(mDir).Select(Path.GetFileName));
+
+            ProgramRunner.Answers[typeof(KeepRecordingForm)] = ProgramRunner.Press("_noSimpleButton");
+            Record();
+            ProgramRunner.Pump(1500);
+            Record();
+            Assert.Equal(new[] { "Meine Aufnahme.wmv" }, Directory.GetFiles(mDir).Select(Path.GetFileName));
+        }
     }
 }

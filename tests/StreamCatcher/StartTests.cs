@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using StreamCatcher.Config;
 using StreamCatcher.Main.View;
@@ -37,6 +38,31 @@ namespace StreamCatcher.Tests.StreamCatcher
             store.LoadSettings();
             UserConfiguration.GetInstance().ReadSettings(store);
             Assert.Equal(7, UserConfiguration.GetInstance().CountdowntimerLength);
+        }
+    
+        [Fact]
+        public void WithoutItsSoundCardTheStartSaysSoAndOffersOnlyTheSilentModes()
+        {
+            XMLSettingStore audio = new XMLSettingStore(SystemConfiguration.GetInstance().AudioSettingsFileName);
+            audio.WriteString("audiosource", "AudioDevice", "Missing Sound Card");
+            audio.SaveSettings();
+            try
+            {
+                ApplicationContext app = ProgramRunner.Start();
+
+                Assert.Contains(ProgramRunner.Messages, m => m.Contains("keine Soundkarte"));
+                CapToolBarForm toolbar = ((MainProgramForm)app.MainForm).CaptureToolBarForm;
+                CaptureToolBarUserControl bar = ProgramRunner.Get<CaptureToolBarUserControl>(toolbar, "captureToolBar");
+                Assert.Equal(new[] { typeof(ScreenshotModeController), typeof(ImageExtractorModeController) },
+                    bar.ComboCaptureModes.ComboBoxControl.Properties.Items.Cast<object>().Select(c => c.GetType()));
+                bar.BtnClose.PerformClick();
+                ProgramRunner.Pump(300);
+            }
+            finally
+            {
+                File.Delete(SystemConfiguration.GetInstance().AudioSettingsFileName);
+                UserConfiguration.GetInstance().AudioConfiguration.AudioDeviceFriendlyName = null;
+            }
         }
     }
 }
