@@ -118,7 +118,7 @@ void *GetForegroundWindow(void)
     int revert;
     if (!d) return NULL;
     XGetInputFocus(d, &focus, &revert);
-    if (focus != None && focus != PointerRoot) return (void *)focus;
+    if (focus != None && focus != PointerRoot && focus != DefaultRootWindow(d)) return (void *)focus;
     focus = None;
     if (XQueryTree(d, DefaultRootWindow(d), &root, &parent, &children, &n)) {
         for (int i = (int)n - 1; i >= 0 && focus == None; i--)

@@ -49,7 +49,7 @@ namespace StreamCatcher.Tests.StreamCatcher
             foreach (string dir in Directory.GetDirectories(source)) CopyDirectory(dir, Path.Combine(target, Path.GetFileName(dir)));
         }
 
-        /// <summary>Closes open message boxes and keeps their texts; answers the dialogs of Answers.</summary>
+        /// <summary>Closes open message boxes and keeps their texts; answers the dialogs of Answers and closes other dialogs.</summary>
         public static void Watch()
         {
             if (sWatcher != null) return;
@@ -66,6 +66,11 @@ namespace StreamCatcher.Tests.StreamCatcher
                     else if (Answers.ContainsKey(form.GetType()) && form.Visible)
                     {
                         Answers[form.GetType()](form);
+                    }
+                    else if (form.Modal && form.Visible)
+                    {
+                        Messages.Add("unanswered dialog " + form.GetType().Name);
+                        form.Close();
                     }
                 }
             };
@@ -130,6 +135,17 @@ namespace StreamCatcher.Tests.StreamCatcher
                 UserConfiguration.GetInstance().SetDefaultWorkingPathForMediaType(mediaType, folder);
             }
             return Start();
+        }
+
+        /// <summary>Handles the forms' messages until the condition holds, at most for the time given.</summary>
+        public static bool WaitUntil(Func<bool> condition, int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (!condition() && DateTime.Now < end)
+            {
+                Pump(20);
+            }
+            return condition();
         }
 
         /// <summary>Lets the forms handle their pending messages for a while.</summary>

@@ -124,8 +124,9 @@ namespace StreamCatcher.Tests.StreamCatcher
         public void MovingTheFrameCarriesTheDockedToolbarAndADragGoesThroughTheWindowCalls()
         {
             Form frame = Frame.AsForm;
-            frame.Location = new Point(frame.Left + 50, frame.Top + 40);
-            ProgramRunner.Pump(300);
+            ProgramRunner.Pump(500);
+            frame.Location = new Point(200, 150);
+            ProgramRunner.WaitUntil(() => mToolbar.Top == frame.Bottom && mToolbar.Right == frame.Right, 2000);
 
             Assert.Equal(frame.Right, mToolbar.Right);
             Assert.Equal(frame.Bottom, mToolbar.Top);
@@ -145,6 +146,7 @@ namespace StreamCatcher.Tests.StreamCatcher
             store.WriteString("hotkeys", "RecordFirstKey", ((int)Keys.None).ToString());
             store.WriteString("hotkeys", "RecordSecondKey", ((int)Keys.F9).ToString());
             UserConfiguration.GetInstance().ReadSettings(store);
+            ProgramRunner.Answers[typeof(KeepRecordingForm)] = ProgramRunner.Press("_yesSimpleButton");
             ProgramRunner.Activate(mToolbar);
             Assert.Same(mToolbar, Form.ActiveForm);
             HookManager hooks = ProgramRunner.Get<HookManager>(mToolbar, "mHookManager");
