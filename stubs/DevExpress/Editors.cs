@@ -387,7 +387,11 @@ namespace DevExpress.XtraEditors
         protected override RepositoryItem CreateRepositoryItem() { return new RepositoryItemTextEdit(); }
         public new RepositoryItemTextEdit Properties { get { return (RepositoryItemTextEdit)base.Properties; } }
 
-        protected virtual void OnEditorTextChanged() { EditValue = mEditor.Text; }
+        /// <summary>An emptied editor holds null where null input is allowed.</summary>
+        protected virtual void OnEditorTextChanged()
+        {
+            EditValue = mEditor.Text.Length == 0 && Properties.AllowNullInput == DefaultBoolean.True ? null : mEditor.Text;
+        }
 
         public override string Text
         {
@@ -586,6 +590,7 @@ namespace DevExpress.XtraEditors
     {
         private readonly FlowLayoutPanel mPanel = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
         private int mSelectedIndex = -1;
+        private bool mSelecting;
 
         public RadioGroup() { Controls.Add(mPanel); }
 
@@ -593,22 +598,27 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemRadioGroup Properties { get { return (RepositoryItemRadioGroup)base.Properties; } }
         public event EventHandler SelectedIndexChanged;
 
+        /// <summary>The chosen item; items may share a value, so the index is kept for itself.</summary>
         public int SelectedIndex
         {
             get { return mSelectedIndex; }
-            set { if (value >= 0 && value < Properties.Items.Count) EditValue = Properties.Items[value].Value; }
+            set
+            {
+                if (value < 0 || value >= Properties.Items.Count || value == mSelectedIndex) return;
+                mSelectedIndex = value;
+                mSelecting = true;
+                try { EditValue = Properties.Items[value].Value; } finally { mSelecting = false; }
+                ShowEditValue();
+                if (SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty);
+            }
         }
 
         protected override void OnEditValueChanged()
         {
-            int index = -1;
-            for (int i = 0; i < Properties.Items.Count && index < 0; i++)
-                if (Equals(Properties.Items[i].Value, EditValue)) index = i;
-            bool changed = index != mSelectedIndex;
-            mSelectedIndex = index;
-            ShowEditValue();
             base.OnEditValueChanged();
-            if (changed && SelectedIndexChanged != null) SelectedIndexChanged(this, EventArgs.Empty);
+            if (mSelecting) return;
+            for (int i = 0; i < Properties.Items.Count; i++)
+                if (Equals(Properties.Items[i].Value, EditValue)) { SelectedIndex = i; return; }
         }
 
         protected override void OnPropertiesChanged()

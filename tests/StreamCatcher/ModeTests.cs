@@ -81,23 +81,36 @@ namespace StreamCatcher.Tests.StreamCatcher
         }
 
         [Fact]
-        public void ScreenshotModeSavesTheCaptureAreaWithoutOverwriting()
+        public void ScreenshotModeSavesTheCaptureAreaInEachFormatWithoutOverwriting()
         {
             ScreenshotModeController controller = SwitchTo<ScreenshotModeController>();
             Rectangle area = controller.CaptureArea;
+            Control format = controller.GetControlForCaptureSettingsType(CapToolBarForm.CaptureSettingsType.FORMAT_SETTINGS);
+            RadioGroup formats = ProgramRunner.Get<RadioGroup>(format, "radioGroupFormat");
 
+            for (int i = 0; i < 4; i++)
+            {
+                formats.SelectedIndex = i;
+                Record();
+            }
             Record();
+            Control folder = controller.GetControlForCaptureSettingsType(CapToolBarForm.CaptureSettingsType.FOLDER_CATEGORY);
+            ProgramRunner.Get<TextEdit>(folder, "txtName").Text = "Bild";
             Record();
 
             string[] shots = Directory.GetFiles(mDir);
-            Assert.Equal(2, shots.Length);
-            using (Image image = Image.FromFile(shots[0]))
+            Assert.Equal(new[] { ".bmp", ".gif", ".jpg", ".png", ".png", ".png" }, shots.Select(Path.GetExtension).OrderBy(e => e));
+            Assert.Contains(Path.Combine(mDir, "Bild.png"), shots);
+            foreach (string shot in shots)
             {
-                Assert.Equal(area.Size, image.Size);
+                using (Image image = Image.FromFile(shot))
+                {
+                    Assert.Equal(area.Size, image.Size);
+                }
             }
             Assert.Empty(ProgramRunner.Messages);
         }
-    
+
         [Fact]
         public void TheAudioPanelSetsChannelLevelAndRegulationOfTheSoundCard()
         {
