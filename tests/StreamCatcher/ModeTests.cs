@@ -216,5 +216,35 @@ namespace StreamCatcher.Tests.StreamCatcher
             Record();
             Assert.Equal(new[] { "Meine Aufnahme.wmv" }, Directory.GetFiles(mDir).Select(Path.GetFileName));
         }
+    
+        [Fact]
+        public void TheVideoPanelSetsTheGraphicsAccelerationLevel()
+        {
+            // The display device as Windows lists it in the registry.
+            string device = @"System\CurrentControlSet\Control\Video\{StreamCatcherTest}\0000";
+            using (var map = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"HARDWARE\DEVICEMAP\VIDEO"))
+            {
+                map.SetValue(@"\Device\Video0", @"\Registry\Machine\" + device);
+            }
+            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(device).Dispose();
+            try
+            {
+                VideoCaptureModeController controller = SwitchTo<VideoCaptureModeController>();
+                Control format = controller.GetControlForCaptureSettingsType(CapToolBarForm.CaptureSettingsType.FORMAT_SETTINGS);
+
+                ProgramRunner.Get<TrackBarControl>(format, "trackBarHardwareAcceleration").Value = 2;
+
+                Assert.Equal(3, JalleTec.Media.Core.Base.AccelerationLevel.GetAccelerationLevel());
+                using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(device))
+                {
+                    Assert.Equal(3, key.GetValue("Acceleration.Level"));
+                }
+            }
+            finally
+            {
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"HARDWARE\DEVICEMAP\VIDEO", false);
+                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"System\CurrentControlSet\Control\Video\{StreamCatcherTest}", false);
+            }
+        }
     }
 }
