@@ -124,7 +124,12 @@ namespace StreamCatcher.Tests.StreamCatcher
         public void MovingTheFrameCarriesTheDockedToolbarAndADragGoesThroughTheWindowCalls()
         {
             Form frame = Frame.AsForm;
+            frame.Bounds = new Rectangle(150, 100, 400, 300);
             ProgramRunner.Pump(500);
+            // The toolbar dropped just under the frame snaps to it ...
+            mToolbar.Location = new Point(frame.Right - mToolbar.Width + 3, frame.Bottom + 2);
+            Assert.True(ProgramRunner.WaitUntil(() => mToolbar.Top == frame.Bottom && mToolbar.Right == frame.Right, 2000));
+            // ... and follows it when the frame moves.
             frame.Location = new Point(200, 150);
             ProgramRunner.WaitUntil(() => mToolbar.Top == frame.Bottom && mToolbar.Right == frame.Right, 2000);
 
