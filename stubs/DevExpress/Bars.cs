@@ -45,9 +45,8 @@ namespace DevExpress.XtraBars
 {
     public class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item, BarItemLink link) { Item = item; Link = link; }
+        public ItemClickEventArgs(BarItem item) { Item = item; }
         public BarItem Item { get; private set; }
-        public BarItemLink Link { get; private set; }
     }
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
@@ -66,7 +65,7 @@ namespace DevExpress.XtraBars
         /// <summary>Raises ItemClick as a click on one of the item's links does.</summary>
         public virtual void PerformClick()
         {
-            if (Enabled && ItemClick != null) ItemClick(this, new ItemClickEventArgs(this, null));
+            if (Enabled && ItemClick != null) ItemClick(this, new ItemClickEventArgs(this));
         }
     }
 
@@ -97,7 +96,7 @@ namespace DevExpress.XtraBars
             if (!Enabled) return;
             Checked = !Checked;
             base.PerformClick();
-            if (CheckedChanged != null) CheckedChanged(this, new ItemClickEventArgs(this, null));
+            if (CheckedChanged != null) CheckedChanged(this, new ItemClickEventArgs(this));
         }
     }
 

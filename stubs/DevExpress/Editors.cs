@@ -489,8 +489,6 @@ namespace DevExpress.XtraEditors
             set { EditValue = value >= 0 && value < Properties.Items.Count ? Properties.Items[value] : null; }
         }
 
-        public object SelectedItem { get { return SelectedIndex >= 0 ? EditValue : null; } set { EditValue = value; } }
-
         protected override bool ShowsButton(EditorButton button) { return button.Kind != ButtonPredefines.Combo; }
 
         protected override void OnEditorTextChanged()
@@ -506,12 +504,24 @@ namespace DevExpress.XtraEditors
             if (SelectedValueChanged != null) SelectedValueChanged(this, EventArgs.Empty);
         }
 
+        /// <summary>The ComboBox's list follows the items; a value change only moves the selection.</summary>
+        protected override void OnPropertiesChanged()
+        {
+            ComboBox box = (ComboBox)mEditor;
+            mUpdating = true;
+            try
+            {
+                box.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
+                box.Items.Clear();
+                foreach (object item in Properties.Items) box.Items.Add(item ?? "");
+            }
+            finally { mUpdating = false; }
+            base.OnPropertiesChanged();
+        }
+
         protected override void UpdateInnerControl()
         {
             ComboBox box = (ComboBox)mEditor;
-            box.DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-            box.Items.Clear();
-            foreach (object item in Properties.Items) box.Items.Add(item ?? "");
             int index = SelectedIndex;
             box.SelectedIndex = index;
             if (index < 0 && box.DropDownStyle == ComboBoxStyle.DropDown) box.Text = EditValue == null ? "" : EditValue.ToString();

@@ -177,7 +177,6 @@ namespace DevExpress.XtraGrid.Views.Base
         public int FocusedRowHandle { get; set; } = -1;
         public object ActiveEditor { get { return null; } }
         public ScrollVisibility VertScrollVisibility { get; set; }
-        public AppearanceObject AppearanceFieldValue { get; } = new AppearanceObject();
 
         public int RowCount { get { return mRows.Count; } }
 
