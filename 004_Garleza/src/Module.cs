@@ -1,5 +1,6 @@
 using System.Security;
 using System.Runtime.InteropServices;
+using Garleza;
 
 /// <summary>
 /// Native functions used by the wrappers.

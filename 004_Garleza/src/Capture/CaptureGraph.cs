@@ -264,6 +264,43 @@ namespace Garleza.Capture
         protected System.Threading.ManualResetEvent cmd_StopWhenReady = null;
         protected System.Threading.ManualResetEvent cmd_FatalError = null;
         protected System.Threading.ManualResetEvent cmd_StopThreadProc = null;
+
+        /// <summary>
+        /// Builds the graph around the device: its capture filter, then the preview and capture
+        /// branches that the derived graph supplies.
+        /// </summary>
+        protected CaptureGraph(Device device)
+        {
+            captureDevice = device;
+
+            cmd_CaptureStart = new System.Threading.ManualResetEvent(false);
+            cmd_CaptureStop = new System.Threading.ManualResetEvent(false);
+            cmd_PreviewRun = new System.Threading.ManualResetEvent(false);
+            cmd_PreviewPause = new System.Threading.ManualResetEvent(false);
+            cmd_PreviewStop = new System.Threading.ManualResetEvent(false);
+            cmd_PreviewRewind = new System.Threading.ManualResetEvent(false);
+            cmd_PreviewFastForward = new System.Threading.ManualResetEvent(false);
+            cmd_GraphStop = new System.Threading.ManualResetEvent(false);
+            cmd_GraphStart = new System.Threading.ManualResetEvent(false);
+            cmd_StopWhenReady = new System.Threading.ManualResetEvent(false);
+            cmd_FatalError = new System.Threading.ManualResetEvent(false);
+            cmd_StopThreadProc = new System.Threading.ManualResetEvent(false);
+
+            GraphStarting += OnGraphStarting;
+            GraphStopping += OnGraphStopping;
+            CaptureStarting += OnCaptureStarting;
+            CaptureStopping += OnCaptureStopping;
+            PreviewStarting += OnPreviewStarting;
+            PreviewPausing += OnPreviewPausing;
+            PreviewStopping += OnPreviewStopping;
+            PreviewRewinding += OnPreviewRewinding;
+            PreviewFastForwarding += OnPreviewFastForwarding;
+            Completed += OnCompleted;
+
+            CreateFilters();
+            BuildGraph();
+            QueryInterfaces();
+        }
         /// <summary>
         /// Clears any earlier quit request before the new thread starts waiting, or it would exit
         /// at once.

@@ -38,6 +38,35 @@ namespace Garleza.Devices
         {
             return extTransport.m_pExtTransport;
         }
+
+        internal unsafe ExtTransport(IAMExtTransport* extTransport)
+        {
+            m_pExtTransport = extTransport;
+        }
+
+        /// <summary>The transport's mode: play, stop, freeze, wind and so on.</summary>
+        public unsafe tModes Mode
+        {
+            get
+            {
+                int mode;
+                m_pExtTransport->get_Mode(out mode);
+                return (tModes)mode;
+            }
+            set
+            {
+                m_pExtTransport->put_Mode((int)value);
+            }
+        }
+
+        public unsafe void Dispose()
+        {
+            if (!bDisposed)
+            {
+                m_pExtTransport = null;
+                bDisposed = true;
+            }
+        }
         
 	    /// <summary>
 	    /// Each channel takes its own bit, so channels can be combined with OR; for example Audio1
@@ -245,6 +274,15 @@ namespace Garleza.Devices
         {
             return timecodeReader.m_pTimecodeReader;
         }
+
+        public unsafe void Dispose()
+        {
+            if (!bDisposed)
+            {
+                m_pTimecodeReader = null;
+                bDisposed = true;
+            }
+        }
         
 	    /// <summary>
 	    /// Selects one reader source. LastValue returns the last good timecode rather than a live
@@ -269,6 +307,15 @@ namespace Garleza.Devices
         public static unsafe implicit operator IAMTimecodeGenerator* (TimecodeGenerator timecodeGenerator)
         {
             return timecodeGenerator.m_pTimecodeGenerator;
+        }
+
+        public unsafe void Dispose()
+        {
+            if (!bDisposed)
+            {
+                m_pTimecodeGenerator = null;
+                bDisposed = true;
+            }
         }
         
 	    /// <summary>
@@ -309,6 +356,15 @@ namespace Garleza.Devices
         public static unsafe implicit operator IAMTimecodeDisplay* (TimecodeDisplay timecodeDisplay)
         {
             return timecodeDisplay.m_pTimecodeDisplay;
+        }
+
+        public unsafe void Dispose()
+        {
+            if (!bDisposed)
+            {
+                m_pTimecodeDisplay = null;
+                bDisposed = true;
+            }
         }
         
 	    [System.FlagsAttribute()]
@@ -445,6 +501,44 @@ namespace Garleza.Devices
         }
 
         #endregion
+
+        /// <summary>The device registered under the display name; throws when there is none.</summary>
+        public Device(string displayName)
+        {
+            unsafe
+            {
+                int hr = DirectShowNative.Com.MkParseDisplayName(displayName, out m_pMoniker);
+                if (hr < 0)
+                    throw new ApplicationException(String.Format(
+                        "ERROR: Device can not be found.\n Error code is 0x{0:X}", hr));
+                m_pDisplayName = displayName;
+                m_pFriendlyName = m_pMoniker->ReadProperty("FriendlyName");
+                m_DeviceClsid = new Guid(m_pMoniker->ReadProperty("CLSID"));
+            }
+        }
+
+        /// <summary>
+        /// The device's capture filter, bound on the first call; the transport control comes with
+        /// it when the device has one. Null when the filter can not be bound.
+        /// </summary>
+        public Filter BindFilter()
+        {
+            unsafe
+            {
+                if (captureFilter == null)
+                {
+                    IBaseFilter* filter;
+                    if (m_pMoniker->BindToObject(out filter) < 0)
+                        return null;
+                    captureFilter = new Filter(filter);
+
+                    IAMExtTransport* extTransport;
+                    if (DirectShowNative.Com.QueryInterface(filter, out extTransport) >= 0)
+                        m_pExtTransport = new ExtTransport(extTransport);
+                }
+                return captureFilter;
+            }
+        }
 
 	    [System.FlagsAttribute()]
 	    public enum tCapabilities

@@ -70,6 +70,19 @@ namespace Garleza.Encoder
 		protected ManualResetEvent cmd_FatalError;
 		protected ManualResetEvent cmd_StopThreadProc;
 
+		public EncoderGraph()
+		{
+			cmd_Start = new ManualResetEvent(false);
+			cmd_Stop = new ManualResetEvent(false);
+			cmd_StopWhenReady = new ManualResetEvent(false);
+			cmd_FatalError = new ManualResetEvent(false);
+			cmd_StopThreadProc = new ManualResetEvent(false);
+
+			Starting += OnStarting;
+			Stopping += OnStopping;
+			Completed += OnCompleted;
+		}
+
 		/// <summary>
 		/// Only one control thread is created; cmd_StopThreadProc is reset before Start so a
 		/// leftover signal cannot end the new thread at once.

@@ -7,7 +7,8 @@ namespace Garleza.Helpers
 	public partial class Connection
 	{
 		/// <summary>
-		/// Set when the connection is constructed; Connect and Disconnect do not set it to true.
+		/// Set when the connection is constructed and when Connect joins a pair of pins; Disconnect
+		/// clears it.
 		/// </summary>
 		public bool IsConnected
 		{
@@ -139,6 +140,26 @@ namespace Garleza.Helpers
 			mediaType				= mtype;
 			connected				= InternalIsConnected(connectable1, connectable2);
 		} //--end of Connection
+
+		/// <summary>
+		/// Joins the two pins, with the connection's media type when it has one; an intelligent
+		/// connection without a media type lets the graph choose it.
+		/// </summary>
+		protected bool InternalConnect(Pin pin1, Pin pin2, bool intelligentConnect)
+		{
+			unsafe
+			{
+				IGraphBuilder* graph = graphBuilder;
+				_AMMediaType* mt = mediaType == null ? null : (_AMMediaType*)mediaType;
+				int hr = intelligentConnect && mt == null ? graph->Connect(pin1, pin2) : graph->ConnectDirect(pin1, pin2, mt);
+
+				if (hr < 0)
+					return false;
+				connected = true;
+				connectedIntelligent = intelligentConnect;
+				return true;
+			}
+		}//--end of InternalConnect
 
 		/// <summary>
 		/// Tries each output pin of the first filter in turn and stops at the first one that

@@ -29,10 +29,27 @@ public class GenericPlayer : CustomGraph
   protected ManualResetEvent cmd_FatalError = null;
   protected ManualResetEvent cmd_StopThreadProc = null;
 
+  public GenericPlayer()
+  {
+    cmd_Run = new ManualResetEvent(false);
+    cmd_Pause = new ManualResetEvent(false);
+    cmd_Stop = new ManualResetEvent(false);
+    cmd_StopWhenReady = new ManualResetEvent(false);
+    cmd_FatalError = new ManualResetEvent(false);
+    cmd_StopThreadProc = new ManualResetEvent(false);
+
+    Starting += OnStarting;
+    Pausing += OnPausing;
+    Stopping += OnStopping;
+    Completed += OnCompleted;
+  }
+
   /// <summary>thread control method</summary>
   private void StartThreadProc()
   {
-    if (m_ControlThread == null)
+    // A disposed player starts no thread: its disposal resets the graph, and that Stop must not
+    // leave a new thread running.
+    if (m_ControlThread == null && !bDisposed)
     {
       //run thread proc
       m_ControlThread = new Thread(new ThreadStart(ThreadProc));
@@ -450,12 +467,12 @@ public class GenericPlayer : CustomGraph
       // terminate threadproc
       //
       StopThreadProc();
+      this.bDisposed = true;
 
       //
       // release interface pointers
       //
       base.Dispose();
-      this.bDisposed = true;
     }
   }
 
@@ -469,7 +486,7 @@ public class GenericPlayer : CustomGraph
     WaitForOperationCompleted();
 
     // Make sure the filter graph is stopped
-    while (GetGraphState(1000) != State.Stopped)
+    while (GetGraphState(1000) != tGraphState.graphStopped)
     {
       System.Threading.Thread.Sleep(0);
     }

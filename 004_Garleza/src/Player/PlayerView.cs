@@ -269,5 +269,55 @@ namespace Garleza.Player
                 zoomValue -= 1.1;
             }
         }
+
+        /// <summary>
+        /// Drags the zoomed video with the pressed mouse, within the borders.
+        /// </summary>
+        private void MouseMoveEventHandler(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            if (this.mousePressed)
+            {
+                leftVideoPosition += e.X - currentX;
+                topVideoPosition += e.Y - currentY;
+                currentX = e.X;
+                currentY = e.Y;
+                CheckBorder();
+            }
+        }
+
+        /// <summary>
+        /// Fits the video into the client area, in the view's aspect ratio when that is maintained,
+        /// scales it by the zoom and keeps it within the borders.
+        /// </summary>
+        private void CalculateVideoWindowSize()
+        {
+            double width = base.ClientSize.Width;
+            double height = base.ClientSize.Height;
+
+            if (aspectRatioMaintained && height > 0)
+            {
+                if (width / height > aspectRatio)
+                    width = height * aspectRatio;
+                else
+                    height = width / aspectRatio;
+            }
+            currentVideoWidth = width * zoomValue;
+            currentVideoHeight = height * zoomValue;
+            CheckBorder();
+        }
+
+        /// <summary>
+        /// The picture controls belong to the view's video renderer, and no renderer is attached
+        /// to the view.
+        /// </summary>
+        private double GetVideoSetting(VMR9ProcAmpControlFlags control)
+        {
+            throw new NotSupportedException("No video renderer is attached to the view.");
+        }
+
+        private void SetVideoSettings(VMR9ProcAmpControlFlags control, double value)
+        {
+            throw new NotSupportedException("No video renderer is attached to the view.");
+        }
 	}
 }

@@ -133,5 +133,112 @@ namespace Garleza.Utilities
         }
 
         #endregion
+
+        #region Graph building
+
+        /// <summary>Creates a filter graph manager with its control, event and seeking interfaces.</summary>
+        public Graph()
+        {
+            unsafe
+            {
+                IGraphBuilder* graph;
+                int hr = DirectShowNative.Com.CoCreateInstance(DirectShowNative.Com.CLSID_FilterGraph, out graph);
+                if (hr < 0)
+                    throw new ApplicationException(String.Format(
+                        "ERROR: Graph can not be constructed.\n Error code is 0x{0:X}", hr));
+                Attach(graph);
+            }
+        }
+
+        /// <summary>Wraps a graph that exists already, such as the one a filter belongs to.</summary>
+        internal unsafe Graph(IGraphBuilder* graph)
+        {
+            Attach(graph);
+        }
+
+        unsafe void Attach(IGraphBuilder* graph)
+        {
+            m_pGraph = graph;
+            m_pMediaControl = new MediaControl(graph);
+            m_pMediaEvent = new MediaEvent(graph);
+            m_pMediaSeeking = new MediaSeeking(graph);
+        }
+
+        public virtual void Dispose()
+        {
+            unsafe
+            {
+                if (!bDisposed)
+                {
+                    m_pMediaSeeking.Dispose();
+                    m_pMediaEvent.Dispose();
+                    m_pMediaControl.Dispose();
+                    m_pGraph = null;
+                    bDisposed = true;
+                }
+            }
+        }
+
+        /// <summary>Adds the filter under the given name; throws when the graph refuses it.</summary>
+        public void AddFilter(Filter filter, string name)
+        {
+            unsafe
+            {
+                int hr = m_pGraph->AddFilter(filter, name);
+                if (hr < 0)
+                    throw new ApplicationException(String.Format(
+                        "ERROR: Filter can not be added to the graph.\n Error code is 0x{0:X}", hr));
+            }
+        }
+
+        public void RemoveFilter(Filter filter)
+        {
+            unsafe
+            {
+                m_pGraph->RemoveFilter(filter);
+            }
+        }
+
+        /// <summary>Adds a wrapper of each filter in the graph to the list.</summary>
+        public void GetFilterList(System.Collections.ArrayList filterList)
+        {
+            unsafe
+            {
+                foreach (IBaseFilter* filter in m_pGraph->EnumFilters())
+                    filterList.Add(new Filter(filter));
+            }
+        }
+
+        /// <summary>Breaks the pin's link, on both of its ends.</summary>
+        public void Disconnect(Pin pin)
+        {
+            unsafe
+            {
+                Pin connectedPin = pin.GetConnectedPin();
+                m_pGraph->Disconnect(pin);
+                if (connectedPin != null)
+                    m_pGraph->Disconnect(connectedPin);
+            }
+        }
+
+        /// <summary>
+        /// Sets from when to when the filter's pins of the category (and of the major type, unless
+        /// it is empty) deliver; returns the HRESULT.
+        /// </summary>
+        protected int ControlStream(ref Guid category, ref Guid type, Filter filter, long start, long stop)
+        {
+            unsafe
+            {
+                Garleza.Capture.Native.ICaptureGraphBuilder2* builder;
+                int hr = DirectShowNative.Com.CoCreateInstance(DirectShowNative.Com.CLSID_CaptureGraphBuilder2, out builder);
+                if (hr >= 0)
+                    hr = builder->SetFiltergraph(m_pGraph);
+                if (hr >= 0)
+                    hr = builder->ControlStream(category, type, filter, &start, &stop, 0, 0);
+                return hr;
+            }
+        }
+
+        #endregion
     }
 }

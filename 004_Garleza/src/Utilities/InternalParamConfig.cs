@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using System.Runtime.InteropServices;
 
 namespace Garleza.Utilities
@@ -19,7 +21,88 @@ namespace Garleza.Utilities
 
 
 
+		private Guid			m_ParamID;
+
 		// ParamConfig overrides
+		unsafe public override bool SetValue ( object value, bool commit)
+		{
+			return m_pParamConfig->SetValue ( value, commit) >= 0;
+		}
+
+		unsafe public override object GetValue ( bool commited)
+		{
+			return m_pParamConfig->GetValue ( commited);
+		}
+
+		unsafe public override bool SetVisible ( bool visible)
+		{
+			m_pParamConfig->Visible = visible;
+			return true;
+		}
+
+		unsafe public override bool IsVisible()
+		{
+			return m_pParamConfig->Visible;
+		}
+
+		unsafe public override ref Guid GetParamID()
+		{
+			m_ParamID = m_pParamConfig->GetParamID();
+			return ref m_ParamID;
+		}
+
+		unsafe public override string GetName()
+		{
+			return m_pParamConfig->GetName();
+		}
+
+		unsafe public override bool IsReadOnly()
+		{
+			return m_pParamConfig->IsReadOnly();
+		}
+
+		unsafe public override object GetDefValue()
+		{
+			return m_pParamConfig->GetDefValue();
+		}
+
+		/// <summary>
+		/// Fills the lists with the values the parameter takes and their names; false when it takes
+		/// any value.
+		/// </summary>
+		unsafe public override bool EnumValidValues ( ref int validValuesAmount, ArrayList validValues, ArrayList valueNames)
+		{
+			string[]	names;
+			object[]	values = m_pParamConfig->EnumValidValues ( out names);
+			validValues.AddRange ( values);
+			valueNames.AddRange ( names);
+			validValuesAmount = values.Length;
+			return values.Length > 0;
+		}
+
+		/// <summary>
+		/// The name of a listed value, or the value's text.
+		/// </summary>
+		unsafe public override string ValueToMeaning ( object value)
+		{
+			string[]	names;
+			int			index = Array.IndexOf ( m_pParamConfig->EnumValidValues ( out names), value);
+			return index >= 0 && index < names.Length ? names[index] : Convert.ToString ( value, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// The listed value of a name, or the text converted to the type of the current value.
+		/// </summary>
+		unsafe public override object MeaningToValue ( string meaning)
+		{
+			string[]	names;
+			object[]	values = m_pParamConfig->EnumValidValues ( out names);
+			int			index = Array.IndexOf ( names, meaning);
+			if ( index >= 0 && index < values.Length)
+				return values[index];
+			return Convert.ChangeType ( meaning, GetValue ( true).GetType(), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
 		/// <summary>
 		/// Gets valid parameters range.
 		/// </summary>

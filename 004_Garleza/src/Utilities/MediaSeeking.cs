@@ -134,5 +134,34 @@ namespace Garleza.Utilities
 		// Distructor
 		~MediaSeeking()
 		{	Dispose();	}
+
+		unsafe internal MediaSeeking( IGraphBuilder* graph)
+		{	DirectShowNative.Com.QueryInterface( graph, out m_pMediaSeeking);	}
+
+		/// <summary>
+		/// Gets or sets the current position, in 100 ns units.
+		/// </summary>
+		unsafe public long Position
+		{
+			get
+			{
+				long		position;
+				m_pMediaSeeking->GetCurrentPosition( out position);
+				return position;
+			}
+			set	{	m_pMediaSeeking->SetPositions( &value, null);	}
+		}
+
+		/// <summary>
+		/// Releases the interface.
+		/// </summary>
+		unsafe public void Dispose()
+		{
+			if ( !bDisposed)
+			{
+				m_pMediaSeeking = null;
+				bDisposed = true;
+			}
+		}
 	}
 }

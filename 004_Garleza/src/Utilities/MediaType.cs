@@ -42,6 +42,39 @@ namespace Garleza.Utilities
 			m_pMediaType = null;
 		}
 
+		//	Copies the structure and its format block; returns an HRESULT.
+		unsafe private	int		InternalCopyMediaType ( _AMMediaType* mt)
+		{
+			InternalFreeMediaType();
+			*m_pMediaType = *mt;
+			m_pMediaType->cbFormat = 0;
+			m_pMediaType->pbFormat = null;
+			if ( mt->cbFormat > 0 && mt->pbFormat != null)
+			{
+				m_pMediaType->pbFormat = (byte*) Module.CoTaskMemAlloc( (uint)mt->cbFormat);
+				if ( m_pMediaType->pbFormat == null)
+					return unchecked( (int)0x8007000E);	// E_OUTOFMEMORY
+				Module.memcpy( m_pMediaType->pbFormat, mt->pbFormat, (uint)mt->cbFormat);
+				m_pMediaType->cbFormat = mt->cbFormat;
+			}
+			return 0;
+		}
+
+		//	Releases the format block the structure points to.
+		unsafe private	void	InternalFreeMediaType()
+		{
+			if ( m_pMediaType->pbFormat != null)
+				Module.CoTaskMemFree( m_pMediaType->pbFormat);
+			m_pMediaType->cbFormat = 0;
+			m_pMediaType->pbFormat = null;
+		}
+
+		/// <summary>
+		/// Retrieves the native structure, which stays owned by this object.
+		/// </summary>
+		unsafe public static explicit operator _AMMediaType*( MediaType mediaType)
+		{	return mediaType.m_pMediaType;	}
+
 		//	MediaType constructor.
 		unsafe public MediaType ( MediaType mediaType)
 		{

@@ -3,3 +3,7 @@ using System.Windows.Forms;
 namespace Garleza.Utilities
 {
 }
+
+namespace Garleza.Utilities.Exceptions
+{
+}

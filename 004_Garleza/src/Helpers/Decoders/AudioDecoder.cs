@@ -11,5 +11,9 @@ namespace Garleza.Helpers.Decoders
 		protected AudioDecoder(ref Guid filterClsid) : base(ref filterClsid)
 		{
 		}
+
+		protected AudioDecoder()
+		{
+		}
 	}
 }

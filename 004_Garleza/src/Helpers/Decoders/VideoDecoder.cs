@@ -37,6 +37,10 @@ namespace Garleza.Helpers.Decoders
 		{
 		}
 
+		protected VideoDecoder()
+		{
+		}
+
 		/// <summary>
 		/// Bit rate in bits per second, read from the format block of the first input pin's
 		/// connection media type. Returns 0 when there is no input pin, the pin is unconnected, or
