@@ -47,7 +47,8 @@ namespace GarlezaTests
                 Assert.Null(Connection.CreateNewConnection(graph, source, new ArrayList(), new Filter(ref Filters.Renderer), audio));
             }
 
-            Connection direct = Connection.CreateNewConnection(graph, source, new ArrayList(), new Filter(ref Filters.Renderer), null);
+            Pin rendererPin = (Pin)new Filter(ref Filters.Renderer).GetInputPinList()[0];
+            Connection direct = Connection.CreateNewConnection(graph, (Pin)source.GetOutputPinList()[0], new ArrayList(), rendererPin, null);
             Assert.Empty(direct.IntermediateFilterList);
             Assert.Equal("renderer", direct.SinkPin.GetOwnerFilter().Name);
             direct.DisconnectFiltersInChain();
