@@ -91,8 +91,8 @@ namespace Garleza
 	{
 		internal IntPtr target;
 		ModuleParameters Module { get { return (ModuleParameters)ComObject.Target(target); } }
-		public int SetValue(Guid id, object value) { return Module.Find(id) == null ? E_INVALIDARG : Module.Find(id).SetValue(value, false); }
-		public int GetValue(Guid id, out object value) { value = Module.Find(id) == null ? null : Module.Find(id).Value(false); return value == null ? E_INVALIDARG : 0; }
+		public int SetValue(Guid id, object value) { ModuleParameters.Parameter p = Module.Find(id); return p == null ? E_INVALIDARG : p.SetValue(value, false); }
+		public int GetValue(Guid id, out object value) { ModuleParameters.Parameter p = Module.Find(id); value = p == null ? null : p.Value(false); return value == null ? E_INVALIDARG : 0; }
 		public int GetParamConfig(Guid id, out IParamConfig* config) { ModuleParameters.Parameter p = Module.Find(id); config = p == null ? null : p.Pointer<IParamConfig>(); return p == null ? E_INVALIDARG : 0; }
 		public int IsSupported(Guid id) { return Module.Find(id) == null ? 1 : 0; }
 		public int SetDefState() { Module.SetDefaults(); return 0; }
@@ -163,8 +163,9 @@ namespace Garleza
 		public int GetEventHandle(out IntPtr handle) { handle = Graph.EventHandle; return 0; }
 		public int GetEvent(out int code, out IntPtr param1, out IntPtr param2, int timeout) { return Graph.GetEvent(out code, out param1, out param2, timeout); }
 		public int FreeEventParams(int code, IntPtr param1, IntPtr param2) { return 0; }
-		public int CancelDefaultHandling(int code) { return Graph.SetDefaultHandling(code, false); }
-		public int RestoreDefaultHandling(int code) { return Graph.SetDefaultHandling(code, true); }
+		/// <summary>The stand-in's graph handles no event itself, so every event reaches the application.</summary>
+		public int CancelDefaultHandling(int code) { return 0; }
+		public int RestoreDefaultHandling(int code) { return 0; }
 	}
 
 	public unsafe struct IMediaSeeking

@@ -101,16 +101,15 @@ namespace DirectShowNative
 			}
 		}
 
+		/// <summary>_GUID has System.Guid's layout, so each is the other's bytes read anew.</summary>
 		internal static Guid ToGuid(_GUID g)
 		{
-			return new Guid(g.Data1, g.Data2, g.Data3, g.Data4_0, g.Data4_1, g.Data4_2, g.Data4_3, g.Data4_4, g.Data4_5, g.Data4_6, g.Data4_7);
+			return *(Guid*)&g;
 		}
 
 		internal static _GUID ToNative(Guid guid)
 		{
-			byte[] b = guid.ToByteArray();
-			return new _GUID { Data1 = BitConverter.ToUInt32(b, 0), Data2 = BitConverter.ToUInt16(b, 4), Data3 = BitConverter.ToUInt16(b, 6),
-				Data4_0 = b[8], Data4_1 = b[9], Data4_2 = b[10], Data4_3 = b[11], Data4_4 = b[12], Data4_5 = b[13], Data4_6 = b[14], Data4_7 = b[15] };
+			return *(_GUID*)&guid;
 		}
 	}
 
@@ -174,7 +173,6 @@ namespace DirectShowNative
 		readonly List<BaseFilter> filters = new List<BaseFilter>();
 		readonly Queue<int> events = new Queue<int>();
 		readonly ManualResetEvent eventHandle = new ManualResetEvent(false);
-		readonly HashSet<int> cancelledDefaults = new HashSet<int>();
 		int state;
 		long position;
 		DateTime runSince;
@@ -361,20 +359,6 @@ namespace DirectShowNative
 			return 0;
 		}
 
-		public int SetDefaultHandling(int code, bool on)
-		{
-			lock (events)
-			{
-				if (on)
-					cancelledDefaults.Remove(code);
-				else
-					cancelledDefaults.Add(code);
-			}
-			return 0;
-		}
-
-		/// <summary>Event codes whose default handling the application has cancelled.</summary>
-		public int[] CancelledDefaults { get { lock (events) return new List<int>(cancelledDefaults).ToArray(); } }
 	}
 
 	public sealed class BaseFilter : ComObject
@@ -433,18 +417,21 @@ namespace DirectShowNative
 
 		internal void SetConnection(PinObject peer, _AMMediaType* type)
 		{
-			if (connectionType.pbFormat != null)
-				Marshal.FreeCoTaskMem((IntPtr)connectionType.pbFormat);
-			connectionType = new _AMMediaType();
-			Connected = peer;
-			if (type != null)
-				fixed (_AMMediaType* target = &connectionType)
-					Com.CopyMediaType(target, type);
+			lock (this)
+			{
+				if (connectionType.pbFormat != null)
+					Marshal.FreeCoTaskMem((IntPtr)connectionType.pbFormat);
+				connectionType = new _AMMediaType();
+				Connected = peer;
+				if (type != null)
+					fixed (_AMMediaType* target = &connectionType)
+						Com.CopyMediaType(target, type);
+			}
 		}
 
 		internal int GetConnectionType(_AMMediaType* mt)
 		{
-			lock (Owner)
+			lock (this)
 			{
 				if (Connected == null)
 					return unchecked((int)0x80040209); // VFW_E_NOT_CONNECTED
