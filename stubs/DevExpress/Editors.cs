@@ -459,8 +459,9 @@ namespace DevExpress.XtraEditors
                 control.Click += delegate { PerformClick(button); };
                 mButtonPanel.Controls.Add(control);
             }
-            mEditor.Visible = Properties.TextEditStyle != TextEditStyles.HideTextEditor;
-            mEditor.Enabled = Properties.TextEditStyle == TextEditStyles.Standard || this is ComboBoxEdit;
+            mEditor.Enabled = Properties.TextEditStyle != TextEditStyles.DisableTextEditor || this is ComboBoxEdit;
+            TextBox box = mEditor as TextBox;
+            if (box != null) box.ReadOnly = Properties.TextEditStyle == TextEditStyles.HideTextEditor;
             base.OnPropertiesChanged();
         }
     }
