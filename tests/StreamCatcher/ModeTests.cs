@@ -9,6 +9,7 @@ using StreamCatcher.Main.View;
 using StreamCatcher.Recorder.Controller;
 using StreamCatcher.Recorder.View;
 using StreamCatcher.Services;
+using StreamCatcher.UI.Utils;
 using Xunit;
 
 namespace StreamCatcher.Tests.StreamCatcher
@@ -87,16 +88,27 @@ namespace StreamCatcher.Tests.StreamCatcher
             Rectangle area = controller.CaptureArea;
             Control format = controller.GetControlForCaptureSettingsType(CapToolBarForm.CaptureSettingsType.FORMAT_SETTINGS);
             RadioGroup formats = ProgramRunner.Get<RadioGroup>(format, "radioGroupFormat");
+            Control folder = controller.GetControlForCaptureSettingsType(CapToolBarForm.CaptureSettingsType.FOLDER_CATEGORY);
+            CategoryAndPathSelector selector = ProgramRunner.Get<CategoryAndPathSelector>(folder, "categoryAndPathSelector1");
+            selector.Path = SystemConfiguration.GetInstance().PictureDefaultPath;
+            string inDefaultFolder = controller.TakeScreenshot();
+            Assert.True(File.Exists(inDefaultFolder), "shot in the default picture folder");
+            File.Delete(inDefaultFolder);
+            selector.Path = mDir;
 
+            // A window of a known colour lies under the capture frame.
+            Form under = new Form { FormBorderStyle = FormBorderStyle.None, BackColor = Color.Teal, StartPosition = FormStartPosition.Manual, Bounds = area, ShowInTaskbar = false };
+            under.Show();
+            ProgramRunner.Activate(controller.CaptureForm.AsForm);
             for (int i = 0; i < 4; i++)
             {
                 formats.SelectedIndex = i;
                 Record();
             }
             Record();
-            Control folder = controller.GetControlForCaptureSettingsType(CapToolBarForm.CaptureSettingsType.FOLDER_CATEGORY);
             ProgramRunner.Get<TextEdit>(folder, "txtName").Text = "Bild";
             Record();
+            under.Dispose();
 
             string[] shots = Directory.GetFiles(mDir);
             Assert.Equal(new[] { ".bmp", ".gif", ".jpg", ".png", ".png", ".png" }, shots.Select(Path.GetExtension).OrderBy(e => e));
@@ -106,6 +118,7 @@ namespace StreamCatcher.Tests.StreamCatcher
                 using (Image image = Image.FromFile(shot))
                 {
                     Assert.Equal(area.Size, image.Size);
+                    if (Path.GetExtension(shot) == ".png") Assert.Equal(Color.Teal.ToArgb(), ((Bitmap)image).GetPixel(area.Width / 2, area.Height / 2).ToArgb());
                 }
             }
             Assert.Empty(ProgramRunner.Messages);

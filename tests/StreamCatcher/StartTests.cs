@@ -43,6 +43,7 @@ namespace StreamCatcher.Tests.StreamCatcher
         [Fact]
         public void WithoutItsSoundCardTheStartSaysSoAndOffersOnlyTheSilentModes()
         {
+            ProgramRunner.Messages.Clear(); // the runner's first use puts the program's data folder in place
             XMLSettingStore audio = new XMLSettingStore(SystemConfiguration.GetInstance().AudioSettingsFileName);
             audio.WriteString("audiosource", "AudioDevice", "Missing Sound Card");
             audio.SaveSettings();

@@ -38,7 +38,7 @@ namespace StreamCatcher.Config
             {
                 return CreateDirectory(
                     Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
-                                 StreamCatcherApplication.ApplicationName + "\\Video"));
+                                 StreamCatcherApplication.ApplicationName, "Video"));
             }
         }
 
@@ -48,7 +48,7 @@ namespace StreamCatcher.Config
             {
                 return CreateDirectory(
                     Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
-                                 StreamCatcherApplication.ApplicationName + "\\Audio"));
+                                 StreamCatcherApplication.ApplicationName, "Audio"));
             }
         }
 
@@ -58,7 +58,7 @@ namespace StreamCatcher.Config
             {
                 return CreateDirectory(
                     Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal),
-                                 StreamCatcherApplication.ApplicationName + "\\Picture"));
+                                 StreamCatcherApplication.ApplicationName, "Picture"));
             }
         }
 

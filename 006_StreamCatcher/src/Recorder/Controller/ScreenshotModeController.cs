@@ -98,7 +98,21 @@ namespace StreamCatcher.Recorder.Controller
             capturer.Path = Path.Combine(folder, name.ToString());
             string savedFile = null;
             capturer.ScreenShotCompleted += delegate(object sender, ScreenShotCompletedEventArgs e) { savedFile = e.Path; };
-            capturer.Capture(CaptureArea);
+            // The capture frame is taken out of the way while the screen is grabbed, as the
+            // toolbar's edge detection does; the windows under it, this program's own too, get
+            // 300 ms to paint the area again.
+            mCaptureForm.Shutdown();
+            Application.DoEvents();
+            System.Threading.Thread.Sleep(300);
+            Application.DoEvents();
+            try
+            {
+                capturer.Capture(CaptureArea);
+            }
+            finally
+            {
+                mCaptureForm.Startup();
+            }
             return savedFile;
         }
 
