@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -39,7 +41,43 @@ namespace StreamCatcher.Tests.StreamCatcher
             UserConfiguration.GetInstance().ReadSettings(store);
             Assert.Equal(7, UserConfiguration.GetInstance().CountdowntimerLength);
         }
-    
+
+        [Fact]
+        public void TheBuyButtonHandsTheShopLinkToTheDesktopsOpenerAndTheStartGoesOn()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "sc-open-" + Guid.NewGuid().ToString("N"));
+            string opened = Path.Combine(dir, "opened");
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "xdg-open"), "#!/bin/sh\nprintf %s \"$1\" > \"$0.tmp\" && mv \"$0.tmp\" '" + opened + "'\n");
+            Process.Start("chmod", "+x " + Path.Combine(dir, "xdg-open")).WaitForExit();
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            ProgramRunner.Answers[typeof(StartupScreen)] = form =>
+            {
+                try { ProgramRunner.Press("btnBuy")(form); }
+                catch (Exception e) { ProgramRunner.Messages.Add(e.Message); }
+                ProgramRunner.Press("btnOk")(form);
+            };
+            try
+            {
+                ApplicationContext app = ProgramRunner.Start();
+
+                CapToolBarForm toolbar = ((MainProgramForm)app.MainForm).CaptureToolBarForm;
+                Assert.True(toolbar.Visible, "toolbar shown");
+                Assert.True(ProgramRunner.WaitUntil(() => File.Exists(opened), 5000), "xdg-open called " + string.Join(" ", ProgramRunner.Messages));
+                string languageFile = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "lang", "de", "general.txt");
+                Assert.Contains("dbShopLink=" + File.ReadAllText(opened), File.ReadAllLines(languageFile));
+                ProgramRunner.Get<CaptureToolBarUserControl>(toolbar, "captureToolBar").BtnClose.PerformClick();
+                ProgramRunner.Pump(300);
+            }
+            finally
+            {
+                ProgramRunner.Answers[typeof(StartupScreen)] = ProgramRunner.Press("btnOk");
+                Environment.SetEnvironmentVariable("PATH", path);
+                Directory.Delete(dir, true);
+            }
+        }
+
         [Fact]
         public void WithoutItsSoundCardTheStartSaysSoAndOffersOnlyTheSilentModes()
         {

@@ -223,6 +223,17 @@ namespace StreamCatcher.Main
       return mLocalizer;
     }
 
+    /// <summary>
+    /// Opens a web address with the desktop's opener: the shell on Windows, xdg-open elsewhere.
+    /// </summary>
+    public static void OpenLink(string link)
+    {
+      if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+        System.Diagnostics.Process.Start(link);
+      else
+        System.Diagnostics.Process.Start("xdg-open", "\"" + link + "\"");
+    }
+
     public static MainController MainController
     {
       get { return mMainController; }

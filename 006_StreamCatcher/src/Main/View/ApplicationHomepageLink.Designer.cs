@@ -75,7 +75,7 @@ namespace StreamCatcher.Main.View
 
         private void _weiterePluginsLabelControl_Click(object sender, EventArgs e)
         {
-            Process.Start(mURL);
+            StreamCatcherApplication.OpenLink(mURL);
         }
 
         private DevExpress.XtraEditors.LabelControl _weiterePluginsLabelControl;

@@ -226,9 +226,9 @@ namespace StreamCatcher.Main.View
         private void btnBuy_Click(object sender, EventArgs e)
         {
             // The shop address comes from the localizer, so each language can open its own page;
-            // Process.Start hands it to the system's default handler.
+            // OpenLink hands it to the system's default handler.
             var link = StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.dbShopLink");
-            System.Diagnostics.Process.Start(link);
+            StreamCatcherApplication.OpenLink(link);
         }
     }
 }

@@ -146,8 +146,8 @@ namespace StreamCatcher.Recorder.View
         {
             string buyUrl = Main.StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.dbShopLink");
             // The shop link comes from localization, so each language can point to its own page;
-            // Process.Start opens it with the default handler.
-            Process.Start(buyUrl);
+            // OpenLink opens it with the default handler.
+            Main.StreamCatcherApplication.OpenLink(buyUrl);
             this.Close();
         }
 
