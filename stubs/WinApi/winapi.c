@@ -13,6 +13,7 @@
 #include <sched.h>
 #include <pthread.h>
 #include <sys/stat.h>
+#include <unistd.h>
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
 #include <X11/Xatom.h>
@@ -213,10 +214,82 @@ int32_t SetWindowLong(void *hwnd, int index, int32_t value)
     return old;
 }
 
-/* The drag messages (WM_NCLBUTTONDOWN) start the window manager's move; there is nothing to answer. */
+/* The program's own top-level window that holds the window: the one a window manager manages
+   (it carries WM_STATE), or without a window manager the child of the root window. */
+static Window managed_top_level(Display *d, Window w)
+{
+    Atom wm_state = XInternAtom(d, "WM_STATE", False), type;
+    Window root, parent, *children;
+    unsigned int n;
+    int format;
+    unsigned long items, left;
+    unsigned char *data;
+    while (w && XQueryTree(d, w, &root, &parent, &children, &n)) {
+        if (children) XFree(children);
+        data = NULL;
+        if (XGetWindowProperty(d, w, wm_state, 0, 1, False, AnyPropertyType, &type, &format, &items, &left, &data) == Success && data) {
+            XFree(data);
+            if (type != None) return w;
+        }
+        if (parent == root) return w;
+        w = parent;
+    }
+    return 0;
+}
+
+#define WM_NCLBUTTONDOWN 0xA1
+#define HTCAPTION 2
+#define HTLEFT 10
+#define HTRIGHT 11
+#define HTTOP 12
+#define HTTOPLEFT 13
+#define HTTOPRIGHT 14
+#define HTBOTTOM 15
+#define HTBOTTOMLEFT 16
+#define HTBOTTOMRIGHT 17
+
+/* WM_NCLBUTTONDOWN with a hit-test code runs the system's move and size loop: while the left
+   button stays down (the press is the program's own, read with XQueryPointer), the window follows
+   the pointer; HTCAPTION moves it, HTLEFT to HTBOTTOMRIGHT size that edge or corner. The loop ends
+   when the button is released. Other messages have nothing to answer. */
 intptr_t SendMessage(void *hwnd, int msg, intptr_t wparam, intptr_t lparam)
 {
-    (void)hwnd; (void)msg; (void)wparam; (void)lparam;
+    Display *d = get_display();
+    Window w = d && hwnd ? managed_top_level(d, (Window)hwnd) : 0, root, child;
+    int start_x, start_y, x, y, wx, wy;
+    unsigned int mask;
+    RECT start, now, frame;
+    (void)lparam;
+    if (msg != WM_NCLBUTTONDOWN || !w || (wparam != HTCAPTION && (wparam < HTLEFT || wparam > HTBOTTOMRIGHT))
+        || !GetWindowRect((void *)w, &start) || !GetWindowRect((void *)top_level(d, w), &frame)
+        || !XQueryPointer(d, DefaultRootWindow(d), &root, &child, &start_x, &start_y, &wx, &wy, &mask))
+        return 0;
+    /* A window manager places the frame it puts around the window where the window asks to be. */
+    int frame_dx = start.left - frame.left, frame_dy = start.top - frame.top;
+    RECT last = start;
+    while (XQueryPointer(d, root, &root, &child, &x, &y, &wx, &wy, &mask) && (mask & Button1Mask)) {
+        int dx = x - start_x, dy = y - start_y;
+        now = start;
+        if (wparam == HTCAPTION) {
+            now.left += dx; now.right += dx; now.top += dy; now.bottom += dy;
+        } else {
+            /* The edges that the code names follow the pointer; the window keeps at least 1 pixel. */
+            if (wparam == HTLEFT || wparam == HTTOPLEFT || wparam == HTBOTTOMLEFT)
+                now.left = start.left + dx < start.right - 1 ? start.left + dx : start.right - 1;
+            if (wparam == HTRIGHT || wparam == HTTOPRIGHT || wparam == HTBOTTOMRIGHT)
+                now.right = start.right + dx > start.left + 1 ? start.right + dx : start.left + 1;
+            if (wparam == HTTOP || wparam == HTTOPLEFT || wparam == HTTOPRIGHT)
+                now.top = start.top + dy < start.bottom - 1 ? start.top + dy : start.bottom - 1;
+            if (wparam == HTBOTTOM || wparam == HTBOTTOMLEFT || wparam == HTBOTTOMRIGHT)
+                now.bottom = start.bottom + dy > start.top + 1 ? start.bottom + dy : start.top + 1;
+        }
+        if (memcmp(&now, &last, sizeof now)) {
+            XMoveResizeWindow(d, w, now.left - frame_dx, now.top - frame_dy, (unsigned)(now.right - now.left), (unsigned)(now.bottom - now.top));
+            XFlush(d);
+            last = now;
+        }
+        usleep(10000);
+    }
     return 0;
 }
 

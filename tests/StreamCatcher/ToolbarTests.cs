@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -121,7 +122,7 @@ namespace StreamCatcher.Tests.StreamCatcher
         }
     
         [Fact]
-        public void MovingTheFrameCarriesTheDockedToolbarAndADragGoesThroughTheWindowCalls()
+        public void TheDockedToolbarFollowsTheFrameAndThePointerSizesTheFrameAndMovesTheToolbar()
         {
             Form frame = Frame.AsForm;
             frame.Bounds = new Rectangle(150, 100, 400, 300);
@@ -136,11 +137,31 @@ namespace StreamCatcher.Tests.StreamCatcher
             Assert.Equal(frame.Right, mToolbar.Right);
             Assert.Equal(frame.Bottom, mToolbar.Top);
 
-            object manager = ProgramRunner.Get<object>(frame, "_resizeAndMoveManager");
-            Control moveArea = ProgramRunner.Get<Control>(frame, "pictureBox1");
-            var position = manager.GetType().GetField("mCurrentPos", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            position.SetValue(manager, Enum.ToObject(position.FieldType, 2));
-            ProgramRunner.Call<object>(manager, "control_MouseDown", moveArea, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            // The frame's corner handle dragged by the pointer sizes the frame; the toolbar stays under it.
+            Size size = frame.Size;
+            Control corner = ProgramRunner.Get<Control>(frame, "_br");
+            Drag(corner.PointToScreen(new Point(corner.Width / 2, corner.Height / 2)), new Size(48, 32));
+            Assert.Equal(size + new Size(48, 32), frame.Size);
+            Assert.Equal(new Point(200, 150), frame.Location);
+            Assert.True(ProgramRunner.WaitUntil(() => mToolbar.Top == frame.Bottom && mToolbar.Right == frame.Right, 2000), "toolbar under the frame");
+
+            // A drag on the toolbar's free area moves the toolbar.
+            Point toolbar = mToolbar.Location;
+            Drag(mBar.PanelBorderTop.PointToScreen(new Point(20, 3)), new Size(60, 80));
+            Assert.InRange(mToolbar.Left - toolbar.X, 50, 60);
+            Assert.InRange(mToolbar.Top - toolbar.Y, 70, 80);
+        }
+
+        /// <summary>
+        /// Presses the left button at the point, moves the pointer by the offset (in two steps) and
+        /// lets go, through the X server, while the program handles its messages.
+        /// </summary>
+        private static void Drag(Point from, Size by)
+        {
+            Process xdotool = Process.Start("xdotool", string.Format("mousemove {0} {1} sleep 0.3 mousedown 1 sleep 0.3 mousemove {2} {3} sleep 0.3 mousemove {4} {5} sleep 0.3 mouseup 1",
+                from.X, from.Y, from.X + 3, from.Y + 3, from.X + by.Width, from.Y + by.Height));
+            ProgramRunner.WaitUntil(() => xdotool.HasExited, 10000);
+            ProgramRunner.Pump(500);
         }
     
         [Fact]
