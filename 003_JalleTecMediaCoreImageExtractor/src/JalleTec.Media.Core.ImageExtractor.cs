@@ -317,9 +317,8 @@ namespace JalleTec.Media.Core.ImageExtractor
                         Uri linkUri = null;
                         if (!link.Equals(""))
                         {
-                            // Built without a base, so a relative href throws and drops the whole
-                            // image, including its source entry.
-                            linkUri = new Uri(link);
+                            // A relative href resolves against the page address, as src does.
+                            linkUri = new Uri(SiteUrl, link);
                         }
                         // The first link seen for a repeated source wins.
                         if (!finalUris.ContainsKey(source))

@@ -1,11 +1,9 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Card;
@@ -16,6 +14,7 @@ using StreamCatcher.Main.View;
 using StreamCatcher.Recorder.Controller;
 using StreamCatcher.Recorder.View;
 using StreamCatcher.Services;
+using StreamCatcher.Tests.ImageExtractor;
 using Xunit;
 
 namespace StreamCatcher.Tests.StreamCatcher
@@ -24,8 +23,7 @@ namespace StreamCatcher.Tests.StreamCatcher
     public class ImageExtractTests : IDisposable
     {
         private readonly string mDir = Path.Combine(Path.GetTempPath(), "sc-img-" + Guid.NewGuid().ToString("N"));
-        private readonly HttpListener mServer = new HttpListener();
-        private readonly string mSite;
+        private readonly ImageSite mSite = new ImageSite();
         private readonly CapToolBarForm mToolbar;
         private readonly CaptureToolBarUserControl mBar;
         private readonly ImageExtractorModeController mController;
@@ -33,12 +31,6 @@ namespace StreamCatcher.Tests.StreamCatcher
 
         public ImageExtractTests()
         {
-            int port = new Random().Next(20000, 40000);
-            mSite = "http://127.0.0.1:" + port + "/";
-            mServer.Prefixes.Add(mSite);
-            mServer.Start();
-            ThreadPool.QueueUserWorkItem(delegate { Serve(); });
-
             mToolbar = ((MainProgramForm)ProgramRunner.FreshStart(mDir).MainForm).CaptureToolBarForm;
             mBar = ProgramRunner.Get<CaptureToolBarUserControl>(mToolbar, "captureToolBar");
             ComboBoxEdit modes = mBar.ComboCaptureModes.ComboBoxControl;
@@ -52,53 +44,32 @@ namespace StreamCatcher.Tests.StreamCatcher
         {
             mBar.BtnClose.PerformClick();
             ProgramRunner.Pump(300);
-            mServer.Stop();
+            mSite.Dispose();
             Directory.Delete(mDir, true);
         }
 
-        /// <summary>Answers "/N.png" with a PNG of N x N pixels.</summary>
-        private void Serve()
-        {
-            while (mServer.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = mServer.GetContext(); } catch (Exception) { return; }
-                int size = int.Parse(Path.GetFileNameWithoutExtension(context.Request.Url.AbsolutePath));
-                using (var bitmap = new Bitmap(size, size))
-                using (var png = new MemoryStream())
-                {
-                    bitmap.Save(png, ImageFormat.Png);
-                    context.Response.ContentType = "image/png";
-                    context.Response.ContentLength64 = png.Length;
-                    png.WriteTo(context.Response.OutputStream);
-                }
-                context.Response.Close();
-            }
-        }
-
         /// <summary>An image downloaded as 003 downloads it, with the size the size filters read.</summary>
-        private ImageItem Download(int pixels, long contentLength, string link)
+        private ImageItem Download(int pixels, long contentLength)
         {
             using (var client = new WebClient())
             {
-                byte[] data = client.DownloadData(mSite + pixels + ".png");
+                byte[] data = client.DownloadData(mSite.Address + pixels + ".png");
                 return new ImageItem
                 {
                     Image = Image.FromStream(new MemoryStream(data)),
                     Name = pixels + ".png",
-                    ContentLength = contentLength,
-                    LinkUri = link == null ? null : new Uri(mSite + link)
+                    ContentLength = contentLength
                 };
             }
         }
 
-        /// <summary>Types the address into the URL panel and presses its button.</summary>
+        /// <summary>Types the address into the URL panel, presses its button and waits until the page's images are loaded.</summary>
         private URLControl EnterAddress(string address)
         {
             URLControl url = ProgramRunner.Get<URLControl>(mController, "mUrlControl");
             ProgramRunner.Get<ComboBoxEdit>(url, "comboBoxEdit1").Text = address;
             ProgramRunner.Get<SimpleButton>(url, "simpleButton1").PerformClick();
-            ProgramRunner.Pump(200);
+            Assert.True(ProgramRunner.WaitUntil(() => !ProgramRunner.Get<Form>(mController, "mProgress").Visible, 20000));
             return url;
         }
 
@@ -114,13 +85,16 @@ namespace StreamCatcher.Tests.StreamCatcher
         }
 
         [Fact]
-        public void TheLinkedImageOfAThumbnailIsDownloadedAndSaved()
+        public void APageEnteredInTheUrlPanelShowsItsImagesAndALinkedOnesLinkIsSaved()
         {
-            EnterAddress(mSite.Substring("http://".Length));
-            ImageItem item = Download(10, 1024, "40.png");
-            mForm.ThumbnailPanel.Items = new BindingList<ImageItem> { item };
+            EnterAddress(mSite.Address.Substring("http://".Length) + "page.html");
+            CardView cards = ProgramRunner.Get<CardView>(mForm.ThumbnailPanel, "cardViewThumbnails");
+            Assert.True(ProgramRunner.WaitUntil(() => cards.RowCount == 3, 5000));
+            ImageItem[] shown = Enumerable.Range(0, 3).Select(i => (ImageItem)cards.GetRow(i)).OrderBy(i => i.Name).ToArray();
+            Assert.Equal(new[] { "10.png", "20.png", "30.png" }, shown.Select(i => i.Name));
+            Assert.Equal(new Uri(mSite.Address + "40.png"), shown[1].LinkUri);
 
-            ProgramRunner.Call<object>(mController, "ThumbnailPanel_SaveLinkImage", mForm.ThumbnailPanel, item);
+            ProgramRunner.Call<object>(mController, "ThumbnailPanel_SaveLinkImage", mForm.ThumbnailPanel, shown[1]);
 
             string saved = Directory.GetFiles(mDir).Single();
             Assert.EndsWith("_0.png", saved);
@@ -133,8 +107,8 @@ namespace StreamCatcher.Tests.StreamCatcher
         [Fact]
         public void ImagesShowAsThumbnailsTheSizeFilterSelectsAndTheCheckedOnesAreSaved()
         {
-            EnterAddress(mSite.Substring("http://".Length));
-            var items = new BindingList<ImageItem> { Download(10, 10 * 1024, null), Download(20, 100 * 1024, null), Download(30, 500 * 1024, null) };
+            EnterAddress(mSite.Address.Substring("http://".Length));
+            var items = new BindingList<ImageItem> { Download(10, 10 * 1024), Download(20, 100 * 1024), Download(30, 500 * 1024) };
             mForm.ThumbnailPanel.Items = items;
             CardView cards = ProgramRunner.Get<CardView>(mForm.ThumbnailPanel, "cardViewThumbnails");
             ComboBoxEdit filter = ProgramRunner.Get<ComboBoxEdit>(mForm, "comboFilter");
