@@ -17,6 +17,9 @@
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
 #include <X11/Xatom.h>
+#include <X11/XKBlib.h>
+#include <X11/keysym.h>
+#include <X11/extensions/record.h>
 
 typedef struct { int32_t x, y; } POINT;
 typedef struct { int32_t left, top, right, bottom; } RECT;
@@ -298,6 +301,118 @@ int ReleaseCapture(void)
     Display *d = get_display();
     if (d) { XUngrabPointer(d, CurrentTime); XFlush(d); }
     return 1;
+}
+
+/* Low-level keyboard hooks (WH_KEYBOARD_LL) see the key presses and releases of the whole display:
+   the X server's RECORD extension hands every client's key events to a thread of this library,
+   which calls each hook with a KBDLLHOOKSTRUCT. X keeps no key back from its window, so what a
+   hook answers is not used; each hook is called by the library, and CallNextHookEx has nothing
+   left to call. */
+#define WH_KEYBOARD_LL 13
+#define WM_KEYDOWN 0x100
+#define WM_KEYUP 0x101
+#define LLKHF_UP 0x80
+#define MAX_HOOKS 8
+typedef intptr_t (*HOOKPROC)(int code, intptr_t wparam, void *lparam);
+typedef struct { uint32_t vkCode, scanCode, flags, time; uintptr_t dwExtraInfo; } KBDLLHOOKSTRUCT;
+static HOOKPROC hooks[MAX_HOOKS];
+static XRecordContext hook_context;
+static uint8_t key_vk[256]; /* the Windows virtual-key code of each X key code */
+static pthread_mutex_t hooks_lock = PTHREAD_MUTEX_INITIALIZER;
+
+static uint8_t vk_of(KeySym s)
+{
+    static const struct { KeySym sym; uint8_t vk; } named[] = {
+        { XK_BackSpace, 0x08 }, { XK_Tab, 0x09 }, { XK_Return, 0x0D }, { XK_Pause, 0x13 }, { XK_Escape, 0x1B },
+        { XK_space, 0x20 }, { XK_Prior, 0x21 }, { XK_Next, 0x22 }, { XK_End, 0x23 }, { XK_Home, 0x24 },
+        { XK_Print, 0x2C }, { XK_Insert, 0x2D }, { XK_Delete, 0x2E }, { XK_Shift_L, 0xA0 }, { XK_Shift_R, 0xA1 },
+        { XK_Control_L, 0xA2 }, { XK_Control_R, 0xA3 }, { XK_Alt_L, 0xA4 }, { XK_Alt_R, 0xA5 } };
+    if (s >= XK_a && s <= XK_z) return (uint8_t)('A' + (s - XK_a));
+    if (s >= XK_0 && s <= XK_9) return (uint8_t)s;
+    if (s >= XK_F1 && s <= XK_F24) return (uint8_t)(0x70 + (s - XK_F1));
+    for (size_t i = 0; i < sizeof named / sizeof named[0]; i++)
+        if (named[i].sym == s) return named[i].vk;
+    return 0;
+}
+
+static void key_recorded(XPointer closure, XRecordInterceptData *data)
+{
+    HOOKPROC procs[MAX_HOOKS];
+    (void)closure;
+    if (data->category == XRecordFromServer && (data->data[0] & 0x7f) >= KeyPress && (data->data[0] & 0x7f) <= KeyRelease) {
+        int up = (data->data[0] & 0x7f) == KeyRelease;
+        KBDLLHOOKSTRUCT info = { key_vk[data->data[1]], data->data[1], up ? LLKHF_UP : 0, (uint32_t)data->server_time, 0 };
+        /* The hooks are called outside the lock, so a hook may wait for a thread that unhooks. */
+        pthread_mutex_lock(&hooks_lock);
+        memcpy(procs, hooks, sizeof procs);
+        pthread_mutex_unlock(&hooks_lock);
+        for (int i = 0; i < MAX_HOOKS; i++)
+            if (procs[i]) procs[i](0, up ? WM_KEYUP : WM_KEYDOWN, &info);
+    }
+    XRecordFreeData(data);
+}
+
+/* Reads the recorded events on its own connection until the context is disabled. */
+static void *record_keys(void *context)
+{
+    Display *d = XOpenDisplay(NULL);
+    if (d) {
+        XRecordEnableContext(d, (XRecordContext)(uintptr_t)context, key_recorded, NULL);
+        XCloseDisplay(d);
+    }
+    return NULL;
+}
+
+void *SetWindowsHookEx(int type, HOOKPROC proc, void *module, uint32_t thread_id)
+{
+    Display *d = get_display();
+    XRecordClientSpec clients = XRecordAllClients;
+    XRecordRange *range;
+    pthread_t thread;
+    int slot = -1, min, max;
+    (void)module; (void)thread_id;
+    if (type != WH_KEYBOARD_LL || !proc || !d) return NULL;
+    pthread_mutex_lock(&hooks_lock);
+    if (!hook_context && (range = XRecordAllocRange())) {
+        range->device_events.first = KeyPress;
+        range->device_events.last = KeyRelease;
+        hook_context = XRecordCreateContext(d, 0, &clients, 1, &range, 1);
+        XFree(range);
+        XDisplayKeycodes(d, &min, &max);
+        for (int k = min; k <= max; k++) key_vk[k] = vk_of(XkbKeycodeToKeysym(d, (KeyCode)k, 0, 0));
+        XSync(d, False);
+        if (hook_context && !pthread_create(&thread, NULL, record_keys, (void *)(uintptr_t)hook_context)) pthread_detach(thread);
+    }
+    for (int i = 0; i < MAX_HOOKS && hook_context && slot < 0; i++)
+        if (!hooks[i]) hooks[slot = i] = proc;
+    pthread_mutex_unlock(&hooks_lock);
+    return slot < 0 ? NULL : (void *)(intptr_t)(slot + 1);
+}
+
+/* With the last hook the recording ends. */
+int UnhookWindowsHookEx(void *hook)
+{
+    Display *d = get_display();
+    intptr_t slot = (intptr_t)hook - 1;
+    int left = 0;
+    if (slot < 0 || slot >= MAX_HOOKS || !d) return 0;
+    pthread_mutex_lock(&hooks_lock);
+    hooks[slot] = NULL;
+    for (int i = 0; i < MAX_HOOKS; i++) left |= hooks[i] != NULL;
+    if (!left && hook_context) {
+        XRecordDisableContext(d, hook_context);
+        XRecordFreeContext(d, hook_context);
+        XFlush(d);
+        hook_context = 0;
+    }
+    pthread_mutex_unlock(&hooks_lock);
+    return 1;
+}
+
+intptr_t CallNextHookEx(void *hook, int code, intptr_t wparam, void *lparam)
+{
+    (void)hook; (void)code; (void)wparam; (void)lparam;
+    return 0;
 }
 
 /* ---- shell32 ---- */

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -122,6 +123,29 @@ namespace StreamCatcher.Tests.StreamCatcher
                 }
             }
             Assert.Empty(ProgramRunner.Messages);
+        }
+
+        [Fact]
+        public void InScreenshotModeTheHotkeysTakeAnotherProgramsFocusedWindowAndTheScreen()
+        {
+            Process logo = Process.Start("xlogo", "-geometry 210x170+30+40");
+            try
+            {
+                SwitchTo<VideoCaptureModeController>();
+                ProgramRunner.Xdotool("search --sync --name ^xlogo$ windowfocus --sync key ctrl+F6 sleep 0.5 key ctrl+F8");
+                Assert.Empty(Directory.GetFiles(mDir));
+
+                SwitchTo<ScreenshotModeController>();
+                ProgramRunner.Xdotool("search --name ^xlogo$ windowfocus --sync key ctrl+F6");
+                ProgramRunner.Xdotool("key ctrl+F8");
+            }
+            finally
+            {
+                logo.Kill();
+            }
+
+            Size[] shots = Directory.GetFiles(mDir, "*.jpg").Select(f => { using (Image i = Image.FromFile(f)) return i.Size; }).OrderBy(s => s.Width).ToArray();
+            Assert.Equal(new[] { new Size(210, 170), Screen.PrimaryScreen.Bounds.Size }, shots);
         }
 
         [Fact]

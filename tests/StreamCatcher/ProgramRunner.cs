@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.InteropServices;
@@ -146,6 +147,17 @@ namespace StreamCatcher.Tests.StreamCatcher
                 Pump(20);
             }
             return condition();
+        }
+
+        /// <summary>
+        /// Runs xdotool with the arguments while the program handles its messages: its key presses
+        /// and pointer moves go through the X server, as a user's do.
+        /// </summary>
+        public static void Xdotool(string arguments)
+        {
+            Process xdotool = Process.Start("xdotool", arguments);
+            WaitUntil(() => xdotool.HasExited, 10000);
+            Pump(500);
         }
 
         /// <summary>Lets the forms handle their pending messages for a while.</summary>

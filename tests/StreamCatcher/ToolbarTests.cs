@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -158,10 +157,8 @@ namespace StreamCatcher.Tests.StreamCatcher
         /// </summary>
         private static void Drag(Point from, Size by)
         {
-            Process xdotool = Process.Start("xdotool", string.Format("mousemove {0} {1} sleep 0.3 mousedown 1 sleep 0.3 mousemove {2} {3} sleep 0.3 mousemove {4} {5} sleep 0.3 mouseup 1",
+            ProgramRunner.Xdotool(string.Format("mousemove {0} {1} sleep 0.3 mousedown 1 sleep 0.3 mousemove {2} {3} sleep 0.3 mousemove {4} {5} sleep 0.3 mouseup 1",
                 from.X, from.Y, from.X + 3, from.Y + 3, from.X + by.Width, from.Y + by.Height));
-            ProgramRunner.WaitUntil(() => xdotool.HasExited, 10000);
-            ProgramRunner.Pump(500);
         }
     
         [Fact]
@@ -175,17 +172,13 @@ namespace StreamCatcher.Tests.StreamCatcher
             ProgramRunner.Answers[typeof(KeepRecordingForm)] = ProgramRunner.Press("_yesSimpleButton");
             ProgramRunner.Activate(mToolbar);
             Assert.Same(mToolbar, Form.ActiveForm);
-            HookManager hooks = ProgramRunner.Get<HookManager>(mToolbar, "mHookManager");
 
-            Message keyDown = Message.Create(mToolbar.Handle, 0x100, (IntPtr)Keys.F9, IntPtr.Zero);
-            Assert.True(hooks.PreFilterMessage(ref keyDown));
-            ProgramRunner.Pump(1500);
+            ProgramRunner.Xdotool("key F9");
+            ProgramRunner.Pump(1000);
             Assert.Empty(ProgramRunner.Messages);
             Assert.Equal("Stop", mBar.BtnRecord.Tag);
 
-            keyDown = Message.Create(mToolbar.Handle, 0x100, (IntPtr)Keys.F9, IntPtr.Zero);
-            hooks.PreFilterMessage(ref keyDown);
-            ProgramRunner.Pump(300);
+            ProgramRunner.Xdotool("key F9");
             Assert.Equal("Start", mBar.BtnRecord.Tag);
         }
     }

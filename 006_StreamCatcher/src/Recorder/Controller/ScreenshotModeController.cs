@@ -14,7 +14,9 @@ namespace StreamCatcher.Recorder.Controller
 {
     /// <summary>
     /// Screenshot mode: the record button takes the capture area of the frame as an image file in
-    /// the format and JPEG quality of the format panel, into the folder of the folder panel.
+    /// the format and JPEG quality of the format panel, into the folder of the folder panel. While
+    /// the mode is chosen, the hotkeys of the picture settings take the active dialog, the active
+    /// window or the whole screen the same way, whichever program has the focus.
     /// </summary>
     public class ScreenshotModeController : ICaptureModeController, IDisposable, IMediaFileCreator
     {
@@ -23,6 +25,7 @@ namespace StreamCatcher.Recorder.Controller
         private FormatSettingsScreenshot mFormatSettings;
         private ScreenshotInfoControl mInfoControl;
         private bool mInitialized = false;
+        private readonly HookManager mHookManager = new HookManager();
 
         public ScreenshotModeController(ICaptureForm captureForm)
         {
@@ -67,11 +70,35 @@ namespace StreamCatcher.Recorder.Controller
             ProcessAction(action);
         }
 
+        /// <summary>A hotkey is the two keys of its setting together, as the record key is.</summary>
+        private void mHookManager_GlobalKeyDown(object sender, KeyEventArgs e)
+        {
+            PictureConfiguration keys = UserConfiguration.GetInstance().PictureConfiguration;
+            if (e.KeyData == (keys.DialogScreenshotFirstKey.Key | keys.DialogScreenshotSecondKey.Key))
+            {
+                TakeScreenshot(EScreenShotArea.DIALOG);
+            }
+            else if (e.KeyData == (keys.WindowScreenshotFirstKey.Key | keys.WindowScreenshotSecondKey.Key))
+            {
+                TakeScreenshot(EScreenShotArea.WINDOW);
+            }
+            else if (e.KeyData == (keys.ScreenScreenshotFirstKey.Key | keys.ScreenScreenshotSecondKey.Key))
+            {
+                TakeScreenshot(EScreenShotArea.FULLSCREEN);
+            }
+        }
+
         /// <summary>
         /// Saves the capture area; a second shot gets a new number instead of overwriting the
         /// first. Returns the file written.
         /// </summary>
         public string TakeScreenshot()
+        {
+            return TakeScreenshot(null);
+        }
+
+        /// <summary>Saves the area, or without one the capture area of the frame.</summary>
+        private string TakeScreenshot(EScreenShotArea? area)
         {
             Init();
             string folder = mFolderControl.Path;
@@ -98,6 +125,11 @@ namespace StreamCatcher.Recorder.Controller
             capturer.Path = Path.Combine(folder, name.ToString());
             string savedFile = null;
             capturer.ScreenShotCompleted += delegate(object sender, ScreenShotCompletedEventArgs e) { savedFile = e.Path; };
+            if (area.HasValue)
+            {
+                capturer.Capture(area.Value);
+                return savedFile;
+            }
             // The capture frame is taken out of the way while the screen is grabbed, as the
             // toolbar's edge detection does; the windows under it, this program's own too, get
             // 300 ms to paint the area again.
@@ -149,10 +181,12 @@ namespace StreamCatcher.Recorder.Controller
         {
             Init();
             mCaptureForm.Startup();
+            mHookManager.GlobalKeyDown += mHookManager_GlobalKeyDown;
         }
 
         public void Shutdown()
         {
+            mHookManager.GlobalKeyDown -= mHookManager_GlobalKeyDown;
             mCaptureForm.AsForm.Visible = false;
             mCaptureForm.Shutdown();
         }
