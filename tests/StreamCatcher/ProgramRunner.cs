@@ -34,12 +34,15 @@ namespace StreamCatcher.Tests.StreamCatcher
         private static Timer sWatcher;
 
         /// <summary>
-        /// The program reads its data from Resources beside the running executable, which under a
-        /// test runner is the runner's folder: the program's data is copied there once.
+        /// The program reads its data from Resources, and the start option -console loads
+        /// DebugForm.dll, beside the running executable, which under a test runner is the runner's
+        /// folder: both are copied there once.
         /// </summary>
         static ProgramRunner()
         {
             CopyDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"), Path.Combine(Application.StartupPath, "Resources"));
+            string debugForm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DebugForm.dll");
+            if (debugForm != Path.Combine(Application.StartupPath, "DebugForm.dll")) File.Copy(debugForm, Path.Combine(Application.StartupPath, "DebugForm.dll"), true);
         }
 
         private static void CopyDirectory(string source, string target)

@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using StreamCatcher.Config;
 using StreamCatcher.Main.View;
@@ -101,6 +103,33 @@ namespace StreamCatcher.Tests.StreamCatcher
             {
                 File.Delete(SystemConfiguration.GetInstance().AudioSettingsFileName);
                 UserConfiguration.GetInstance().AudioConfiguration.AudioDeviceFriendlyName = null;
+            }
+        }
+
+        [Fact]
+        public void TheConsoleOptionShowsWhatTheProgramWritesOnAnyThreadInTheDebugWindow()
+        {
+            ProgramRunner.Watch();
+            Type program = ProgramRunner.Program.GetType("StreamCatcher.Program");
+            // As Main does: the console's writer is kept, then the start options give the new one.
+            program.GetField("defaultOut", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, Console.Out);
+            TextWriter writer = (TextWriter)program.GetMethod("GetDebugConsoleTextWriter", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "-console" } });
+            Form debug = Application.OpenForms.Cast<Form>().Single(f => f.GetType().FullName == "Logging.DebugForm");
+            try
+            {
+                Console.SetOut(writer);
+                Thread worker = new Thread(() => Console.WriteLine("from a worker thread"));
+                worker.Start();
+                worker.Join();
+                Console.WriteLine("from the main thread");
+                ProgramRunner.Pump(300);
+
+                Assert.Contains("from a worker thread", debug.Controls[0].Text);
+                Assert.Contains("from the main thread", debug.Controls[0].Text);
+            }
+            finally
+            {
+                debug.Close();
             }
         }
     }
