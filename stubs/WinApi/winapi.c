@@ -338,9 +338,10 @@ static uint8_t vk_of(KeySym s)
 static void key_recorded(XPointer closure, XRecordInterceptData *data)
 {
     HOOKPROC procs[MAX_HOOKS];
+    int type = data->category == XRecordFromServer ? data->data[0] & 0x7f : 0;
     (void)closure;
-    if (data->category == XRecordFromServer && (data->data[0] & 0x7f) >= KeyPress && (data->data[0] & 0x7f) <= KeyRelease) {
-        int up = (data->data[0] & 0x7f) == KeyRelease;
+    if (type == KeyPress || type == KeyRelease) {
+        int up = type == KeyRelease;
         KBDLLHOOKSTRUCT info = { key_vk[data->data[1]], data->data[1], up ? LLKHF_UP : 0, (uint32_t)data->server_time, 0 };
         /* The hooks are called outside the lock, so a hook may wait for a thread that unhooks. */
         pthread_mutex_lock(&hooks_lock);

@@ -41,8 +41,8 @@ namespace StreamCatcher.Tests.StreamCatcher
         static ProgramRunner()
         {
             CopyDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"), Path.Combine(Application.StartupPath, "Resources"));
-            string debugForm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DebugForm.dll");
-            if (debugForm != Path.Combine(Application.StartupPath, "DebugForm.dll")) File.Copy(debugForm, Path.Combine(Application.StartupPath, "DebugForm.dll"), true);
+            string debugForm = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DebugForm.dll"), beside = Path.Combine(Application.StartupPath, "DebugForm.dll");
+            if (debugForm != beside) File.Copy(debugForm, beside, true);
         }
 
         private static void CopyDirectory(string source, string target)
