@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -68,9 +69,59 @@ namespace StreamCatcher.Tests.StreamCatcher
         {
             URLControl url = ProgramRunner.Get<URLControl>(mController, "mUrlControl");
             ProgramRunner.Get<ComboBoxEdit>(url, "comboBoxEdit1").Text = address;
-            ProgramRunner.Get<SimpleButton>(url, "simpleButton1").PerformClick();
-            Assert.True(ProgramRunner.WaitUntil(() => !ProgramRunner.Get<Form>(mController, "mProgress").Visible, 20000));
+            Press(url, "simpleButton1");
             return url;
+        }
+
+        /// <summary>Presses a button of the URL panel and waits until the page's images are loaded.</summary>
+        private void Press(URLControl url, string button)
+        {
+            ProgramRunner.Get<SimpleButton>(url, button).PerformClick();
+            Assert.True(ProgramRunner.WaitUntil(() => !ProgramRunner.Get<Form>(mController, "mProgress").Visible, 20000));
+        }
+
+        /// <summary>Opens a window (xlogo) that shows the address as the surf browser does, in the property _SURF_URI.</summary>
+        private static Process BrowserWindow(string name, string address)
+        {
+            Process window = Process.Start("xlogo", "-name " + name);
+            ProgramRunner.Xdotool("search --sync --name ^" + name + "$");
+            Process.Start("xprop", "-name " + name + " -f _SURF_URI 8u -set _SURF_URI " + address).WaitForExit();
+            return window;
+        }
+
+        [Fact]
+        public void TheBrowserButtonOffersTheOpenPagesAndLoadsTheChosenOneOrTheOnlyOne()
+        {
+            URLControl url = ProgramRunner.Get<URLControl>(mController, "mUrlControl");
+            string empty = mSite.Address + "empty.html", page = mSite.Address + "page.html";
+            string[] offered = null;
+            ProgramRunner.Answers[typeof(IEUrlSelector)] = form =>
+            {
+                offered = ((IEUrlSelector)form).UrlList.OrderBy(u => u).ToArray();
+                ProgramRunner.Get<ListBox>(form, "lstUrls").SelectedItem = page;
+                form.AcceptButton.PerformClick();
+            };
+            Process first = BrowserWindow("sc-empty", empty), second = BrowserWindow("sc-page", page);
+            try
+            {
+                Press(url, "simpleButton2");
+                Assert.Equal(new[] { empty, page }, offered);
+                Assert.Equal(page, UserConfiguration.GetInstance().LastUrlList.Last());
+                CardView cards = ProgramRunner.Get<CardView>(mForm.ThumbnailPanel, "cardViewThumbnails");
+                Assert.True(ProgramRunner.WaitUntil(() => cards.RowCount == 3, 5000));
+
+                second.Kill();
+                second.WaitForExit();
+                offered = null;
+                Press(url, "simpleButton2");
+                Assert.Null(offered);
+                Assert.Equal(new Uri(empty), mForm.SiteURI);
+            }
+            finally
+            {
+                first.Kill();
+                if (!second.HasExited) second.Kill();
+            }
         }
 
         [Fact]

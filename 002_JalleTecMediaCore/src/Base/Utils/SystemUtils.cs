@@ -1,10 +1,7 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Reflection;
-using System.Runtime.InteropServices;
 using DirectShowLib;
 
 namespace JalleTec.Media.Core.Base.Utils
@@ -77,30 +74,17 @@ namespace JalleTec.Media.Core.Base.Utils
     /// <summary>The addresses open in Internet Explorer windows, from the shell's window list.</summary>
     public static class UrlCrawler
     {
-        private static readonly Guid ShellWindows = new Guid("9ba05972-f6a8-11cf-a442-00a0c90a8f39");
-
         public static List<string> GetUrls()
         {
             List<string> urls = new List<string>();
-            object windows;
-            try
+            foreach (SHDocVw.InternetExplorer window in new SHDocVw.ShellWindows())
             {
-                windows = Activator.CreateInstance(Type.GetTypeFromCLSID(ShellWindows, true));
-            }
-            catch (Exception)
-            {
-                // No shell window list on this system: no browser windows to read.
-                return urls;
-            }
-            foreach (object window in (IEnumerable)windows)
-            {
-                string url = window.GetType().InvokeMember("LocationURL", BindingFlags.GetProperty, null, window, null) as string;
+                string url = window.LocationURL;
                 if (!string.IsNullOrEmpty(url) && url.StartsWith("http", StringComparison.OrdinalIgnoreCase) && !urls.Contains(url))
                 {
                     urls.Add(url);
                 }
             }
-            Marshal.ReleaseComObject(windows);
             return urls;
         }
     }
