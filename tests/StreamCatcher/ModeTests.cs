@@ -257,30 +257,20 @@ namespace StreamCatcher.Tests.StreamCatcher
         [Fact]
         public void TheVideoPanelSetsTheGraphicsAccelerationLevel()
         {
-            // The display device as Windows lists it in the registry.
-            string device = @"System\CurrentControlSet\Control\Video\{StreamCatcherTest}\0000";
-            using (var map = Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@"HARDWARE\DEVICEMAP\VIDEO"))
-            {
-                map.SetValue(@"\Device\Video0", @"\Registry\Machine\" + device);
-            }
-            Microsoft.Win32.Registry.LocalMachine.CreateSubKey(device).Dispose();
+            // The display device of stubs/DisplayDevice, installed as README says; its level is left as found.
+            int found = JalleTec.Media.Core.Base.AccelerationLevel.GetAccelerationLevel(), level = found == 3 ? 4 : 3;
             try
             {
                 VideoCaptureModeController controller = SwitchTo<VideoCaptureModeController>();
                 Control format = controller.GetControlForCaptureSettingsType(CapToolBarForm.CaptureSettingsType.FORMAT_SETTINGS);
 
-                ProgramRunner.Get<TrackBarControl>(format, "trackBarHardwareAcceleration").Value = 2;
+                ProgramRunner.Get<TrackBarControl>(format, "trackBarHardwareAcceleration").Value = 5 - level;
 
-                Assert.Equal(3, JalleTec.Media.Core.Base.AccelerationLevel.GetAccelerationLevel());
-                using (var key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(device))
-                {
-                    Assert.Equal(3, key.GetValue("Acceleration.Level"));
-                }
+                Assert.Equal(level, JalleTec.Media.Core.Base.AccelerationLevel.GetAccelerationLevel());
             }
             finally
             {
-                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"HARDWARE\DEVICEMAP\VIDEO", false);
-                Microsoft.Win32.Registry.LocalMachine.DeleteSubKeyTree(@"System\CurrentControlSet\Control\Video\{StreamCatcherTest}", false);
+                JalleTec.Media.Core.Base.AccelerationLevel.SetAccelerationLevel(found);
             }
         }
     }
