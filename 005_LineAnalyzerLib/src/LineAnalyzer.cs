@@ -72,10 +72,8 @@ namespace LineAnalyzerLib
         }
         private int followLineY(int[,] yEdgesData, int startX, int startY, int width)
         {
-            
-            // res starts at 1 and the start pixel is counted again by the loop, so a single strong
-            // pixel alone returns 2.
-            var res = 1;
+            // The loop counts the start pixel, so a single strong pixel alone returns 1.
+            var res = 0;
             var skip = 0;
 
             for (var x = startX; x < width - 1; x++)
@@ -87,7 +85,7 @@ namespace LineAnalyzerLib
                     res++;
                     skip = 0;
                 }
-                else if (skip < this.maxIgnorPoints && res > 1)
+                else if (skip < this.maxIgnorPoints && res > 0)
                 {
                     res++;
                     skip++;
@@ -132,7 +130,7 @@ namespace LineAnalyzerLib
 
         private int followLineX(int[,] xEdgesData, int startX, int startY, int height)
         {
-            var res = 1;
+            var res = 0;
             var skip = 0;
 
             for (var y = startY; y < height - 1; y++)
@@ -144,7 +142,7 @@ namespace LineAnalyzerLib
                     res++;
                     skip = 0;
                 }
-                else if (skip < this.maxIgnorPoints && res > 1)
+                else if (skip < this.maxIgnorPoints && res > 0)
                 {
                     res++;
                     skip++;
@@ -258,8 +256,7 @@ namespace LineAnalyzerLib
 
         public Point End
         {
-            // End is startY + length, so it is exclusive of the last pixel and counts the extra
-            // start pixel.
+            // End is startY + length, so it is exclusive of the last pixel.
             get { return new Point(this.startX, this.startY + this.length); }
         }
     }
