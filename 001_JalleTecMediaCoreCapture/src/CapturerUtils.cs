@@ -79,9 +79,9 @@ namespace JalleTec.Media.Core.Capture
                     {
                         // Get all the title existing windows
                         IntPtr firstHwnd = hwnd;
-                        // Walks the windows after the untitled one in z-order, stopping at the
-                        // first titled one whose width and height are both nonzero.
-                        while ((hwnd = GetWindow(hwnd, GW_HWNDNEXT)) != firstHwnd)
+                        // Walks the windows after the untitled one in z-order, up to the last one,
+                        // and returns the first titled one whose width and height are both nonzero.
+                        while ((hwnd = GetWindow(hwnd, GW_HWNDNEXT)) != firstHwnd && hwnd != IntPtr.Zero)
                         {
                             if (0 < GetWindowTextLength(hwnd))
                             {
@@ -89,7 +89,7 @@ namespace JalleTec.Media.Core.Capture
                                 // Check whether get a window which is part of the screen.
                                 if ((point2.x != 0) && (0 != point2.y))
                                 {
-                                    break;
+                                    return Rectangle.FromLTRB(rc.X, rc.Y, rc.Width, rc.Height);
                                 }
                             }
                         }

@@ -81,10 +81,16 @@ namespace JalleTec.Media.Core.Capture
         {
             // A rectangle with zero or negative width or height makes the Bitmap constructor
             // throw.
-            Bitmap image = new Bitmap(rc.Width, rc.Height);
-            // Screen coordinates can be negative on monitors left of or above the primary one.
-            Graphics.FromImage(image).CopyFromScreen(rc.X, rc.Y, 0, 0, rc.Size, CopyPixelOperation.SourceCopy);
-            String savedFile = SaveImage(image);
+            String savedFile;
+            using (Bitmap image = new Bitmap(rc.Width, rc.Height))
+            {
+                using (Graphics graphics = Graphics.FromImage(image))
+                {
+                    // Screen coordinates can be negative on monitors left of or above the primary one.
+                    graphics.CopyFromScreen(rc.X, rc.Y, 0, 0, rc.Size, CopyPixelOperation.SourceCopy);
+                }
+                savedFile = SaveImage(image);
+            }
 
             // Raised on the capturing thread after the file is written, and the path is empty when
             // the format matches none handled below.

@@ -103,6 +103,33 @@ namespace StreamCatcher.Tests.Capture
         }
 
         [Fact]
+        public void WindowScreenshotLooksPastAnUntitledWindowOnTheWay()
+        {
+            var untitled = new System.Windows.Forms.Form { Text = "", FormBorderStyle = System.Windows.Forms.FormBorderStyle.None, StartPosition = System.Windows.Forms.FormStartPosition.Manual, Bounds = new Rectangle(0, 0, 60, 60) };
+            var titled = new System.Windows.Forms.Form { Text = "Window", FormBorderStyle = System.Windows.Forms.FormBorderStyle.None, StartPosition = System.Windows.Forms.FormStartPosition.Manual, Bounds = new Rectangle(100, 100, 120, 80) };
+            titled.Show();
+            untitled.Show();
+            var end = DateTime.Now.AddSeconds(1);
+            while (DateTime.Now < end) { System.Windows.Forms.Application.DoEvents(); Thread.Sleep(10); }
+            var capturer = new ScreenShotCapturer { Path = Path.Combine(mDir, "window"), CaptureFormat = ImageFormat.Png };
+            string saved = null;
+            capturer.ScreenShotCompleted += (s, e) => saved = e.Path;
+            // The walk from the untitled window finds no titled one below it, so the probe goes on
+            // down the diagonal to the titled window.
+            var capture = new Thread(() => capturer.Capture(EScreenShotArea.WINDOW)) { IsBackground = true };
+            capture.Start();
+            bool returned = capture.Join(10000);
+            untitled.Dispose();
+            titled.Dispose();
+
+            Assert.True(returned);
+            using (var image = Image.FromFile(saved))
+            {
+                Assert.Equal(new Size(120, 80), image.Size);
+            }
+        }
+
+        [Fact]
         public void PeakLevelControllerMeasuresTheSoundCardAndDrivesItsMixer()
         {
             PeakLevelController controller = PeakLevelController.GetInstance();
@@ -200,6 +227,8 @@ namespace StreamCatcher.Tests.Capture
 
             capturer.PreviewStart();
             capturer.CaptureStart();
+            capturer.Stop();
+            // A second stop finds the muxer and sink already out of the graph.
             capturer.Stop();
             capturer.Dispose();
 

@@ -202,11 +202,13 @@ namespace JalleTec.Media.Core.Capture.AudioCapture
                     {
                         //Find the position of the last notification
                         int cursor, readPos;
-                        // The second value, the capture position, is passed as the read start.
+                        // The second value is the read position: the data before it is captured, so
+                        // the chunk just notified ends there. Its size is given in bytes.
                         mCaptureBuffer.GetCurrentPosition(out readPos, out cursor);
+                        cursor = (cursor - mNotifySize + mCaptureBufferSize) % mCaptureBufferSize;
                         mCurrentPeak = 0;
                         //Only 16 bit is allowed so no point in calculating 8bit.
-                        foreach (Int16 i in mCaptureBuffer.Read(cursor, typeof(Int16), LockFlag.None, mNotifySize))
+                        foreach (Int16 i in mCaptureBuffer.Read(cursor, typeof(Int16), LockFlag.None, mNotifySize / sizeof(Int16)))
                         {
                             // Only positive samples count; starts from 0 so silence or
                             // negative-only data reports 0.

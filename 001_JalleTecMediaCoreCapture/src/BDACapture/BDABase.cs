@@ -267,12 +267,6 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 			IBaseFilter tempReceiver;
 			DsDevice[] devices = DsDevice.GetDevicesOfCat(FilterCategory.BDAReceiverComponentsCategory);
 
-			if (devices.Length <= 0)
-			{
-				Dispose();
-				throw new Exception("No BDA Receiver filters found.");
-			}
-
 			for (int d = 0; d < devices.Length; d++)
 			{
 				try
@@ -359,11 +353,13 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 
 			pRawOut = DsFindPin.ByDirection(mpeg2Demux, PinDirection.Output, 3);
 			hr = graphBuilder.Render(pRawOut);
-			DsUtils.ReleaseComObject(pRawOut);
+			if (pRawOut != null)
+				DsUtils.ReleaseComObject(pRawOut);
 
 			pRawOut = DsFindPin.ByDirection(mpeg2Demux, PinDirection.Output, 4);
 			hr = graphBuilder.Render(pRawOut);
-			DsUtils.ReleaseComObject(pRawOut);
+			if (pRawOut != null)
+				DsUtils.ReleaseComObject(pRawOut);
 		}
 
 		private void GetTuneRequest()

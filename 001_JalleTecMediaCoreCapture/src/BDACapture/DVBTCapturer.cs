@@ -296,7 +296,7 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 				List<FilterParam> tParams = null;
 				// The sink is created without parameters when no file name has been set. The name
 				// can still be applied later through FileName.
-				if (this.mFileName != null || this.mFileName == String.Empty)
+				if (this.mFileName != null && this.mFileName != String.Empty)
 				{
 					tParams = new List<FilterParam>();
 					tParams.Add(new FilterParam(new Guid("4ca841f6-9677-4d23-b0bc-d033bb96d8a4"), this.mFileName, "", ""));
@@ -354,11 +354,14 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 		private void DisconnectCaptureFrontend()
 		{
 			// Removing these filters drops all their connections. Both must be added back before
-			// the next capture.
-			hr = Graph.RemoveFilter(this.mSinkFilter);
-			DsUtils.CheckHR(this.hr);
-			hr = Graph.RemoveFilter(this.mMuxerFilter);
-			DsUtils.CheckHR(this.hr);
+			// the next capture; once removed, they are not removed again.
+			if (DsUtils.GraphContainsFilter(this.Graph, this.mSinkFilter))
+			{
+				hr = Graph.RemoveFilter(this.mSinkFilter);
+				DsUtils.CheckHR(this.hr);
+				hr = Graph.RemoveFilter(this.mMuxerFilter);
+				DsUtils.CheckHR(this.hr);
+			}
 		}
 
 		private void AddRenderers()
