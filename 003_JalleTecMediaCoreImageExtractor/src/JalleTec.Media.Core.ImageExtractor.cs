@@ -320,8 +320,8 @@ namespace JalleTec.Media.Core.ImageExtractor
                             // A relative href resolves against the page address, as src does.
                             linkUri = new Uri(SiteUrl, link);
                         }
-                        // The first link seen for a repeated source wins.
-                        if (!finalUris.ContainsKey(source))
+                        // The first link seen for a repeated source wins; res:// sources are left out.
+                        if (resolvedUris.Contains(source) && !finalUris.ContainsKey(source))
                         {
                             finalUris.Add(source, linkUri);
                         }
@@ -365,7 +365,10 @@ namespace JalleTec.Media.Core.ImageExtractor
 
         private void worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // Runs on the UI thread, so items is filled there rather than inside DoWork.
+            // Runs on the UI thread, so items is filled there rather than inside DoWork. A worker
+            // that a new SiteUrl has replaced reports nothing.
+            if (sender != worker)
+                return;
             if (mDownloadedImages != null)
             {
                 foreach (ImageItem image in mDownloadedImages)
@@ -382,7 +385,7 @@ namespace JalleTec.Media.Core.ImageExtractor
 
         private void worker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            if (LoadingHandler != null)
+            if (sender == worker && LoadingHandler != null)
             {
                 LoadingHandler(this, new ProgressChangedEventArgs(e.ProgressPercentage, null));
             }
@@ -391,8 +394,11 @@ namespace JalleTec.Media.Core.ImageExtractor
         private void worker_DoWork(object sender, DoWorkEventArgs e)
         {
             DownloadWorkerArgument arg = e.Argument as DownloadWorkerArgument;
-            // Replaced per run; RunWorkerCompleted reads this field, not e.Result.
-            mDownloadedImages = new List<ImageItem>();
+            // Each run reports through its own worker and fills its own list, as SiteUrl may
+            // replace the worker and the next run the field; RunWorkerCompleted reads the field,
+            // not e.Result.
+            BackgroundWorker worker = (BackgroundWorker)sender;
+            List<ImageItem> downloadedImages = mDownloadedImages = new List<ImageItem>();
             int progress = 0;
             foreach (Uri uri in arg.ImageUris.Keys)
             {
@@ -404,7 +410,11 @@ namespace JalleTec.Media.Core.ImageExtractor
                     System.Net.HttpWebResponse response = (System.Net.HttpWebResponse)request.GetResponse();
                     try
                     {
-                        Image image = Image.FromStream(response.GetResponseStream());
+                        // The image reads its data as long as it lives, so it gets a copy that
+                        // outlives the response.
+                        MemoryStream data = new MemoryStream();
+                        response.GetResponseStream().CopyTo(data);
+                        Image image = Image.FromStream(data);
                         ImageItem newItem = new ImageItem();
                         newItem.LinkUri = arg.ImageUris[uri];
                         // ContentLength is -1 when the server sends no length, which Size then
@@ -415,19 +425,20 @@ namespace JalleTec.Media.Core.ImageExtractor
                         // The last path segment becomes the name, so "/a/b/pic.jpg" gives
                         // "pic.jpg"; a root path gives "/".
                         newItem.Name = uri.Segments[uri.Segments.Length - 1];
-                        if (!mDownloadedImages.Contains(newItem))
+                        if (!downloadedImages.Contains(newItem))
                         {
-                            mDownloadedImages.Add(newItem);
+                            downloadedImages.Add(newItem);
                         }
                     }
                     catch (Exception ex)
                     {
                         Console.WriteLine("worker_DoWork: " + ex.Message);
                     }
-                    // Closed after decoding, so the image is read before the stream goes away.
                     response.Close();
                 }
-                catch (WebException ex)
+                // Any failed address, also one of a scheme that web requests do not serve, is
+                // skipped.
+                catch (Exception ex)
                 {
                     Console.WriteLine(ex.ToString() + ": " + uri);
                 }
@@ -440,7 +451,7 @@ namespace JalleTec.Media.Core.ImageExtractor
                 }
                 catch (InvalidOperationException)
                 {
-                    e.Result = mDownloadedImages;
+                    e.Result = downloadedImages;
                     return;
                 }
 
@@ -449,11 +460,11 @@ namespace JalleTec.Media.Core.ImageExtractor
                 if (worker.CancellationPending)
                 {
                     e.Cancel = true;
-                    e.Result = mDownloadedImages;
+                    e.Result = downloadedImages;
                     return;
                 }
             }
-            e.Result = mDownloadedImages;
+            e.Result = downloadedImages;
         }
 
 

@@ -11,7 +11,7 @@ namespace StreamCatcher.Tests.ImageExtractor
     /// <summary>
     /// A web site on 127.0.0.1: "/N.png" is a PNG of N x N pixels, and "/page.html" a page with three
     /// of them, 10.png, 20.png linked to 40.png by a relative link, and 30.png by its full address.
-    /// Other addresses are not found.
+    /// "/inline.html" has an inline data image before 10.png. Other addresses are not found.
     /// </summary>
     sealed class ImageSite : IDisposable
     {
@@ -43,6 +43,12 @@ namespace StreamCatcher.Tests.ImageExtractor
                     if (name == "page")
                     {
                         byte[] page = Encoding.UTF8.GetBytes("<html><body><h1>Gallery</h1><img src=\"10.png\"><p><a href=\"40.png\"><img src=\"/20.png\"></a></p><img src=\"" + Address + "30.png\"></body></html>");
+                        body.Write(page, 0, page.Length);
+                        context.Response.ContentType = "text/html; charset=utf-8";
+                    }
+                    else if (name == "inline")
+                    {
+                        byte[] page = Encoding.UTF8.GetBytes("<html><body><img src=\"data:image/gif;base64,R0lGODlhAQABAAAAACw=\"><img src=\"10.png\"></body></html>");
                         body.Write(page, 0, page.Length);
                         context.Response.ContentType = "text/html; charset=utf-8";
                     }
