@@ -15,6 +15,7 @@ namespace GarlezaTests
 {
     public unsafe class ConnectionTests
     {
+        static readonly Guid FormatVideoInfo = new Guid("05589f80-c356-11ce-bf01-00aa0055595a");
         static readonly Guid FormatVideoInfo2 = new Guid("f72a76a0-eb0a-11d0-ace4-0000c0cc16ba");
         static readonly Guid FormatMpeg2Video = new Guid("e06d80e3-db46-11cf-b4d1-00805f6cbbea");
 
@@ -53,6 +54,13 @@ namespace GarlezaTests
             Assert.Equal("renderer", direct.SinkPin.GetOwnerFilter().Name);
             direct.DisconnectFiltersInChain();
             Assert.False(direct.SourcePin.IsConnected);
+
+            // A source that reaches the mux's first input through a chain is not linked to its
+            // second input, which another source feeds.
+            Filter mux = new Filter(ref Filters.Mux);
+            Assert.NotNull(Connection.CreateNewConnection(graph, source, new ArrayList { new Filter(ref Filters.Transform) }, (Pin)mux.GetInputPinList()[0], null));
+            Assert.NotNull(Connection.CreateNewConnection(graph, new Filter(ref Filters.Source), new ArrayList(), (Pin)mux.GetInputPinList()[1], null));
+            Assert.Null(Connection.CreateNewConnection(graph, source, new ArrayList(), (Pin)mux.GetInputPinList()[1], null));
         }
 
         [Fact]
@@ -85,6 +93,18 @@ namespace GarlezaTests
             Assert.Equal(1.78, decoder.AspectRatio);
             Assert.Equal(720, decoder.VideoWidth);
             Assert.Equal(576, decoder.VideoHeight);
+
+            // A plain video info header leaves its pixels-per-meter at 0; the picture gives the aspect.
+            CustomVideoDecoder plain = new CustomVideoDecoder(ref Filters.Transform);
+            tagVIDEOINFOHEADER picture = new tagVIDEOINFOHEADER();
+            picture.bmiHeader.biWidth = 640;
+            picture.bmiHeader.biHeight = 480;
+            _AMMediaType pictureType = new _AMMediaType { majortype = Native(Filters.Video), formattype = Native(FormatVideoInfo),
+                cbFormat = sizeof(tagVIDEOINFOHEADER), pbFormat = (byte*)&picture };
+            Assert.NotNull(Connection.CreateNewConnection(graph, new Filter(ref Filters.Source), new ArrayList(), plain, null));
+            using (MediaType mt = new MediaType(&pictureType))
+                Assert.NotNull(Connection.CreateNewConnection(graph, plain, new ArrayList(), new Filter(ref Filters.Renderer), mt));
+            Assert.Equal(1.33, plain.AspectRatio);
         }
 
         [Fact]
@@ -115,6 +135,8 @@ namespace GarlezaTests
         {
             using (View view = new View())
             {
+                view.Mouse(MouseButtons.None, 0, 0, -120);
+                Assert.Equal(1, view.Zoom);
                 view.Mouse(MouseButtons.None, 0, 0, 120);
                 view.Size = new Size(400, 300);
                 Assert.Equal(2.1, view.Zoom);

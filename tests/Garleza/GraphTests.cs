@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Threading;
+using DirectShowNative;
 using Garleza.Capture;
 using Garleza.Devices;
 using Garleza.Encoder;
@@ -98,6 +99,39 @@ namespace GarlezaTests
             Assert.Equal(1, stopped);
         }
 
+        class FailingEncoder : EncoderGraph
+        {
+            public void Fail()
+            {
+                cmd_FatalError.Set();
+            }
+        }
+
+        [Fact]
+        public void EncoderAfterAFatalErrorServesTheNextCommandOnANewWorker()
+        {
+            FailingEncoder encoder = new FailingEncoder();
+            int started = 0, failed = 0;
+            encoder.WorkerStarted += () => Interlocked.Increment(ref started);
+            encoder.FatalError += () => Interlocked.Increment(ref failed);
+            try
+            {
+                encoder.AddFilter(new Filter(ref Filters.Source), "source");
+                encoder.Start();
+                Filters.WaitFor(() => encoder.GetGraphState(0) == tGraphState.graphRunning, "running");
+                encoder.Fail();
+                Filters.WaitFor(() => failed == 1, "failed");
+                Thread.Sleep(200);
+
+                encoder.Start();
+                Filters.WaitFor(() => started == 2 && encoder.GetGraphState(0) == tGraphState.graphRunning, "running again");
+            }
+            finally
+            {
+                encoder.Dispose();
+            }
+        }
+
         class CameraGraph : CaptureGraph
         {
             public CameraGraph(Device device) : base(device)
@@ -152,6 +186,14 @@ namespace GarlezaTests
                 graph.PreviewStop();
                 Filters.WaitFor(() => graph.GetGraphState(0) == tGraphState.graphStopped, "stopped");
                 Assert.Equal(ExtTransport.tModes.StopMode, camera.ToExtTransport().Mode);
+                unsafe
+                {
+                    // The preview pin is stopped now: it delivers from never until time 0.
+                    Garleza.IPin* preview = (Pin)camera.BindFilter().GetOutputPinList()[1];
+                    PinObject pin = (PinObject)ComObject.Target(*(IntPtr*)preview);
+                    Assert.Equal(long.MaxValue, pin.StreamStart);
+                    Assert.Equal(0, pin.StreamStop);
+                }
             }
             finally
             {

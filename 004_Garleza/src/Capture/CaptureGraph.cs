@@ -114,6 +114,11 @@ namespace Garleza.Capture
             this.startTime = start;
             this.stopTime = stop;
 
+            // Records whether preview was off before the capture, so CaptureStop knows it may stop
+            // the graph. It is set before the commands are signalled, while the worker has not yet
+            // changed bPreviewing.
+            bPreviewDuringCapturing = !bPreviewing;
+
             // This will create the file...
             this.cmd_CaptureStart.Set();
 
@@ -122,10 +127,6 @@ namespace Garleza.Capture
 
             // This will run the graph (live video)
             this.cmd_GraphStart.Set();
-            // Records whether preview was off before the capture, so CaptureStop knows it may stop
-            // the graph. It is set after the commands are signalled, so the worker may already
-            // have changed bPreviewing.
-            bPreviewDuringCapturing = !bPreviewing;
 
         }
 
@@ -320,10 +321,12 @@ namespace Garleza.Capture
         /// </summary>
         private void StopThreadProc()
         {
-            if (this.m_ControlThread != null)
+            // The ending thread clears the field, so the thread is taken once.
+            System.Threading.Thread thread = this.m_ControlThread;
+            if (thread != null)
             {
                 this.cmd_StopThreadProc.Set();
-                this.m_ControlThread.Join();
+                thread.Join();
             }
         }
 
@@ -348,6 +351,7 @@ namespace Garleza.Capture
                 // the same WaitAny as the commands.
                 void * pEvent = pMediaEvent.GetEventHandle().ToPointer();
                 complete = new System.Threading.ManualResetEvent(false);
+                complete.SafeWaitHandle.Close();
                 complete.Handle = new IntPtr(pEvent);
                 raise_WorkerStarted();
 
@@ -430,7 +434,7 @@ namespace Garleza.Capture
                                 break;
 
                             case tEvents.GraphStop:
-                                raise_GraphStopping(true);
+                                raise_GraphStopping(false);
                                 this.cmd_GraphStop.Reset();
                                 break;
 
@@ -517,6 +521,8 @@ namespace Garleza.Capture
                     // The handle belongs to the graph, not to the wait handle; replacing it with
                     // -1 keeps the wrapper from closing it when finalized.
                     complete.Handle = new IntPtr(-1);
+                    // Lets the next command start a new thread after the loop ends for any reason.
+                    this.m_ControlThread = null;
                 }
             }
         }
@@ -659,9 +665,9 @@ namespace Garleza.Capture
 
             Guid category = PinCategoryPreview;
             Guid transport = Guid.Empty;
-            // The preview stream is controlled with times 0 and Int64.MaxValue, the same pair used
-            // when capture starts.
-            ControlStream(ref category, ref transport, captureFilter, 0, Int64.MaxValue);
+            // Preview stops with the times swapped from a start: Int64.MaxValue then 0, as capture
+            // stops.
+            ControlStream(ref category, ref transport, captureFilter, Int64.MaxValue, 0);
 
             ext = captureDevice.ToExtTransport();
             if (ext != null)

@@ -101,10 +101,12 @@ namespace Garleza.Encoder
 		{
 			// Join blocks until ThreadProc leaves its loop, so this must not be called from the
 			// control thread itself.
-			if (m_ControlThread != null)
+			// The ending thread clears the field, so the thread is taken once.
+			Thread thread = m_ControlThread;
+			if (thread != null)
 			{
 				cmd_StopThreadProc.Set();
-				m_ControlThread.Join();
+				thread.Join();
 			}
 		}
 
@@ -123,6 +125,7 @@ namespace Garleza.Encoder
 			pMediaControl = m_pMediaControl;
 			pMediaEvent =  m_pMediaEvent;
 			graphEventsMonitor = new ManualResetEvent(false);
+			graphEventsMonitor.SafeWaitHandle.Close();
 			// The wait handle wraps the graph's own event handle, so graph events wake the same
 			// WaitAny as the commands.
 			graphEventsMonitor.Handle = new IntPtr(pMediaEvent.GetEventHandle().ToPointer());
@@ -249,6 +252,8 @@ namespace Garleza.Encoder
 				pMediaEvent.RestoreDefaultHandling(EventRecordingError);
 				// Resets the wrapper's handle to -1, away from the graph's event handle.
 				graphEventsMonitor.Handle = new IntPtr(-1);
+				// Lets the next command start a new thread after the loop ends for any reason.
+				m_ControlThread = null;
 			}
 		}
 		#endregion

@@ -297,9 +297,9 @@ namespace Garleza.Helpers
 							{
 								ownerFilter1 = connectedPin1.GetOwnerFilter();
 								ownerFilter2 = theSinkPin.GetOwnerFilter();
-								// Recurses from the filter that owns the downstream pin. This
-								// recursive call also writes the found pins.
-								connected	 = InternalIsConnected(ownerFilter1, ownerFilter2);
+								// Recurses from the filter that owns the downstream pin to the
+								// sink pin itself. This recursive call also writes the found pins.
+								connected	 = InternalIsConnected(ownerFilter1, theSinkPin);
 							}
 						} //--end if both pins are connected
 

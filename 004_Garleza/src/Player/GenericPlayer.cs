@@ -62,13 +62,15 @@ public class GenericPlayer : CustomGraph
   }
   private void StopThreadProc()
   {
-    if (m_ControlThread != null)
+    // The ending thread clears the field, so the thread is taken once.
+    Thread thread = m_ControlThread;
+    if (thread != null)
     {
       // send notification to end thread
       cmd_StopThreadProc.Set();
       // Blocks until the thread leaves its loop; calling this from the control thread itself, for
       // example inside an event handler, would never return.
-      m_ControlThread.Join();
+      thread.Join();
     }
   }
 
@@ -120,6 +122,7 @@ public class GenericPlayer : CustomGraph
       // A ManualResetEvent used only as a wrapper so the graph's event handle can go into the same
       // WaitAny array as the command events.
       wh = new ManualResetEvent(false);
+      wh.SafeWaitHandle.Close();
       unsafe
       {
         void *fakePointer = (void *)wid;

@@ -260,14 +260,15 @@ namespace Garleza.Player
         {
             if (e.Delta > 0)
             {
-                // Each wheel notch adds or subtracts a fixed 1.1 rather than scaling the value, so
-                // zoom can drop to zero or below; nothing here clamps it or redraws.
+                // Each wheel notch adds or subtracts a fixed 1.1 rather than scaling the value; it
+                // goes no lower than 100 %, and the video is fitted to the new zoom at once.
                 zoomValue += 1.1;
             }
             else
             {
-                zoomValue -= 1.1;
+                zoomValue = Math.Max(zoomValue - 1.1, OneToOne);
             }
+            CalculateVideoWindowSize();
         }
 
         /// <summary>

@@ -154,6 +154,7 @@ namespace Garleza.Utilities
 				void*		pGuid = Marshal.StringToCoTaskMemUni(value.ToString("B")).ToPointer();
 				Module.CLSIDFromString ( (ushort*)pGuid,
 					&(m_pMediaType->majortype));
+				Marshal.FreeCoTaskMem(new IntPtr(pGuid));
 			}
 		}
 
@@ -186,6 +187,7 @@ namespace Garleza.Utilities
 				void*		pGuid = Marshal.StringToCoTaskMemUni(value.ToString("B")).ToPointer();
 				Module.CLSIDFromString ( (ushort*)pGuid,
 					&(m_pMediaType->subtype));					  
+				Marshal.FreeCoTaskMem(new IntPtr(pGuid));
 			}
 		}
 
@@ -218,6 +220,7 @@ namespace Garleza.Utilities
 				void*		pGuid = Marshal.StringToCoTaskMemUni(value.ToString("B")).ToPointer();
 				Module.CLSIDFromString ( (ushort*)pGuid,
 					&(m_pMediaType->formattype));					  
+				Marshal.FreeCoTaskMem(new IntPtr(pGuid));
 			}
 		}
 

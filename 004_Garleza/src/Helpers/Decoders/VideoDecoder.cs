@@ -273,10 +273,10 @@ namespace Garleza.Helpers.Decoders
 						tagMPEG1VIDEOINFO* kMpeg1VideoInfo = (tagMPEG1VIDEOINFO *)mediaType->pbFormat;
 
 						// The plain and MPEG1 headers have no picture aspect fields, so the ratio
-						// of the bitmap header's horizontal to vertical pixels-per-meter is used.
+						// of the bitmap header's width to its height is used.
 						cbrRet = Math.Round (
-							(double)(kMpeg1VideoInfo->hdr.bmiHeader.biXPelsPerMeter) / (double)(
-							kMpeg1VideoInfo->hdr.bmiHeader.biYPelsPerMeter), 2);
+							(double)(kMpeg1VideoInfo->hdr.bmiHeader.biWidth) / (double)(
+							Math.Abs(kMpeg1VideoInfo->hdr.bmiHeader.biHeight)), 2);
 					}
 
 					if ( bMpeg2 )
@@ -295,8 +295,8 @@ namespace Garleza.Helpers.Decoders
 						tagVIDEOINFOHEADER* kH264VideoInfo = (tagVIDEOINFOHEADER *)mediaType->pbFormat;
 
 						cbrRet = Math.Round(
-							(double)(kH264VideoInfo->bmiHeader.biXPelsPerMeter) / (double)(
-							kH264VideoInfo->bmiHeader.biYPelsPerMeter), 2);
+							(double)(kH264VideoInfo->bmiHeader.biWidth) / (double)(
+							Math.Abs(kH264VideoInfo->bmiHeader.biHeight)), 2);
 					}
 
 					if ( bH264_2 )
