@@ -314,9 +314,9 @@ namespace JalleTec.Media.Core.Converter
         {
             List<string> profiles = mProfileAdvisor.GetProfilesFromSubtypes(ProfileType.Encoding,
                                                                             mVideoSubTypeGuid, mAudioSubTypeGuid);
-            // A null list is an error, but an empty list leaves the loop without building anything
-            // or throwing.
-            if (profiles == null)
+            // No profile, a null or an empty list, is an error, so BuildInput falls back to the
+            // automatic build.
+            if (profiles == null || profiles.Count == 0)
                 throw new CouldNotRenderFileException("", "No Profile found.");
 
             for (int i = 0; i < profiles.Count; i++)

@@ -134,10 +134,11 @@ namespace JalleTec.Media.Core.FFMpegAdapter
                 process.WaitForExit();
 
                 Console.WriteLine("exit code: " + process.ExitCode);
-                // Completed is raised whether or not the encoder failed; only a non-zero exit code
-                // shows the message box.
+                // Completed is raised whether or not the encoder failed; a non-zero exit code, or
+                // an encoder that does not run at all, shows the message box.
                 if (process.ExitCode != 0)
                     System.Windows.Forms.MessageBox.Show("Konvertierung fehlgeschlagen. Die ausgewählte Videodatei kann nicht konvertiert werden");
+                process.Dispose();
                 if (Completed != null)
                     Completed(this);
                 
@@ -145,6 +146,10 @@ namespace JalleTec.Media.Core.FFMpegAdapter
             catch (Exception exc)
             {
                 Console.WriteLine("!!! " + exc.Message + "\n" + exc.StackTrace);
+                // An encoder that does not run fails the conversion as a failing encoder does.
+                System.Windows.Forms.MessageBox.Show("Konvertierung fehlgeschlagen. Die ausgewählte Videodatei kann nicht konvertiert werden");
+                if (Completed != null)
+                    Completed(this);
             }
 
         }

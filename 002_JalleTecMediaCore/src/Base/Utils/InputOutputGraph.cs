@@ -456,6 +456,8 @@ namespace JalleTec.Media.Core.Base.Utils
 
                 }
 
+                // An audio-only input has no video stream to render.
+                if (InputVideoHook != null)
                 try
                 {
                     if (ImScaler != null) // add scaler if resize or letterbox were chiosen
@@ -677,7 +679,8 @@ namespace JalleTec.Media.Core.Base.Utils
                         {
 
                             // A downstream id that is not found gives an index the list access
-                            // cannot use. That error lands in the catch below, which only logs it.
+                            // cannot use. That error lands in the catch below, which logs it and
+                            // fails the build.
                             int lDownStreamFilterIndex = FilterItem.FindFilterItemIndexByID(this.mOutputFilterItems, lConnection.DownStreamFilterId);
 
                             IBaseFilter lDownStreamDShowFilter = (IBaseFilter)mOutputFilters[lDownStreamFilterIndex];
@@ -709,6 +712,7 @@ namespace JalleTec.Media.Core.Base.Utils
             catch (Exception documentException)
             {
                 System.Console.WriteLine(documentException.Message);
+                throw new Exception("Could not connect output filters. \n" + documentException.Message, documentException);
             }
         }
 
@@ -1148,14 +1152,15 @@ namespace JalleTec.Media.Core.Base.Utils
                         }
                     }
 
-                    // If SwitchOutputFileName throws, this reset is skipped and the flag stays
-                    // set, so no further size checks run.
+                    // If SwitchOutputFileName throws, the catch below resets the flag, so the
+                    // next tick checks again.
                     mDisableTimer = false;
                 }
             }
             catch (Exception ex)
             {
                 Console.WriteLine("!!! " + ex.Message + "\n" + ex.StackTrace);
+                mDisableTimer = false;
             }
 
         }
@@ -1423,11 +1428,11 @@ namespace JalleTec.Media.Core.Base.Utils
                         aFilterItem.Params.Add(new FilterParam(new Guid("76b17fda-a1da-45a3-b50e-4a2a2b35d108"), (8000000).ToString(), "EH264VE_bit_rate_buffer_size"));
                         lHelper = 8000000;
                         // The maximum is at least 8000000. When twice the average is larger, twice
-                        // the average is used without the *1000 scaling applied elsewhere.
-                        // Example: an average of 5000 gives 10000, so 8000000 remains.
-                        if ((this.mVideoBitRateAvg * 2) > lHelper)
+                        // the average is used, scaled by 1000 as elsewhere.
+                        // Example: an average of 5000 gives 10000000.
+                        if ((this.mVideoBitRateAvg * 2 * 1000) > lHelper)
                         {
-                            lHelper = this.mVideoBitRateAvg * 2;
+                            lHelper = this.mVideoBitRateAvg * 2 * 1000;
                         }
                         aFilterItem.Params.Add(new FilterParam(new Guid("51eb9a74-b317-4fbb-832b-ca5c2daa193f"), Math.Round(lHelper).ToString(), "EMC_BITRATE_MAX"));
                     }
