@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using DirectShowLib;
+using JalleTec.Media.Core.Base.Utils;
 using JalleTec.Media.Core.Converter;
 using JalleTec.Media.Core.Converter.Exceptions;
 using JalleTec.Media.Core.FFMpegAdapter;
@@ -75,6 +77,24 @@ namespace StreamCatcher.Tests.MediaCore
 
             Assert.True(File.Exists(output));
             Assert.False(completed);
+        }
+
+        [Fact]
+        public void AnAudioOnlyRecordingWithAnAudioCompressorWritesAnAvi()
+        {
+            string output = Path.Combine(mDir, "audio.avi");
+            var converter = new DSConverterGraph(new Control(), null, output);
+            converter.InputProfile = Write("AudioCap.xml",
+                "<GraphProfile><Filter Id=\"audio\" Name=\"Audio Capture\" Guid=\"e30629d2-27e5-11ce-875d-00608cf99e70\"/></GraphProfile>");
+            converter.AudioCompressor = DsUtils.GetCompressorsOfCat(FilterCategory.AudioCompressorCategory)[0].GetDSFilterFromDevice();
+            converter.UseSampleGrabber = false;
+
+            converter.Run();
+            Thread.Sleep(200);
+            converter.Stop();
+            converter.Dispose();
+
+            Assert.True(File.Exists(output));
         }
 
         [Fact]
