@@ -181,6 +181,16 @@ namespace StreamCatcher.Tests.StreamCatcher
             string[] saved = Directory.GetFiles(mDir);
             Assert.Equal(2, saved.Length);
             Assert.All(saved, f => Assert.Contains("127.0.0.1", Path.GetFileName(f)));
+
+            // Closing the progress window while it saves stops the saving without a wait.
+            mForm.ThumbnailPanel.Items = items;
+            items[1].Checked = true;
+            ProgramRunner.Call<object>(mToolbar, "Record");
+            Form saving = Application.OpenForms.OfType<global::StreamCatcher.UI.Progress.BackgroundWorkerForm>().Single();
+            Stopwatch watch = Stopwatch.StartNew();
+            saving.Close();
+            Assert.InRange(watch.ElapsedMilliseconds, 0, 5000);
+            Assert.True(ProgramRunner.WaitUntil(() => saving.IsDisposed, 5000), "closed once the saving stopped");
         }
     }
 }

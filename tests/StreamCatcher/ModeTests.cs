@@ -55,13 +55,15 @@ namespace StreamCatcher.Tests.StreamCatcher
         public void AudioModeRecordsAWavFileIntoTheChosenFolder()
         {
             SwitchTo<AudioCaptureModeController>();
+            string created = null;
+            mToolbar.MediaFileCreated += (s, e) => created = e.MediaInfo.Filename;
 
             Record();
             Assert.Equal("Stop", mBar.BtnRecord.Tag);
             Record();
 
             Assert.Equal("Start", mBar.BtnRecord.Tag);
-            Assert.Single(Directory.GetFiles(mDir, "Audio_*.wav"));
+            Assert.Equal(Directory.GetFiles(mDir, "Audio_*.wav").Single(), created);
             Assert.Empty(ProgramRunner.Messages);
         }
 
@@ -71,6 +73,8 @@ namespace StreamCatcher.Tests.StreamCatcher
             UserConfiguration.GetInstance().CountdowntimerLength = 1;
             ProgramRunner.Answers[typeof(KeepRecordingForm)] = ProgramRunner.Press("_yesSimpleButton");
             SwitchTo<VideoCaptureModeController>();
+            string created = null;
+            mToolbar.MediaFileCreated += (s, e) => created = e.MediaInfo.Filename;
 
             Record();
             ProgramRunner.Pump(1500);
@@ -78,7 +82,7 @@ namespace StreamCatcher.Tests.StreamCatcher
             Record();
 
             Assert.Equal("Start", mBar.BtnRecord.Tag);
-            Assert.Single(Directory.GetFiles(mDir, "Video_*.wmv"));
+            Assert.Equal(Directory.GetFiles(mDir, "Video_*.wmv").Single(), created);
             Assert.Empty(ProgramRunner.Messages);
         }
 
@@ -165,6 +169,11 @@ namespace StreamCatcher.Tests.StreamCatcher
             Assert.False(peak.AutoRegulation);
             ProgramRunner.Get<RadioGroup>(panel, "radioGroupLevelAuto").SelectedIndex = 1;
             Assert.True(peak.AutoRegulation);
+
+            // A panel that is gone no longer follows the sound card.
+            new global::StreamCatcher.Recorder.View.Settings.AudioSettings().Dispose();
+            peak.ActiveMixer = "Line In";
+            Assert.Equal("Line In", peak.ActiveMixer);
         }
 
         /// <summary>Lets the recording time of the free edition run out now.</summary>
@@ -252,6 +261,15 @@ namespace StreamCatcher.Tests.StreamCatcher
             ProgramRunner.Pump(1500);
             Record();
             Assert.Equal(new[] { "Meine Aufnahme.wmv" }, Directory.GetFiles(mDir).Select(Path.GetFileName));
+
+            // Another folder without a name moves the recording under its own name.
+            string other = Path.Combine(mDir, "other");
+            Directory.CreateDirectory(other);
+            ProgramRunner.Answers[typeof(KeepRecordingForm)] = form => { ProgramRunner.Get<PathSelectorControlWithStyle>(form, "pathSelectorControlWithStyle1").Path = other; ProgramRunner.Press("_yesSimpleButton")(form); };
+            Record();
+            ProgramRunner.Pump(1500);
+            Record();
+            Assert.Matches(@"^Video_[^.]*\.wmv$", Path.GetFileName(Directory.GetFiles(other).Single()));
         }
     
         [Fact]

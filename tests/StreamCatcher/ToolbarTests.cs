@@ -67,6 +67,14 @@ namespace StreamCatcher.Tests.StreamCatcher
             window.Show();
             ProgramRunner.Pump(300);
 
+            // Closed without a choice, the view gives the toolbar and the frame back.
+            mBar.BtnDetection.PerformClick();
+            ProgramRunner.Pump(500);
+            Application.OpenForms.OfType<ViewForm>().Single().Close();
+            ProgramRunner.Pump(300);
+            Assert.Equal(1.0, mToolbar.Opacity);
+            Assert.True(Frame.AsForm.Visible, "frame shown");
+
             mBar.BtnDetection.PerformClick();
             ProgramRunner.Pump(500);
             ViewForm picker = Application.OpenForms.OfType<ViewForm>().Single();
@@ -87,6 +95,18 @@ namespace StreamCatcher.Tests.StreamCatcher
             Assert.InRange(frame.Top, 190, 210);
         }
     
+        [Fact]
+        public void AClickOnTheTrackOfABarFromFiftyTakesTheValueThere()
+        {
+            var bar = new global::StreamCatcher.UI.Utils.TrackBar { Width = 220 };
+            bar.Bar.Maximum = 100;
+            bar.Bar.Minimum = 50;
+
+            ProgramRunner.Call<object>(bar, "trackBar1_MouseDown", bar.Bar, new MouseEventArgs(MouseButtons.Left, 1, 110, 5, 0));
+
+            Assert.InRange(bar.Bar.Value, 70, 80);
+        }
+
         [Fact]
         public void WindowDetectionTakesTheWindowUnderTheMouse()
         {

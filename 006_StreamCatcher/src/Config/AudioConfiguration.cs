@@ -114,9 +114,9 @@ namespace StreamCatcher.Config
                 {
                     lList.Add(item);
                 }
-                else
+                else if (item.Device != null)
                 {
-                    // A rejected item with a null Device reaches this line.
+                    // A rejected item with a null Device has nothing to dispose.
                     item.Device.Dispose();
                 }
             }

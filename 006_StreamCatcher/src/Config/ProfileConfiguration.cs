@@ -184,9 +184,7 @@ namespace StreamCatcher.Config
 
 			item = new ProfileItem(ProfileType.Output, Path.Combine(profilesFolder, _wmvEncProfile));
 			pairs = new List<AVStreamPair>();
-			// This pair puts WMV first and WMA second, the reverse of the audio-then-video order
-			// used by the other entries.
-			pairs.Add(new AVStreamPair(StreamDescriptorIDs.WMV, StreamDescriptorIDs.WMA));
+			pairs.Add(new AVStreamPair(StreamDescriptorIDs.WMA, StreamDescriptorIDs.WMV));
 			mAdvisor.Profile2AVStreamPair.Add(item, pairs);
 		}
 

@@ -219,10 +219,11 @@ namespace StreamCatcher.Config
                 }
 
                 prop = settingsStore.ReadString("capturesettings", "MouseCapture");
-                if (prop != null)
+                bool tmpBool;
+                if (prop != null && bool.TryParse(prop, out tmpBool))
                 {
-                    // bool.Parse throws on text other than True/False, which ends the whole read.
-                    mMouseCapture = bool.Parse(prop);
+                    // Text other than True/False keeps the previous value, as for the numbers.
+                    mMouseCapture = tmpBool;
                 }
 
                 prop = settingsStore.ReadString("bitrate", "MPEG1Min");
@@ -344,7 +345,7 @@ namespace StreamCatcher.Config
                  {
                      result.Add(d);
                  }
-                 else
+                 else if (d.Device != null)
                  {
                      // Dropped devices are disposed here; the caller owns the ones returned.
                      d.Device.Dispose();

@@ -172,9 +172,10 @@ namespace StreamCatcher.ImageExtractor
 
                     if (item.LinkUri != null)
                     {
-                        // The test is case-sensitive and looks only at the path, so ".JPG" or an
-                        // image served through a query string counts as a page to open.
-                        if (item.LinkUri.AbsolutePath.EndsWith(".jpg") || item.LinkUri.AbsolutePath.EndsWith(".jpeg") || item.LinkUri.AbsolutePath.EndsWith(".png") || item.LinkUri.AbsolutePath.EndsWith(".gif"))
+                        // The test ignores case and looks only at the path, so an image served
+                        // through a query string counts as a page to open.
+                        string linkPath = item.LinkUri.AbsolutePath.ToLower();
+                        if (linkPath.EndsWith(".jpg") || linkPath.EndsWith(".jpeg") || linkPath.EndsWith(".png") || linkPath.EndsWith(".gif"))
                         {
                             btnPopupSaveLink.Enabled = true;
                             btnPopupNavigateLink.Enabled = false;

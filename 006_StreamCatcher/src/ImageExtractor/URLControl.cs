@@ -38,9 +38,10 @@ namespace StreamCatcher.ImageExtractor
             {
                 comboBoxEdit1.Text = "http://" + comboBoxEdit1.Text;
             }
-            // Only addresses not already in the dropdown are added to it and to the persisted
-            // history, so repeats are not duplicated.
-            if(!comboBoxEdit1.Properties.Items.Contains(comboBoxEdit1.Text))
+            // Only addresses that form a URI and are not already in the dropdown are added to it
+            // and to the persisted history, so repeats are not duplicated.
+            Uri parsed;
+            if(!comboBoxEdit1.Properties.Items.Contains(comboBoxEdit1.Text) && Uri.TryCreate(comboBoxEdit1.Text, UriKind.Absolute, out parsed))
             {
                 comboBoxEdit1.Properties.Items.Add(comboBoxEdit1.Text);
                 Config.UserConfiguration.GetInstance().LastUrlList.Add(comboBoxEdit1.Text);

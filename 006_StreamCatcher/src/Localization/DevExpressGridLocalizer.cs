@@ -179,11 +179,9 @@ namespace StreamCatcher.Localization {
 					return StreamCatcher.Main.StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.filterOr");
                 } //CustomFilterDialogRadioOr
 					
-				// Any id without its own case yields an empty string, not the built-in DevExpress
-				// text, so a grid element whose id is not listed here shows blank. New grid menus
-				// or dialogs need a case here.
+				// Any id without its own case keeps the built-in DevExpress text.
 				default:
-					return "";
+					return base.GetLocalizedString(id);
 			}//switch
         }//GetLocalizedString
 		

@@ -106,6 +106,7 @@ namespace StreamCatcher.Services
         shfo.hNameMappings = IntPtr.Zero;
         // The return value is ignored, so a failed delete is not reported.
         MediaService.FileHandler.SHFileOperation(ref shfo);
+        Marshal.FreeHGlobal(shfo.pFrom);
       }
     }
   }

@@ -263,11 +263,13 @@ namespace StreamCatcher.Config.View
             int[] selectedRows = gridView1.GetSelectedRows();
             if (selectedRows.Length > 0)
             {
-                // Rows are removed from the last selected to the first. Removing an earlier row
-                // first would shift the later indexes and remove the wrong entries. Example: with
-                // rows 1 and 3 selected, removing 1 first would move old row 3 to index 2.
+                // The selected row handles follow the grid's sorting and grouping, not the list, so
+                // the paths are taken from the grid first and then removed from the list.
+                AdditionalPath[] selectedPaths = new AdditionalPath[selectedRows.Length];
                 for (int i = selectedRows.Length - 1; i >= 0; i--)
-                    _additionalPaths.RemoveAt(selectedRows[i]);
+                    selectedPaths[i] = gridView1.GetRow(selectedRows[i]) as AdditionalPath;
+                foreach (AdditionalPath selectedPath in selectedPaths)
+                    _additionalPaths.Remove(selectedPath);
 
                 gridView1.RefreshData();
                 return;

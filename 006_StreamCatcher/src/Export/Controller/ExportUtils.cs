@@ -72,7 +72,7 @@ namespace StreamCatcher.Export.Controller
 				dsConverter.AudioChannels = (int)config.AudioSettings.AudioType;
 				dsConverter.OutputProfile = config.OutputProfile;
 				// Falls back to a profile derived from the video format even for audio output.
-				if (dsConverter.OutputProfile == null) {
+				if (dsConverter.OutputProfile == null || dsConverter.OutputProfile == string.Empty) {
 					dsConverter.OutputProfile = GetOutputProfile(config.VideoSettings.VideoFormat);
 				}
 				// Only WMA audio passes the profile path; other audio formats rely on

@@ -517,6 +517,10 @@ namespace StreamCatcher.Export.Presenter
 
                 if (_view.ExportFormat != null)
                 {
+                    // What an earlier format set is cleared first: only Keep copies, and only MP3
+                    // and WAV export audio.
+                    _config.CopyOnly = false;
+                    _config.MediaType = MediaTypeConst.Video;
                     switch (_view.ExportFormat.Format)
                     {
                         case VideoFormat.Keep:

@@ -342,8 +342,9 @@ namespace StreamCatcher.Main.Controller
         {
             if (mResizeEnabled)
             {
-                //wir sind über den rand, der akzetiert werden soll (resize)
-                if (mControlsResizeArea.Contains(e.Location))
+                //wir sind über den rand, der akzetiert werden soll (resize); a move control counts
+                // only while moving is enabled
+                if (mControlsResizeArea.Contains(e.Location) && (mControl2Pos[sender] != MousePos.CAPTION || mMovingEnabled))
                 {
                     // For a caption control under resizing this lookup throws in the first
                     // constructor, which has no CAPTION cursor.
@@ -355,11 +356,9 @@ namespace StreamCatcher.Main.Controller
                     //wir sind im titel bereich
                     if ((mControl2Pos[sender] == MousePos.TOP && _moveOnTopControls) || mControl2Pos[sender] == MousePos.CAPTION)
                     {
-                        if (mMovingEnabled)
-                        {
-                            Cursor.Current = Cursors.Default;
-                            mCurrentPos = MousePos.CAPTION;
-                        }
+                        // Without moving, the inside of a top or move control does nothing.
+                        Cursor.Current = Cursors.Default;
+                        mCurrentPos = mMovingEnabled ? MousePos.CAPTION : MousePos.SOMEWHERE;
                     }
                     else
                     {

@@ -118,13 +118,14 @@ namespace StreamCatcher.Main.View
         private void CaptureForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Closing the toolbar ends the program: this closes the main form, which runs Shutdown
-            // through FormClosing before subscribers are told.
+            // through FormClosing before subscribers are told. The toolbar no longer counts as
+            // open, so Shutdown does not close it again.
+            mCaptureFormOpen = false;
             this.Close();
             if (CaptureFormClosed != null)
             {
                 CaptureFormClosed(sender, e);
             }
-            mCaptureFormOpen = false;
         }
 
         /// <summary>

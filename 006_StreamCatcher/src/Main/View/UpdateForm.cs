@@ -58,7 +58,7 @@ namespace StreamCatcher.Main.View
 			//btnUpdate
 			//
 			this.btnUpdate.Anchor = (System.Windows.Forms.AnchorStyles)(System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
-			this.btnUpdate.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnUpdate.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnUpdate.Location = new System.Drawing.Point(151, 147);
 			this.btnUpdate.Name = "btnUpdate";
 			this.btnUpdate.Size = new System.Drawing.Size(90, 25);

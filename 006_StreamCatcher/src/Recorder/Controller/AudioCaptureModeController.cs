@@ -133,6 +133,15 @@ namespace StreamCatcher.Recorder.Controller
                 {
                     UnlockControl();
                 }
+
+                // The recording is finished, by hand or by the time limit, and its file written.
+                if (MediaFileCreated != null)
+                {
+                    MediaFileInfo info = new MediaFileInfo();
+                    info.Filename = mCurrentOutputFile;
+                    info.MediaType = MediaTypeConst.Audio;
+                    MediaFileCreated(this, new MediaFileCreatedEventArgs(info));
+                }
             }
 
         }

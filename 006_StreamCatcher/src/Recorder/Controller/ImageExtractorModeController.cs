@@ -380,13 +380,18 @@ namespace StreamCatcher.Recorder.Controller {
 
         /// <summary>
         /// Downloads the linked image synchronously on the calling thread and saves it with number
-        /// 0. The folder is not created here. Web and decoding errors only go to the console.
+        /// 0. The folder is created first, as for the other saves. Web and decoding errors only go
+        /// to the console.
         /// </summary>
         private void ThumbnailPanel_SaveLinkImage(object sender, ImageItem item)
         {
 
 
             string dir = UserConfiguration.GetInstance().PictureConfiguration.DefaultWorkingPath;
+            if (!System.IO.Directory.Exists(dir))
+            {
+                System.IO.Directory.CreateDirectory(dir);
+            }
         	try {
 
         		HttpWebRequest request = (HttpWebRequest) HttpWebRequest.Create ( item.LinkUri );

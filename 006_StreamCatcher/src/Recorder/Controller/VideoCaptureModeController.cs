@@ -92,19 +92,22 @@ namespace StreamCatcher.Recorder.Controller
             if (e.Data > 4000)
             {
                 DriveInfo info = null;
+                string driveFormat = null;
                 try
                 {
-                    info = new DriveInfo(Path.GetPathRoot(UserConfiguration.GetInstance().VideoConfiguration.DefaultWorkingPath));
+                    // The drive of the folder the recording goes to.
+                    info = new DriveInfo(Path.GetPathRoot(this.mFolderControl.Path));
+                    driveFormat = info.DriveFormat;
                 }
                 catch
                 {
-                    // An invalid or unreadable working path skips the check silently instead of
+                    // An invalid, unreadable or not ready drive skips the check silently instead of
                     // raising an error.
                     return;
                 }
                 // This also matches "FAT" and "exFAT" file systems, because the name is lowercased
                 // before the search.
-                if ((info != null) && (info.DriveFormat.ToLower().IndexOf("fat") >= 0))
+                if ((info != null) && (driveFormat.ToLower().IndexOf("fat") >= 0))
                 {
                     ErrorHandling.ShowErrorMessage(StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.dieDateigroesseAufEinerFAT32PartitionDarf4000MByteNichtUeberschreiten"));
                 }
@@ -177,6 +180,13 @@ namespace StreamCatcher.Recorder.Controller
             try
             {
                 this.UpdateSettings();
+                // Recording runs only from the primary screen, and full-screen mode captures only
+                // the primary screen's bounds. This is checked before an existing file is deleted.
+                if ((Screen.AllScreens.Length > 1) && !Screen.FromControl((Control) this.mCaptureForm.AsForm).Primary)
+                {
+                    ErrorHandling.ShowWarningMessage(StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.dieAufnahmeIstLeiderNurVomPrimaerenBildschirmAusMoeglich"), StreamCatcherApplication.ApplicationTitle);
+                    return false;
+                }
                 if (File.Exists(this.mCurrentOutputFile))
                 {
                     string msg = StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.dieDateiExistiertBereitsSollSieUeberschriebenWerdenMsg");
@@ -192,13 +202,6 @@ namespace StreamCatcher.Recorder.Controller
                     }
                 }
                 this.mConfig.OutputFileName = this.mCurrentOutputFile;
-                // Recording runs only from the primary screen, and full-screen mode captures only
-                // the primary screen's bounds.
-                if ((Screen.AllScreens.Length > 1) && !Screen.FromControl((Control) this.mCaptureForm.AsForm).Primary)
-                {
-                    ErrorHandling.ShowWarningMessage(StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.dieAufnahmeIstLeiderNurVomPrimaerenBildschirmAusMoeglich"), StreamCatcherApplication.ApplicationTitle);
-                    return false;
-                }
                 // A converter that is still alive means a recording is already running; Start then
                 // leaves it untouched and returns false.
                 if (this.mConverter == null)
@@ -494,6 +497,10 @@ namespace StreamCatcher.Recorder.Controller
                     if (result == DialogResult.No)
                     {
                         File.Delete(this.mCurrentOutputFile);
+                    }
+                    else if (MediaFileCreated != null)
+                    {
+                        MediaFileCreated(this, new MediaFileCreatedEventArgs(MediaFileInfoFromSettings(keepRecordingForm)));
                     }
                 }
             }

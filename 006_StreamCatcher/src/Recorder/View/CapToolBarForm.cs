@@ -1154,8 +1154,12 @@ namespace StreamCatcher.Recorder.View
             analyzer.DrawEdges = false;
             ViewForm viewFormScreenShot = analyzer.Analyze(screenShot);
             
-            // Both values are restored only when an area is chosen; if none is chosen the toolbar
-            // stays invisible.
+            // Both values are restored when the view closes, with or without a chosen area.
+            viewFormScreenShot.FormClosed += delegate
+            {
+                this.Opacity = 1;
+                this.CurrentCaptureForm.Startup();
+            };
             viewFormScreenShot.AreaSelected += delegate(Rectangle area)
             {
                 this.Opacity = 1;

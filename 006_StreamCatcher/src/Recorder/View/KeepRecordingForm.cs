@@ -66,10 +66,10 @@ namespace StreamCatcher.Recorder.View
             // localized auto-assign text counts as no name, the same as an empty box.
             if (!this.path.Equals(destDir) || (!string.IsNullOrEmpty(this.MediaName) && this.MediaName != StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.autoAssign"))){
                 string filename = this.MediaName;
-                // With no name typed, the original filename is reused, which may already carry an
-                // extension; the extension is appended again below.
+                // With no name typed, the original filename is reused without its extension, which
+                // is appended below.
                 if(string.IsNullOrEmpty(filename) || filename == StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.autoAssign")){
-                    filename = this.filename;
+                    filename = Path.GetFileNameWithoutExtension(this.filename);
                 }
 
                 // The extension always comes from the recorded file, so a typed name never changes

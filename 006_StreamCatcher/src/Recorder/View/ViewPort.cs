@@ -219,11 +219,12 @@ namespace StreamCatcher.Recorder.View
             try
             {
                 _isSizeChanging = true;
-                // Sizes are rounded by ResolutionHelper and clamped to the minimum; assigning
-                // CaptureArea resizes the window again, which the guard above absorbs.
+                // Sizes are rounded by ResolutionHelper and clamped to the minimum, keeping the corner
+                // opposite the dragged handle in place; assigning CaptureArea resizes the window
+                // again, which the guard above absorbs.
                 Resolution newResolution = ResolutionHelper.RoundResolution(new Resolution(CaptureArea.Width, CaptureArea.Height));
                 {
-                    CaptureArea = new Rectangle(CaptureArea.X, CaptureArea.Y, Math.Max(newResolution.Width, minXSize), Math.Max(newResolution.Height, minYSize));
+                    CaptureArea = AdjustArea(new Rectangle(CaptureArea.X, CaptureArea.Y, Math.Max(newResolution.Width, minXSize), Math.Max(newResolution.Height, minYSize)));
                     if (_layer != null)
                     {
                         _layer.SetTransparentAreaBounds(Bounds, Bounds);

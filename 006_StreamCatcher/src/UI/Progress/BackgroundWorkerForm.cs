@@ -158,16 +158,9 @@ namespace StreamCatcher.UI.Progress
                 if (backgroundWorker1.WorkerSupportsCancellation)
                 {
                     backgroundWorker1.CancelAsync();
-                    // The loop polls 300 times with 100 ms sleeps, up to 30 seconds. The close
-                    // then proceeds whether or not the worker has stopped.
-                    for (int _untilIndex = 0; _untilIndex < 300; _untilIndex++)
-                    {
-                        if (!backgroundWorker1.IsBusy)
-                        {
-                            return;
-                        }
-                        System.Threading.Thread.Sleep(100);
-                    }
+                    // The form stays until the worker has stopped; the UI thread keeps serving the
+                    // work meanwhile, and the worker's completion closes the form.
+                    e.Cancel = true;
                 }
                 else
                 {

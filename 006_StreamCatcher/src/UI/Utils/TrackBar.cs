@@ -94,9 +94,9 @@ namespace StreamCatcher.UI.Utils
 
 			
 			// Example: Minimum 1, Maximum 100, Width 175 gives maxPos 100; a click at e.X 87 gives
-			// x 77 and dValue 100 * 77 / 155, about 49.7, stored as 49 after truncation.
+			// x 77 and dValue 1 + 100 * 77 / 155, about 50.7, stored as 50 after truncation.
 			double maxPos = trackBar1.Maximum - trackBar1.Minimum + 1;
-			double dValue = (maxPos * x) / ((double)trackBar1.Width - 20);     
+			double dValue = trackBar1.Minimum + (maxPos * x) / ((double)trackBar1.Width - 20);     
 
 			if (dValue > trackBar1.Maximum)
 			{

@@ -75,13 +75,12 @@ namespace StreamCatcher.UI.Utils
     }
 
     /// <summary>
-    /// Setting the text does not invalidate the control, so a new value appears only after the next
-    /// repaint.
+    /// Setting the text repaints the control and raises TextChanged.
     /// </summary>
     public override string Text
     {
       get { return mText; }
-      set { mText = value; }
+      set { mText = value; Invalidate(); OnTextChanged(System.EventArgs.Empty); }
     }
 		#endregion
 	}

@@ -40,7 +40,7 @@ namespace StreamCatcher.Recorder.View.Settings
             mAudioConfig = AudioConfiguration.GetInstance();
             mPeakLevelController = PeakLevelController.GetInstance();
             // The controller is obtained from GetInstance, and these handlers are attached to it
-            // here and never detached in the shown code.
+            // here and detached in Dispose.
             mPeakLevelController.PeakLevelChanged += new EventHandler<BSEventArgs<int>>(mPeakLevelController_PeakLevelChanged);
             mPeakLevelController.MixLevelChanged += new EventHandler<BSEventArgs<int>>(mPeakLevelController_MixLevelChanged);
             mPeakLevelController.MixChannelChanged += new EventHandler<BSEventArgs<string>>(mPeakLevelController_MixChannelChanged);
@@ -130,14 +130,20 @@ namespace StreamCatcher.Recorder.View.Settings
             mPeakLevelController.AutoRegulation = mAudioConfig.AutoPeakLevel;
 
             // When the controller reports it is not working, every input is disabled so no channel
-            // or level can be sent to it. Nothing in InitControls re-enables them, so a later
-            // RefreshControls keeps them disabled until the constructor runs again.
+            // or level can be sent to it; once it works, a RefreshControls enables them again (the
+            // channel box as the source above decides).
             if (!mPeakLevelController.IsWorking)
             {
                 cbChannels.Enabled = false;
                 tbLevel.Enabled = false;
                 rgChannel.Enabled = false;
                 radioGroupLevelAuto.Enabled = false;
+            }
+            else
+            {
+                tbLevel.Enabled = true;
+                rgChannel.Enabled = true;
+                radioGroupLevelAuto.Enabled = true;
             }
         }
 
@@ -270,10 +276,13 @@ namespace StreamCatcher.Recorder.View.Settings
 
         protected override void Dispose(bool disposing)
         {
-            // Only the reference is cleared. The event handlers stay attached to the controller
-            // and are not removed here.
+            // The shared controller outlives this control, so its handlers are detached before the
+            // reference is cleared.
             if (mPeakLevelController != null)
             {
+                mPeakLevelController.PeakLevelChanged -= new EventHandler<BSEventArgs<int>>(mPeakLevelController_PeakLevelChanged);
+                mPeakLevelController.MixLevelChanged -= new EventHandler<BSEventArgs<int>>(mPeakLevelController_MixLevelChanged);
+                mPeakLevelController.MixChannelChanged -= new EventHandler<BSEventArgs<string>>(mPeakLevelController_MixChannelChanged);
                 mPeakLevelController = null;
             }
 

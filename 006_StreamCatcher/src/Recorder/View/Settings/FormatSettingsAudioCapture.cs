@@ -76,11 +76,11 @@ namespace StreamCatcher.Recorder.View.Settings
 			trackBar1.Properties.Maximum = 5;
 			trackBar1.Properties.TickFrequency = 1;
 			trackBar1.Properties.TickStyle = System.Windows.Forms.TickStyle.BottomRight;
-			// Index 3 of the quality list is paired with slider value 2, so the text shown at
-			// start does not match the entry the slider points to until the slider moves.
+			// The slider points to the quality list's entry; WAV, chosen above without the codec,
+			// shows no quality.
 			mChoosenQuality = mQuality[3];
-			trackBar1.Value = 2;
-			textEdit1.Text = mChoosenQuality.ToString();
+			trackBar1.Value = 3;
+			textEdit1.Text = mChoosenFormat == AudioFormat.MP3 ? mChoosenQuality.ToString() : String.Empty;
 			trackBar1.ValueChanged += new EventHandler(Bar_ValueChanged);
 		}
 

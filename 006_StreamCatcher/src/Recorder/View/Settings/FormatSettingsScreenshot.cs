@@ -47,6 +47,8 @@ namespace StreamCatcher.Recorder.View.Settings
 				if (config.DefaultImageFormat.Equals(ImageFormat.Jpeg))
 				{
 					this.radioGroupFormat.SelectedIndex = 0;
+					// The first option may be shown already, so no change event sets the format.
+					this.mImageFormat = ImageFormat.Jpeg;
 				}
 				else if (config.DefaultImageFormat.Equals(ImageFormat.Bmp))
 				{
@@ -188,10 +190,10 @@ namespace StreamCatcher.Recorder.View.Settings
 			this.radioGroupFormat.Properties.Appearance.Options.UseBackColor = true;
 			this.radioGroupFormat.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
 			this.radioGroupFormat.Properties.Items.AddRange(new DevExpress.XtraEditors.Controls.RadioGroupItem[] {
-				new DevExpress.XtraEditors.Controls.RadioGroupItem(null, "JPEG"),
-				new DevExpress.XtraEditors.Controls.RadioGroupItem(false, "BMP"),
-				new DevExpress.XtraEditors.Controls.RadioGroupItem(null, "GIF"),
-				new DevExpress.XtraEditors.Controls.RadioGroupItem(null, "PNG")});
+				new DevExpress.XtraEditors.Controls.RadioGroupItem(0, "JPEG"),
+				new DevExpress.XtraEditors.Controls.RadioGroupItem(1, "BMP"),
+				new DevExpress.XtraEditors.Controls.RadioGroupItem(2, "GIF"),
+				new DevExpress.XtraEditors.Controls.RadioGroupItem(3, "PNG")});
 			this.radioGroupFormat.Properties.LookAndFeel.SkinName = "DBSkin";
 			this.radioGroupFormat.Properties.LookAndFeel.UseDefaultLookAndFeel = false;
 			this.radioGroupFormat.Size = new System.Drawing.Size(106, 52);
