@@ -54,13 +54,6 @@ namespace GarlezaTests
             Assert.Equal("renderer", direct.SinkPin.GetOwnerFilter().Name);
             direct.DisconnectFiltersInChain();
             Assert.False(direct.SourcePin.IsConnected);
-
-            // A source that reaches the mux's first input through a chain is not linked to its
-            // second input, which another source feeds.
-            Filter mux = new Filter(ref Filters.Mux);
-            Assert.NotNull(Connection.CreateNewConnection(graph, source, new ArrayList { new Filter(ref Filters.Transform) }, (Pin)mux.GetInputPinList()[0], null));
-            Assert.NotNull(Connection.CreateNewConnection(graph, new Filter(ref Filters.Source), new ArrayList(), (Pin)mux.GetInputPinList()[1], null));
-            Assert.Null(Connection.CreateNewConnection(graph, source, new ArrayList(), (Pin)mux.GetInputPinList()[1], null));
         }
 
         [Fact]

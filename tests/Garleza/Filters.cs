@@ -20,7 +20,6 @@ namespace GarlezaTests
         public static Guid AudioRenderer = new Guid("6c7e1a40-0005-4c57-9a5e-0c4b2f0a1001");
         public static Guid Demuxer = new Guid("6c7e1a40-0006-4c57-9a5e-0c4b2f0a1001");
         public static Guid Camera = new Guid("6c7e1a40-0007-4c57-9a5e-0c4b2f0a1001");
-        public static Guid Mux = new Guid("6c7e1a40-0008-4c57-9a5e-0c4b2f0a1001");
         public const string CameraName = "@device:pnp:camera";
 
         static Filters()
@@ -36,7 +35,6 @@ namespace GarlezaTests
             ComRegistry.RegisterFilter(Camera, "camera", 0,
                 new PinInfo("capture", true, Video) { Category = PinCategoryCapture },
                 new PinInfo("preview", true, Video) { Category = PinCategoryPreview });
-            ComRegistry.RegisterFilter(Mux, "mux", 0, new PinInfo("in 1", false, Video), new PinInfo("in 2", false, Video));
             ComRegistry.RegisterDevice(CameraName, "Camera", Camera, true);
         }
 

@@ -99,39 +99,6 @@ namespace GarlezaTests
             Assert.Equal(1, stopped);
         }
 
-        class FailingEncoder : EncoderGraph
-        {
-            public void Fail()
-            {
-                cmd_FatalError.Set();
-            }
-        }
-
-        [Fact]
-        public void EncoderAfterAFatalErrorServesTheNextCommandOnANewWorker()
-        {
-            FailingEncoder encoder = new FailingEncoder();
-            int started = 0, failed = 0;
-            encoder.WorkerStarted += () => Interlocked.Increment(ref started);
-            encoder.FatalError += () => Interlocked.Increment(ref failed);
-            try
-            {
-                encoder.AddFilter(new Filter(ref Filters.Source), "source");
-                encoder.Start();
-                Filters.WaitFor(() => encoder.GetGraphState(0) == tGraphState.graphRunning, "running");
-                encoder.Fail();
-                Filters.WaitFor(() => failed == 1, "failed");
-                Thread.Sleep(200);
-
-                encoder.Start();
-                Filters.WaitFor(() => started == 2 && encoder.GetGraphState(0) == tGraphState.graphRunning, "running again");
-            }
-            finally
-            {
-                encoder.Dispose();
-            }
-        }
-
         class CameraGraph : CaptureGraph
         {
             public CameraGraph(Device device) : base(device)

@@ -58,6 +58,16 @@ namespace StreamCatcher.Tests.MediaCore
         }
 
         [Fact]
+        public void AnOutputProfileLinkingToAMissingFilterFailsTheBuild()
+        {
+            var converter = new DSConverterGraph(new Control(), Write("in.avi", "data"), Path.Combine(mDir, "out.avi"));
+            converter.OutputProfile = Write("Broken.xml", MuxProfile.Replace("DownStream=\"writer\"", "DownStream=\"missing\""));
+
+            Assert.ThrowsAny<Exception>(() => converter.Run());
+            converter.Dispose();
+        }
+
+        [Fact]
         public void RecordingGraphFromInputProfileWritesTheOutputAndStops()
         {
             string output = Path.Combine(mDir, "rec.avi");
