@@ -231,7 +231,7 @@ namespace Garleza.Helpers
 		{
 			bool		connected			= false;
 			Pin			theOutputPin		= null, theSinkPin = null, connectedPin1 = null, connectedPin2 = null;
-			Filter		ownerFilter1		= null, ownerFilter2 = null;
+			Filter		ownerFilter1		= null;
 
 			ArrayList outputPinList			= null;
 			ArrayList inputPinList			= null;
@@ -296,7 +296,6 @@ namespace Garleza.Helpers
 							else
 							{
 								ownerFilter1 = connectedPin1.GetOwnerFilter();
-								ownerFilter2 = theSinkPin.GetOwnerFilter();
 								// Recurses from the filter that owns the downstream pin to the
 								// sink pin itself. This recursive call also writes the found pins.
 								connected	 = InternalIsConnected(ownerFilter1, theSinkPin);

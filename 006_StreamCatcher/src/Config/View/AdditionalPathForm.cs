@@ -266,7 +266,7 @@ namespace StreamCatcher.Config.View
                 // The selected row handles follow the grid's sorting and grouping, not the list, so
                 // the paths are taken from the grid first and then removed from the list.
                 AdditionalPath[] selectedPaths = new AdditionalPath[selectedRows.Length];
-                for (int i = selectedRows.Length - 1; i >= 0; i--)
+                for (int i = 0; i < selectedRows.Length; i++)
                     selectedPaths[i] = gridView1.GetRow(selectedRows[i]) as AdditionalPath;
                 foreach (AdditionalPath selectedPath in selectedPaths)
                     _additionalPaths.Remove(selectedPath);

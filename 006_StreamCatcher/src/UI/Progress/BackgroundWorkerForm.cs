@@ -151,22 +151,16 @@ namespace StreamCatcher.UI.Progress
 
         private void BackgroundWorkerForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            // Only user-initiated closes during work are handled. Without cancellation support the
-            // close is refused.
+            // Only user-initiated closes during work are handled: the close is refused, and with
+            // cancellation support the worker is cancelled. The UI thread keeps serving the work
+            // meanwhile, and the worker's completion closes the form.
             if (e.CloseReason == System.Windows.Forms.CloseReason.UserClosing && backgroundWorker1.IsBusy)
             {
                 if (backgroundWorker1.WorkerSupportsCancellation)
                 {
                     backgroundWorker1.CancelAsync();
-                    // The form stays until the worker has stopped; the UI thread keeps serving the
-                    // work meanwhile, and the worker's completion closes the form.
-                    e.Cancel = true;
                 }
-                else
-                {
-                    e.Cancel = true;
-                }      
-
+                e.Cancel = true;
             }
         }
 
