@@ -99,11 +99,11 @@ namespace JalleTec.Media.Core.Capture
 				//
 				// Add the tee filter
 				//
-				IBaseFilter invertFilter = FilterManager.GetInstance().CreateFilter(
+				IBaseFilter teeFilter = FilterManager.GetInstance().CreateFilter(
 					new FilterItem("MC InfTee", new Guid("f8388a40-d5bb-11d0-be5a-0080c706568e")));
-				if (invertFilter != null)
+				if (teeFilter != null)
 				{
-					hr = EncoderGraph.AddFilter(invertFilter, "MC TeeFilter");
+					hr = EncoderGraph.AddFilter(teeFilter, "MC TeeFilter");
 					DsUtils.CheckHR(hr);
 
 					//
@@ -118,11 +118,11 @@ namespace JalleTec.Media.Core.Capture
 
 					// The capture pin is rendered through the tee into the renderer before the
 					// tee's video output is taken as the hook below.
-					hr = CaptureGraphBuilder.RenderStream(null, null, InputVideoHook, invertFilter, mVMR);
+					hr = CaptureGraphBuilder.RenderStream(null, null, InputVideoHook, teeFilter, mVMR);
 					DsUtils.CheckHR(hr);
 
 					// Get the video ouput pin for the muxing
-					InputVideoHook = DsUtils.GetOutputPin(invertFilter, MediaType.Video);					
+					InputVideoHook = DsUtils.GetOutputPin(teeFilter, MediaType.Video);					
 				}
 			}			
 

@@ -15,7 +15,7 @@ namespace JalleTec.Media.Core.Capture.AudioCapture
         public const int mNumberNotifications = 16;
         public Microsoft.DirectX.DirectSound.Capture mCaptureDevice = null;
         private WaveFormat mFormat;
-        private bool mFormatInitilized = false;
+        private bool mFormatInitialized = false;
         public int mCaptureBufferSize = 0;
         public int mNotifySize = 0;
         public CaptureBuffer mCaptureBuffer = null;
@@ -60,7 +60,7 @@ namespace JalleTec.Media.Core.Capture.AudioCapture
         /// </summary>
         public void Init()
         {
-            if (!mFormatInitilized)
+            if (!mFormatInitialized)
             {
                 InitWaveFormat();
             }
@@ -86,7 +86,7 @@ namespace JalleTec.Media.Core.Capture.AudioCapture
         {
             get
             {
-                if (!mFormatInitilized)
+                if (!mFormatInitialized)
                 {
                     InitWaveFormat();
                 }
@@ -119,9 +119,7 @@ namespace JalleTec.Media.Core.Capture.AudioCapture
         {
             mFormat = new WaveFormat();
             mFormat.SamplesPerSecond = 44100;
-            // Uses mNumberNotifications as the bit depth, so this is 16 bits only while that
-            // constant is 16.
-            mFormat.BitsPerSample = Convert.ToInt16(mNumberNotifications);
+            mFormat.BitsPerSample = 16;
             mFormat.Channels = 2;
             mFormat.FormatTag = WaveFormatTag.Pcm;
             //Calculate blockalign, aka the number of bytes pr sample, 
@@ -129,7 +127,7 @@ namespace JalleTec.Media.Core.Capture.AudioCapture
             mFormat.BlockAlign = Convert.ToInt16(mFormat.Channels * (mFormat.BitsPerSample / 8));
             // 44100 * 4 bytes = 176400 bytes per second.
             mFormat.AverageBytesPerSecond = mFormat.BlockAlign * mFormat.SamplesPerSecond;
-            mFormatInitilized = true;
+            mFormatInitialized = true;
         }
 
         private void InitCaptureBuffer()
@@ -201,10 +199,10 @@ namespace JalleTec.Media.Core.Capture.AudioCapture
                     if (mCaptureBuffer != null)
                     {
                         //Find the position of the last notification
-                        int cursor, readPos;
+                        int capturePos, cursor;
                         // The second value is the read position: the data before it is captured, so
                         // the chunk just notified ends there. Its size is given in bytes.
-                        mCaptureBuffer.GetCurrentPosition(out readPos, out cursor);
+                        mCaptureBuffer.GetCurrentPosition(out capturePos, out cursor);
                         cursor = (cursor - mNotifySize + mCaptureBufferSize) % mCaptureBufferSize;
                         mCurrentPeak = 0;
                         //Only 16 bit is allowed so no point in calculating 8bit.

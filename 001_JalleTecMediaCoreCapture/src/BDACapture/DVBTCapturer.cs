@@ -126,13 +126,13 @@ namespace JalleTec.Media.Core.Capture.BDACapture
 			// released.
 			DsUtils.ReleaseComObject(tLocator);
 
-			hr = ((IDVBTuneRequest)TuneRequest as IDVBTuneRequest).put_ONID(aProgram.ONID);
+			hr = ((IDVBTuneRequest)TuneRequest).put_ONID(aProgram.ONID);
 			DsUtils.CheckHR(hr);
 
-			hr = ((IDVBTuneRequest)TuneRequest as IDVBTuneRequest).put_TSID(aProgram.TSID);
+			hr = ((IDVBTuneRequest)TuneRequest).put_TSID(aProgram.TSID);
 			DsUtils.CheckHR(hr);
 
-			hr = ((IDVBTuneRequest)TuneRequest as IDVBTuneRequest).put_SID(aProgram.SID);
+			hr = ((IDVBTuneRequest)TuneRequest).put_SID(aProgram.SID);
 			DsUtils.CheckHR(hr);
 
 			// The request takes effect only when it is put to the network provider. Setting the
