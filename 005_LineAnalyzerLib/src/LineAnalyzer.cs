@@ -11,13 +11,13 @@ namespace LineAnalyzerLib
 
         private readonly int minLength;
 
-        private readonly int maxIgnorPoints;
+        private readonly int maxIgnoredPoints;
 
-        public LineAnalyzer(int threshold, int minLength, int maxIgnorPoints)
+        public LineAnalyzer(int threshold, int minLength, int maxIgnoredPoints)
         {
             this.threshold = threshold;
             this.minLength = minLength;
-            this.maxIgnorPoints = maxIgnorPoints;
+            this.maxIgnoredPoints = maxIgnoredPoints;
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace LineAnalyzerLib
             int[,] xEdgesData, yEdgesData;
             // The edge maps hold one value per pixel, and the last row and column stay 0 because
             // those pixels have no right or lower neighbour.
-            this.AnalizeEdges(data, bitmap.Width, bitmap.Height, out xEdgesData, out yEdgesData);
+            this.AnalyzeEdges(data, bitmap.Width, bitmap.Height, out xEdgesData, out yEdgesData);
 
             xEdges = this.FindEdgesX(xEdgesData, bitmap.Width, bitmap.Height);
             yEdges = this.FindEdgesY(yEdgesData, bitmap.Width, bitmap.Height);
@@ -85,7 +85,7 @@ namespace LineAnalyzerLib
                     res++;
                     skip = 0;
                 }
-                else if (skip < this.maxIgnorPoints && res > 0)
+                else if (skip < this.maxIgnoredPoints && res > 0)
                 {
                     res++;
                     skip++;
@@ -142,7 +142,7 @@ namespace LineAnalyzerLib
                     res++;
                     skip = 0;
                 }
-                else if (skip < this.maxIgnorPoints && res > 0)
+                else if (skip < this.maxIgnoredPoints && res > 0)
                 {
                     res++;
                     skip++;
@@ -157,7 +157,7 @@ namespace LineAnalyzerLib
             return res;
         }
 
-        private void AnalizeEdges(byte[] data, int width, int height, out int[,] xEdgesData, out int[,] yEdgesData)
+        private void AnalyzeEdges(byte[] data, int width, int height, out int[,] xEdgesData, out int[,] yEdgesData)
         {
             xEdgesData = new int[width, height];
             yEdgesData = new int[width, height];
@@ -171,22 +171,21 @@ namespace LineAnalyzerLib
                 for (var x = 0; x < width - 1; x++)
                 {
                     // The first three bytes of each pixel are compared and the fourth is ignored.
-                    // GDI+ stores 32bpp pixels as B, G, R, A, so r and b here actually hold blue
-                    // and red. The sum is symmetric, so this does not change the result.
-                    var r = data[(x * 4) + (y * stride)];
+                    // GDI+ stores 32bpp pixels as B, G, R, A.
+                    var b = data[(x * 4) + (y * stride)];
                     var g = data[(x * 4) + (y * stride) + 1];
-                    var b = data[(x * 4) + (y * stride) + 2];
+                    var r = data[(x * 4) + (y * stride) + 2];
 
                     var nextX = x + 1;
                     var nextY = y + 1;
 
-                    var rX = data[(nextX * 4) + (y * stride)];
+                    var bX = data[(nextX * 4) + (y * stride)];
                     var gX = data[(nextX * 4) + (y * stride) + 1];
-                    var bX = data[(nextX * 4) + (y * stride) + 2];
+                    var rX = data[(nextX * 4) + (y * stride) + 2];
 
-                    var rY = data[(x * 4) + (nextY * stride)];
+                    var bY = data[(x * 4) + (nextY * stride)];
                     var gY = data[(x * 4) + (nextY * stride) + 1];
-                    var bY = data[(x * 4) + (nextY * stride) + 2];
+                    var rY = data[(x * 4) + (nextY * stride) + 2];
 
                     // The result is the mean absolute channel difference, from 0 to 255. For
                     // example, (10,20,30) against (40,20,0) gives (30+0+30)/3 = 20.
@@ -205,9 +204,9 @@ namespace LineAnalyzerLib
         /// </summary>
         private Bitmap CreateBitmapFromData(int width, int height, int[,] yEdgesData)
         {
-            var stideL = width * height * 4;
+            var length = width * height * 4;
             var stride = width * 4;
-            var data = new byte[stideL];
+            var data = new byte[length];
 
             for (var y = 0; y < height - 1; y++)
             {
@@ -220,8 +219,7 @@ namespace LineAnalyzerLib
                 }
             }
 
-            var result = BitmapHelper.CreateBitmapFromRawData(data, width, height, PixelFormat.Format32bppArgb);
-            return result;
+            return BitmapHelper.CreateBitmapFromRawData(data, width, height, PixelFormat.Format32bppArgb);
         }
     }
 

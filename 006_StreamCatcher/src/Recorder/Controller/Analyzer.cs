@@ -13,7 +13,7 @@ namespace StreamCatcher.Recorder.Controller
     {
         private int _threshold;
         private int _minLength;
-        private int _maxIgnorPoints;
+        private int _maxIgnoredPoints;
         private IEnumerable<Line> _xEdges;
         private IEnumerable<Line> _yEdges;
         private bool _drawEdges;
@@ -30,11 +30,11 @@ namespace StreamCatcher.Recorder.Controller
             }
         }
 
-        public Analyzer(int threshold, int minLength, int maxIgnorPoints)
+        public Analyzer(int threshold, int minLength, int maxIgnoredPoints)
         {
             _threshold = threshold;
             _minLength = minLength;
-            _maxIgnorPoints = maxIgnorPoints;
+            _maxIgnoredPoints = maxIgnoredPoints;
         }
 
         public static Bitmap TakeScreenShot()
@@ -87,7 +87,7 @@ namespace StreamCatcher.Recorder.Controller
         /// </summary>
         public ViewForm Analyze(Bitmap bitmap)
         {
-            LineAnalyzer analyzer = new LineAnalyzer(_threshold, _minLength, _maxIgnorPoints);
+            LineAnalyzer analyzer = new LineAnalyzer(_threshold, _minLength, _maxIgnoredPoints);
             analyzer.Analyze(bitmap, out _xEdges, out _yEdges);
 
             ViewForm viewForm = new ViewForm(_xEdges, _yEdges);
