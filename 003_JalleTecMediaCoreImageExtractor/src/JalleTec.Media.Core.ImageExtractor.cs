@@ -447,7 +447,7 @@ namespace JalleTec.Media.Core.ImageExtractor
                 try
                 {
                     // Percent of addresses tried, not bytes: 3 of 8 gives (int)37.5 = 37.
-                    worker.ReportProgress((int)((double)progress / (double)arg.ImageUris.Count * 100));
+                    worker.ReportProgress((int)((double)progress / arg.ImageUris.Count * 100));
                 }
                 catch (InvalidOperationException)
                 {
