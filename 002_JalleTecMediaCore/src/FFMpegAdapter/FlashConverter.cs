@@ -13,7 +13,7 @@ namespace JalleTec.Media.Core.FFMpegAdapter
     {
         private string mPathToFFMpeg;
         private string mInputFile;
-        private string mOutputPath;
+        private string mOutputFile;
         private Size mOutputSize;
         private bool mUseOutputSize;
         private int mBitrate = 200;
@@ -38,8 +38,8 @@ namespace JalleTec.Media.Core.FFMpegAdapter
 
         public string OutputFile
         {
-            get { return mOutputPath; }
-            set { mOutputPath = value; }
+            get { return mOutputFile; }
+            set { mOutputFile = value; }
         }
 
         public Size OutputSize
@@ -114,7 +114,7 @@ namespace JalleTec.Media.Core.FFMpegAdapter
                     }
                 }
                 
-                argBuilder.Append(" \"" + mOutputPath + "\"");
+                argBuilder.Append(" \"" + mOutputFile + "\"");
 
                 Console.WriteLine(argBuilder.ToString());
 

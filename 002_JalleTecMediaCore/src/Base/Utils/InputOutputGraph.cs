@@ -390,7 +390,7 @@ namespace JalleTec.Media.Core.Base.Utils
         /// </summary>
         protected abstract void BuildInput();
 
-        private new void BuildAVIOutput()
+        private void BuildAVIOutput()
         {
 
             Console.WriteLine("InputOutputGraph.BuildAVIOutput()");
@@ -544,7 +544,7 @@ namespace JalleTec.Media.Core.Base.Utils
             }
         }
 
-        private new void AddTransformers()
+        private void AddTransformers()
         {
             Console.WriteLine("InputOutputGraph.AddTransformers()");
 
@@ -588,7 +588,7 @@ namespace JalleTec.Media.Core.Base.Utils
         /// Feinprüfung, Aufbauen des Teils nach der Ausgabe-Schnittstelle des Encoders.
         /// Entscheidung ob mit Profilen o. Filteritems gearbeitet wird.
         /// </summary>
-        private new void BuildOutput()
+        private void BuildOutput()
         {
             Console.WriteLine("InputOutputGraph.BuildOutput()");
             
@@ -649,7 +649,7 @@ namespace JalleTec.Media.Core.Base.Utils
                 for (int i = 0; i < this.mOutputFilters.Count; i++)
                 {
                     Console.WriteLine("AddOutputFilter: " + mOutputFilterItems[i].Name);
-                    this.hr = EncoderGraph.AddFilter((IBaseFilter)mOutputFilters[i], mOutputFilterItems[i].Name);
+                    this.hr = EncoderGraph.AddFilter(mOutputFilters[i], mOutputFilterItems[i].Name);
                     DsUtils.CheckHR(this.hr);
                 }
 
@@ -672,7 +672,7 @@ namespace JalleTec.Media.Core.Base.Utils
                         string trace = "********************* Verbinde " + mOutputFilterItems[i].Name + " mit ";
 
                         FilterItem lUpStreamFilter = mOutputFilterItems[i];
-                        IBaseFilter lUpStreamDShowFilter = (IBaseFilter)mOutputFilters[i];
+                        IBaseFilter lUpStreamDShowFilter = mOutputFilters[i];
 
                         List<DownStreamConnection> lDownStreamList = mOutputFilterItems[i].DownStreamConnectionList;
                         foreach (DownStreamConnection lConnection in lDownStreamList)
@@ -683,7 +683,7 @@ namespace JalleTec.Media.Core.Base.Utils
                             // fails the build.
                             int lDownStreamFilterIndex = FilterItem.FindFilterItemIndexByID(this.mOutputFilterItems, lConnection.DownStreamFilterId);
 
-                            IBaseFilter lDownStreamDShowFilter = (IBaseFilter)mOutputFilters[lDownStreamFilterIndex];
+                            IBaseFilter lDownStreamDShowFilter = mOutputFilters[lDownStreamFilterIndex];
                             System.Console.WriteLine(trace + mOutputFilterItems[lDownStreamFilterIndex].Name);
 
                             List<IPin> lSourcePins  = DsUtils.GetDSPinList(lUpStreamDShowFilter, PinDirection.Output);
@@ -709,10 +709,10 @@ namespace JalleTec.Media.Core.Base.Utils
                     }
                 }
             }
-            catch (Exception documentException)
+            catch (Exception ex)
             {
-                System.Console.WriteLine(documentException.Message);
-                throw new Exception("Could not connect output filters. \n" + documentException.Message, documentException);
+                System.Console.WriteLine(ex.Message);
+                throw new Exception("Could not connect output filters. \n" + ex.Message, ex);
             }
         }
 
@@ -720,13 +720,13 @@ namespace JalleTec.Media.Core.Base.Utils
         /// Only the first item with the standard scaler class id is changed. Its parameters are
         /// cleared because the HD scaler is set up through mHDConfigurator.
         /// </summary>
-        private void AdaptScaler(List<FilterItem> mOutputFilterItems)
+        private void AdaptScaler(List<FilterItem> aFilterItems)
         {
             Console.WriteLine("InputOutputGraph.AdaptScaler()");
             
             FilterItem ImScalerItem = null;
             int lIndex = -1;
-            foreach (FilterItem lItem in mOutputFilterItems)
+            foreach (FilterItem lItem in aFilterItems)
             {
                 lIndex++;
                 if (lItem.Guid.Equals(new Guid("beb7ffe8-37ba-4849-ae26-7a10ef20a303")))
@@ -1005,7 +1005,7 @@ namespace JalleTec.Media.Core.Base.Utils
 
 
         }
-        private new void AddSampleGrabber()
+        private void AddSampleGrabber()
         {
             Console.WriteLine("InputOutputGraph.AddSampleGrabber()");
 
@@ -1143,9 +1143,9 @@ namespace JalleTec.Media.Core.Base.Utils
                     if (lFileInfo.Exists)
                     {
                         // mSplitFileSize is taken as decimal megabytes. Example: 4000 gives
-                        // 4,000,000,000 bytes. The long casts keep the product from overflowing
+                        // 4,000,000,000 bytes. The long cast keeps the product from overflowing
                         // int.
-                        long lFileSizeForSwitch = (long)mSplitFileSize * (long)1000 * (long)1000;
+                        long lFileSizeForSwitch = (long)mSplitFileSize * 1000 * 1000;
                         if (lFileInfo.Length >= lFileSizeForSwitch)
                         {
                             SwitchOutputFileName();
@@ -1178,7 +1178,7 @@ namespace JalleTec.Media.Core.Base.Utils
             this.LogThreadID("InputOutputGraph.SwitchOutputFileName()");
             if (mAVISink != null)
             {
-                object lObject = mAVISink as object;
+                object lObject = mAVISink;
 
                 if (!(lObject is IFileSinkFilter))
                 {
@@ -1294,7 +1294,7 @@ namespace JalleTec.Media.Core.Base.Utils
 
             if ((this.mAVISink != null))
             {
-                object lObject = mAVISink as object;
+                object lObject = mAVISink;
                 if (!(lObject is IBaseFilter))
                 {
                     Console.WriteLine("mAVISink implementiert DirectShowLib.IBaseFilter nicht mehr???");
@@ -1379,7 +1379,7 @@ namespace JalleTec.Media.Core.Base.Utils
                 case "b4633ea7-2795-4120-8db1-55a3b1510b61":
                     if(this.mMp4MuxConfigurator != null)
                     {
-                        aFilterItem.Params.Add(new FilterParam(new Guid("67f699ae-4856-4292-99f1-bb6fdb596e43"), ((int)this.mMp4MuxConfigurator.Format).ToString(), "MP4Mux_OutputFormat"));
+                        aFilterItem.Params.Add(new FilterParam(new Guid("67f699ae-4856-4292-99f1-bb6fdb596e43"), this.mMp4MuxConfigurator.Format.ToString(), "MP4Mux_OutputFormat"));
 
                         if(this.mMp4MuxConfigurator.CompatibilityMode == Mp4CompatibilityMode.iPod)
                         {
