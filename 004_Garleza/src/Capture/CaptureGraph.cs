@@ -349,10 +349,9 @@ namespace Garleza.Capture
             {
                 // The graph's event handle is wrapped in a wait handle so graph notifications wake
                 // the same WaitAny as the commands.
-                void * pEvent = pMediaEvent.GetEventHandle().ToPointer();
                 complete = new System.Threading.ManualResetEvent(false);
                 complete.SafeWaitHandle.Close();
-                complete.Handle = new IntPtr(pEvent);
+                complete.Handle = pMediaEvent.GetEventHandle();
                 raise_WorkerStarted();
 
                 // The array index of each handle must equal its tEvents value, because WaitAny
@@ -840,16 +839,16 @@ namespace Garleza.Capture
             ArrayList listFilters = null;
             Filter filter = null;
 
-            // Stops the graph at once (whenReady false), then polls until its state reads 0, up to
-            // 1000 ms per call, before filters are removed.
+            // Stops the graph at once (whenReady false), then polls until its state reads
+            // graphStopped, up to 1000 ms per call, before filters are removed.
             raise_GraphStopping(false);
             WaitForOperationCompleted();
 
-            int state;
+            tGraphState state;
             do
             {
-                state = (int)GetGraphState(1000);
-            } while (state != 0);
+                state = GetGraphState(1000);
+            } while (state != tGraphState.graphStopped);
 
             listFilters = new ArrayList();
             GetFilterList(listFilters);

@@ -128,7 +128,7 @@ namespace Garleza.Encoder
 			graphEventsMonitor.SafeWaitHandle.Close();
 			// The wait handle wraps the graph's own event handle, so graph events wake the same
 			// WaitAny as the commands.
-			graphEventsMonitor.Handle = new IntPtr(pMediaEvent.GetEventHandle().ToPointer());
+			graphEventsMonitor.Handle = pMediaEvent.GetEventHandle();
 
 			raise_WorkerStarted();
 
@@ -191,7 +191,7 @@ namespace Garleza.Encoder
 					}
 					else if (iWaitResult == MonitorWait)
 					{
-						int ptrTECEventCode = 0;
+						int eventCode = 0;
 					
 						IntPtr lParam1 = IntPtr.Zero;
 						IntPtr lParam2 = IntPtr.Zero;
@@ -200,17 +200,17 @@ namespace Garleza.Encoder
 						{
 							// Reads one event with a 100 ms timeout; the event parameters are
 							// always freed in the finally block, even when the loop breaks.
-							pMediaEvent.GetEvent(ref ptrTECEventCode, ref lParam1, ref lParam2, 100);
+							pMediaEvent.GetEvent(ref eventCode, ref lParam1, ref lParam2, 100);
 
-							if (ptrTECEventCode == EventRecordingOverflow || ptrTECEventCode == EventComplete)
+							if (eventCode == EventRecordingOverflow || eventCode == EventComplete)
 							{
 								raise_Completed();
 							}
-							else if (ptrTECEventCode == EventOperationCompleted)
+							else if (eventCode == EventOperationCompleted)
 							{
 								raise_Stopping(true);
 							}
-							else if (ptrTECEventCode == EventDiskError)
+							else if (eventCode == EventDiskError)
 							{
 								Environment.ExitCode = 1;
 								pMediaControl.StopWhenReady();
@@ -222,7 +222,7 @@ namespace Garleza.Encoder
 								// A nonzero handler result becomes the exit code and ends the
 								// thread after StopWhenReady; with no subscribers the result is 0
 								// and the loop goes on.
-								int result = raise_GraphEvent(ptrTECEventCode, lParam1, lParam2);
+								int result = raise_GraphEvent(eventCode, lParam1, lParam2);
 								if (result != 0)
 								{
 									Environment.ExitCode = result;
@@ -234,7 +234,7 @@ namespace Garleza.Encoder
 						}
 						finally
 						{
-							pMediaEvent.FreeEventParams(ptrTECEventCode, lParam1.ToPointer(), lParam2.ToPointer());
+							pMediaEvent.FreeEventParams(eventCode, lParam1.ToPointer(), lParam2.ToPointer());
 						}
 					}
 					else if (iWaitResult == WaitHandle.WaitTimeout)
@@ -300,12 +300,12 @@ namespace Garleza.Encoder
 		/// <summary>
 		/// Raises the <see cref="Stopping" /> event.
 		/// </summary>
-		/// <param name="i1"><c>false</c> - when stopping by "Stop" request;<br /> <c>true</c> - when stopping by "Stop When Ready" request. </param>
-		protected virtual void raise_Stopping(bool i1)
+		/// <param name="whenReady"><c>false</c> - when stopping by "Stop" request;<br /> <c>true</c> - when stopping by "Stop When Ready" request. </param>
+		protected virtual void raise_Stopping(bool whenReady)
 		{
 			if (Stopping != null)
 			{
-				Stopping(i1);
+				Stopping(whenReady);
 			}
 		}
 
@@ -373,12 +373,12 @@ namespace Garleza.Encoder
 		/// <summary>
 		/// Raises the <see cref="GraphEvent" /> event.
 		/// </summary>
-		protected virtual int raise_GraphEvent(int i1,IntPtr i2,IntPtr i3)
+		protected virtual int raise_GraphEvent(int nEventCode,IntPtr lParam1,IntPtr lParam2)
 		{
 			int iRet;
 			if (GraphEvent!= null)
 			{
-				iRet = GraphEvent(i1,i2,i3);
+				iRet = GraphEvent(nEventCode,lParam1,lParam2);
 			}
 			else
 			{
@@ -459,8 +459,7 @@ namespace Garleza.Encoder
 
 		public virtual Connection CreateBranch(Filter sourceFilter, ArrayList intermediateFilters, Filter muxerFilter, MediaType mType)
 		{
-			Connection res = Connection.CreateNewConnection(this, sourceFilter, intermediateFilters, muxerFilter, mType);
-			return res;
+			return Connection.CreateNewConnection(this, sourceFilter, intermediateFilters, muxerFilter, mType);
 		}
 
 		public virtual void ResetGraph()

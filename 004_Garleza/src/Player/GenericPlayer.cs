@@ -123,11 +123,7 @@ public class GenericPlayer : CustomGraph
       // WaitAny array as the command events.
       wh = new ManualResetEvent(false);
       wh.SafeWaitHandle.Close();
-      unsafe
-      {
-        void *fakePointer = (void *)wid;
-        wh.Handle = new IntPtr(fakePointer);
-      }
+      wh.Handle = wid;
       //
       // raise thread start
       //
@@ -156,7 +152,7 @@ public class GenericPlayer : CustomGraph
         //
         // infinite event loop
         //
-        int nCount;
+        int nWaitResult;
         IntPtr pParam1;
         IntPtr pParam2;
         while (true)
@@ -165,28 +161,28 @@ public class GenericPlayer : CustomGraph
 
           // A 100 ms timeout makes the loop raise Idle about ten times a second while nothing is
           // signalled.
-          nCount = WaitHandle.WaitAny(handles, t, false);
-          if (nCount == WAIT_PLAY)
+          nWaitResult = WaitHandle.WaitAny(handles, t, false);
+          if (nWaitResult == WAIT_PLAY)
           {
             this.raise_Starting();
             cmd_Run.Reset();
           }
-          else if (nCount == WAIT_PAUSE)
+          else if (nWaitResult == WAIT_PAUSE)
           {
             this.raise_Pausing();
             cmd_Pause.Reset();
           }
-          else if (nCount == WAIT_STOP)
+          else if (nWaitResult == WAIT_STOP)
           {
             this.raise_Stopping(false);
             cmd_Stop.Reset();
           }
-          else if (nCount == WAIT_STOP_WHEN_READY)
+          else if (nWaitResult == WAIT_STOP_WHEN_READY)
           {
             this.raise_Stopping(true);
             cmd_StopWhenReady.Reset();
           }
-          else if (nCount == WAIT_FATAL_ERROR)
+          else if (nWaitResult == WAIT_FATAL_ERROR)
           {
             pMediaControl.StopWhenReady();
             // The FatalError command ends the loop and leaves E_FAIL as the process exit code.
@@ -196,15 +192,15 @@ public class GenericPlayer : CustomGraph
 
             break;
           }
-          else if (nCount == WAIT_STOP_THREAD)
+          else if (nWaitResult == WAIT_STOP_THREAD)
           {
             pMediaControl.StopWhenReady();
-            Environment.ExitCode = unchecked((int)0x00000000);
+            Environment.ExitCode = 0;
             cmd_StopThreadProc.Reset();
 
             break;
           }
-          else if (nCount == WAIT_EVENT)
+          else if (nWaitResult == WAIT_EVENT)
           {
             int evCode = 0;
             
@@ -250,7 +246,7 @@ public class GenericPlayer : CustomGraph
               pMediaEvent.FreeEventParams(evCode, (void *)pParam1, (void *)pParam2);
             }
           }
-          else if (nCount == WaitHandle.WaitTimeout)
+          else if (nWaitResult == WaitHandle.WaitTimeout)
           {
             //
             // raise idle event
@@ -271,13 +267,9 @@ public class GenericPlayer : CustomGraph
         // restore individual handling for these events
         pMediaEvent.RestoreDefaultHandling(EC_STREAM_CONTROL_STOPPED);
         pMediaEvent.RestoreDefaultHandling(EC_STREAM_CONTROL_STARTED);
-        unsafe
-        {
-          // Before the wrapper is dropped its handle is changed to -1, so the wrapper does not own
-          // the graph's event handle.
-          void *fakePointer = (void *)(IntPtr)(-1);
-          wh.Handle = new IntPtr(fakePointer);
-        }
+        // Before the wrapper is dropped its handle is changed to -1, so the wrapper does not own
+        // the graph's event handle.
+        wh.Handle = new IntPtr(-1);
       }
     }
     finally 
@@ -377,11 +369,11 @@ public class GenericPlayer : CustomGraph
   /// <summary>
   /// With no subscriber the event is ignored by returning 0, which keeps the loop running.
   /// </summary>
-  protected virtual int raise_GraphEvent(int i1, IntPtr i2, IntPtr i3)
+  protected virtual int raise_GraphEvent(int nEventCode, IntPtr lParam1, IntPtr lParam2)
   {
     if (GraphEvent != null)
     {
-      return GraphEvent(i1, i2, i3);
+      return GraphEvent(nEventCode, lParam1, lParam2);
     }
     else
     {

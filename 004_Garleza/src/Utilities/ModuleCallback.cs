@@ -26,8 +26,7 @@ namespace Garleza.Utilities
 		/// </summary>
 		public static int QueryInterface ( ModuleCallback* callback, _GUID* riid, void** ppvObject)
 		{
-			int		hr = 0;
-			return hr;
+			return 0;
 		}
 
 		/// <summary>
@@ -35,14 +34,12 @@ namespace Garleza.Utilities
 		/// </summary>
 		public static uint AddRef ( ModuleCallback* callback)
 		{
-			int		nRefCount = 0;
-			return (uint)nRefCount;
+			return 0;
 		}
 
 		public static uint Release ( ModuleCallback* callback)
 		{
-			int		nRefCount = 0;
-			return (uint)nRefCount;
+			return 0;
 		}
 
 		public static void Lock ( ModuleCallback* callback)
@@ -80,8 +77,7 @@ namespace Garleza.Utilities
 				Module.SetEvent ( callback->m_hEvent);
 				Unlock ( callback);
 			}
-			int		hr = 0;
-			return hr;
+			return 0;
 		}
 	}
 }

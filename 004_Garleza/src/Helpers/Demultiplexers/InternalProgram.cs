@@ -17,8 +17,7 @@ namespace Garleza.Helpers.Demultiplexers
 		{
 			get
 			{
-				ArrayList list = pinList;
-				return list;
+				return pinList;
 			}
 		}
 
@@ -26,12 +25,10 @@ namespace Garleza.Helpers.Demultiplexers
 		{
 			get
 			{
-				DemuxerOutputPin pin = null;
 				// The id comes from the first pin, so the list must be non-empty and its first
 				// item a DemuxerOutputPin.
-				pin = pinList[0] as DemuxerOutputPin;
-				long id = pin.ProgramId;
-				return id;
+				DemuxerOutputPin pin = pinList[0] as DemuxerOutputPin;
+				return pin.ProgramId;
 			}
 		}
 
