@@ -67,7 +67,7 @@ namespace Garleza.Helpers
 				Pin			outputPin;
 				// InternalIsConnected overwrites the found pins as a side effect, so they are
 				// saved here and restored after every call.
-				Pin			sinkPin1 = connectedPin1, sinkPin2= connectedPin2;
+				Pin			savedPin1 = connectedPin1, savedPin2= connectedPin2;
 
 				if (IsConnected && connectedPin1 != null && connectedPin2 != null)
 				{
@@ -99,8 +99,8 @@ namespace Garleza.Helpers
 								Pin outputPinTmp = outputPinList[n] as Pin;
 								bool isConnected = InternalIsConnected(outputPinTmp, connectedPin2);
 
-								connectedPin1 = sinkPin1;
-								connectedPin2 = sinkPin2;
+								connectedPin1 = savedPin1;
+								connectedPin2 = savedPin2;
 
 								if (isConnected)
 								{

@@ -76,7 +76,7 @@ namespace Garleza.Player
 			pList = null;
 			mType = null;
 			i = -1;
-			int iCntMpeg2Video = -1;
+			int iCntVideo = -1;
 			cList = ConnectionList;
 
 			while ( ++i < cList.Count )
@@ -89,7 +89,7 @@ namespace Garleza.Player
 
 				if ( MajorTypeVideo == mType.MajorType )
 				{
-					if ( ++iCntMpeg2Video == playerViewNumber )
+					if ( ++iCntVideo == playerViewNumber )
 						return i;
 				}
 			}
@@ -115,7 +115,7 @@ namespace Garleza.Player
 			pList = null;
 			mType = null;
 			i = -1;
-			int iCntMpeg2Audio = -1;
+			int iCntAudio = -1;
 			cList = ConnectionList;
 
 			while ( ++i < cList.Count )
@@ -126,7 +126,7 @@ namespace Garleza.Player
 
 				if ( MajorTypeAudio == mType.MajorType )
 				{
-					if ( ++iCntMpeg2Audio == playerAudioNumber )
+					if ( ++iCntAudio == playerAudioNumber )
 						return i;
 				}
 			}

@@ -114,9 +114,7 @@ namespace Garleza.Utilities
 		public override bool GetValidRange ( object minValue, object maxValue, object delta)
 		{
 			// Always returns false and leaves the three passed objects unchanged.
-			bool		nRetCode = false;
-
-			return nRetCode;
+			return false;
 		}
 	}
 }

@@ -129,11 +129,9 @@ namespace Garleza.Utilities
 		{
 			get
 			{
-				Guid	majorType = new Guid();
-
 				// Casts keep the bit pattern: Data1 0x80000000 becomes int -2147483648 and maps
 				// back to the same GUID.
-				majorType = new Guid ( (int)m_pMediaType->majortype.Data1,	
+				return new Guid ( (int)m_pMediaType->majortype.Data1,	
 					(short)m_pMediaType->majortype.Data2,
 					(short)m_pMediaType->majortype.Data3,
 					m_pMediaType->majortype.Data4_0,
@@ -145,7 +143,6 @@ namespace Garleza.Utilities
 					m_pMediaType->majortype.Data4_6,
 					m_pMediaType->majortype.Data4_7
 					);
-				return majorType;
 			}
 			set
 			{
@@ -165,9 +162,7 @@ namespace Garleza.Utilities
 		{
 			get
 			{
-				Guid	subType = new Guid();
-
-				subType = new Guid ( (int)m_pMediaType->subtype.Data1,	
+				return new Guid ( (int)m_pMediaType->subtype.Data1,	
 					(short)m_pMediaType->subtype.Data2,
 					(short)m_pMediaType->subtype.Data3,
 					m_pMediaType->subtype.Data4_0,
@@ -179,7 +174,6 @@ namespace Garleza.Utilities
 					m_pMediaType->subtype.Data4_6,
 					m_pMediaType->subtype.Data4_7
 					);
-				return subType;
 			}
 			set
 			{
@@ -198,9 +192,7 @@ namespace Garleza.Utilities
 		{
 			get
 			{
-				Guid	formatType = new Guid();
-
-				formatType = new Guid ( (int)m_pMediaType->formattype.Data1,	
+				return new Guid ( (int)m_pMediaType->formattype.Data1,	
 					(short)m_pMediaType->formattype.Data2,
 					(short)m_pMediaType->formattype.Data3,
 					m_pMediaType->formattype.Data4_0,
@@ -212,7 +204,6 @@ namespace Garleza.Utilities
 					m_pMediaType->formattype.Data4_6,
 					m_pMediaType->formattype.Data4_7
 					);
-				return formatType;
 			}
 			set
 			{

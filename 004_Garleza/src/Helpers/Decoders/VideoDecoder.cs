@@ -69,8 +69,8 @@ namespace Garleza.Helpers.Decoders
 
 				bool bMpeg1 = ( oType.FormatType  == FormatMpeg1Video  );
 				bool bMpeg2 = ( oType.FormatType == FormatMpeg2Video );
-				bool bH264  = ( oType.FormatType ==  FormatVideoInfo );
-				bool bH264_2 = ( oType.FormatType == FormatVideoInfo2 );
+				bool bVideoInfo  = ( oType.FormatType ==  FormatVideoInfo );
+				bool bVideoInfo2 = ( oType.FormatType == FormatVideoInfo2 );
 
 				unsafe
 				{
@@ -93,20 +93,20 @@ namespace Garleza.Helpers.Decoders
 							(double)kMpeg2VideoInfo->hdr.dwBitRate, 2);
 					}
 
-					if ( bH264 )
+					if ( bVideoInfo )
 					{
-						tagVIDEOINFOHEADER *kH264VideoInfo = (tagVIDEOINFOHEADER *)mediaType->pbFormat;
+						tagVIDEOINFOHEADER *kVideoInfo = (tagVIDEOINFOHEADER *)mediaType->pbFormat;
 
 						cbrRet = Math.Round(
-							(double)kH264VideoInfo->dwBitRate, 2);
+							(double)kVideoInfo->dwBitRate, 2);
 					}
 
-					if ( bH264_2 )
+					if ( bVideoInfo2 )
 					{
-						tagVIDEOINFOHEADER2 *kH264VideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
+						tagVIDEOINFOHEADER2 *kVideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
 
 						cbrRet = Math.Round(
-							(double)kH264VideoInfo2->dwBitRate, 2);
+							(double)kVideoInfo2->dwBitRate, 2);
 					}
 				}
 
@@ -122,7 +122,7 @@ namespace Garleza.Helpers.Decoders
 		{
 			get
 			{
-				double cbrRet = 0.0;
+				double dRet = 0.0;
 				MediaType oType = null;
 				ArrayList pinList = null;
 				Pin oPin = null;
@@ -139,8 +139,8 @@ namespace Garleza.Helpers.Decoders
 
 				bool bMpeg1 = (oType.FormatType == FormatMpeg1Video);
 				bool bMpeg2 = (oType.FormatType == FormatMpeg2Video);
-				bool bH264 = (oType.FormatType == FormatVideoInfo);
-				bool bH264_2 = (oType.FormatType == FormatVideoInfo2);
+				bool bVideoInfo = (oType.FormatType == FormatVideoInfo);
+				bool bVideoInfo2 = (oType.FormatType == FormatVideoInfo2);
 
 				unsafe
 				{
@@ -152,7 +152,7 @@ namespace Garleza.Helpers.Decoders
 
 						// AvgTimePerFrame is in 100-nanosecond units, so 10,000,000 units make one
 						// second. For example, 400,000 gives 25.0 and 333,667 gives 29.97.
-						cbrRet = Math.Round(
+						dRet = Math.Round(
 							10000000.0 / (double)kMpeg1VideoInfo->hdr.AvgTimePerFrame, 2);
 					}
 
@@ -160,28 +160,28 @@ namespace Garleza.Helpers.Decoders
 					{
 						tagMPEG2VIDEOINFO* kMpeg2VideoInfo = (tagMPEG2VIDEOINFO*)mediaType->pbFormat;
 
-						cbrRet = Math.Round(
+						dRet = Math.Round(
 							10000000.0 / (double)kMpeg2VideoInfo->hdr.AvgTimePerFrame, 2);
 					}
 
-					if (bH264)
+					if (bVideoInfo)
 					{
-						tagVIDEOINFOHEADER* kH264VideoInfo = (tagVIDEOINFOHEADER*)mediaType->pbFormat;
+						tagVIDEOINFOHEADER* kVideoInfo = (tagVIDEOINFOHEADER*)mediaType->pbFormat;
 
-						cbrRet = Math.Round(
-							10000000.0 / (double)kH264VideoInfo->AvgTimePerFrame, 2);
+						dRet = Math.Round(
+							10000000.0 / (double)kVideoInfo->AvgTimePerFrame, 2);
 					}
 
-					if (bH264_2)
+					if (bVideoInfo2)
 					{
-						tagVIDEOINFOHEADER2* kH264VideoInfo2 = (tagVIDEOINFOHEADER2*)mediaType->pbFormat;
+						tagVIDEOINFOHEADER2* kVideoInfo2 = (tagVIDEOINFOHEADER2*)mediaType->pbFormat;
 
-						cbrRet = Math.Round(
-							10000000.0 / (double)kH264VideoInfo2->AvgTimePerFrame, 2);
+						dRet = Math.Round(
+							10000000.0 / (double)kVideoInfo2->AvgTimePerFrame, 2);
 					}
 				}
 
-				return cbrRet;
+				return dRet;
 			}
 		}
 
@@ -193,7 +193,7 @@ namespace Garleza.Helpers.Decoders
 		{
 			get
 			{
-				int cbrRet = 0;
+				int iRet = 0;
 				MediaType oType = null;
 				ArrayList pinList = null;
 				Pin oPin = null;
@@ -209,7 +209,7 @@ namespace Garleza.Helpers.Decoders
 				oType = oPin.GetConnectionMediaType();
 
 				bool bMpeg2 = (oType.FormatType == FormatMpeg2Video);
-				bool bH264_2 = (oType.FormatType == FormatVideoInfo2);
+				bool bVideoInfo2 = (oType.FormatType == FormatVideoInfo2);
 
 				unsafe
 				{
@@ -221,18 +221,18 @@ namespace Garleza.Helpers.Decoders
 
 						// Only bit 0 of the interlace flags is tested. Any other bits set in the
 						// flags do not affect the result.
-						cbrRet = (int)(kMpeg2VideoInfo->hdr.dwInterlaceFlags & 1);
+						iRet = (int)(kMpeg2VideoInfo->hdr.dwInterlaceFlags & 1);
 					}
 
-					if (bH264_2)
+					if (bVideoInfo2)
 					{
-						tagVIDEOINFOHEADER2 *kH264VideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
+						tagVIDEOINFOHEADER2 *kVideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
 
-						cbrRet = (int)(kH264VideoInfo2->dwInterlaceFlags & 1);
+						iRet = (int)(kVideoInfo2->dwInterlaceFlags & 1);
 					}
 				}
 
-				return cbrRet != 0;
+				return iRet != 0;
 			}
 		}
 
@@ -244,7 +244,7 @@ namespace Garleza.Helpers.Decoders
 		{
 			get
 			{
-				double cbrRet = 0.0;
+				double dRet = 0.0;
 				MediaType oType = null;
 				ArrayList pinList = null;
 				Pin oPin = null;
@@ -261,8 +261,8 @@ namespace Garleza.Helpers.Decoders
 
 				bool bMpeg1 = ( oType.FormatType  == FormatMpeg1Video  );
 				bool bMpeg2 = ( oType.FormatType == FormatMpeg2Video );
-				bool bH264  = ( oType.FormatType ==  FormatVideoInfo );
-				bool bH264_2 = ( oType.FormatType == FormatVideoInfo2 );
+				bool bVideoInfo  = ( oType.FormatType ==  FormatVideoInfo );
+				bool bVideoInfo2 = ( oType.FormatType == FormatVideoInfo2 );
 
 				unsafe
 				{
@@ -274,7 +274,7 @@ namespace Garleza.Helpers.Decoders
 
 						// The plain and MPEG1 headers have no picture aspect fields, so the ratio
 						// of the bitmap header's width to its height is used.
-						cbrRet = Math.Round (
+						dRet = Math.Round (
 							(double)(kMpeg1VideoInfo->hdr.bmiHeader.biWidth) / (double)(
 							Math.Abs(kMpeg1VideoInfo->hdr.bmiHeader.biHeight)), 2);
 					}
@@ -285,31 +285,31 @@ namespace Garleza.Helpers.Decoders
 
 						// The picture aspect fields give the display shape directly. For example,
 						// 16 and 9 give 1.78, and 4 and 3 give 1.33.
-						cbrRet = Math.Round (
+						dRet = Math.Round (
 							(double)(kMpeg2VideoInfo->hdr.dwPictAspectRatioX) / (double)(
 							kMpeg2VideoInfo->hdr.dwPictAspectRatioY), 2);
 					}
 
-					if ( bH264 )
+					if ( bVideoInfo )
 					{
-						tagVIDEOINFOHEADER* kH264VideoInfo = (tagVIDEOINFOHEADER *)mediaType->pbFormat;
+						tagVIDEOINFOHEADER* kVideoInfo = (tagVIDEOINFOHEADER *)mediaType->pbFormat;
 
-						cbrRet = Math.Round(
-							(double)(kH264VideoInfo->bmiHeader.biWidth) / (double)(
-							Math.Abs(kH264VideoInfo->bmiHeader.biHeight)), 2);
+						dRet = Math.Round(
+							(double)(kVideoInfo->bmiHeader.biWidth) / (double)(
+							Math.Abs(kVideoInfo->bmiHeader.biHeight)), 2);
 					}
 
-					if ( bH264_2 )
+					if ( bVideoInfo2 )
 					{
-						tagVIDEOINFOHEADER2* kH264VideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
+						tagVIDEOINFOHEADER2* kVideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
 
-						cbrRet = Math.Round (
-							(double)(kH264VideoInfo2->dwPictAspectRatioX) / ( double )(
-							kH264VideoInfo2->dwPictAspectRatioY), 2);
+						dRet = Math.Round (
+							(double)(kVideoInfo2->dwPictAspectRatioX) / ( double )(
+							kVideoInfo2->dwPictAspectRatioY), 2);
 					}
 				}
 
-				return cbrRet;
+				return dRet;
 			}
 		}
 
@@ -338,8 +338,8 @@ namespace Garleza.Helpers.Decoders
 
 				bool bMpeg1 = ( oType.FormatType  == FormatMpeg1Video  );
 				bool bMpeg2 = ( oType.FormatType == FormatMpeg2Video );
-				bool bH264  = ( oType.FormatType ==  FormatVideoInfo );
-				bool bH264_2 = ( oType.FormatType == FormatVideoInfo2 );
+				bool bVideoInfo  = ( oType.FormatType ==  FormatVideoInfo );
+				bool bVideoInfo2 = ( oType.FormatType == FormatVideoInfo2 );
 
 				unsafe
 				{
@@ -362,20 +362,20 @@ namespace Garleza.Helpers.Decoders
 							kMpeg2VideoInfo->hdr.bmiHeader.biWidth);
 					}
 
-					if ( bH264 )
+					if ( bVideoInfo )
 					{
-						tagVIDEOINFOHEADER* kH264VideoInfo = (tagVIDEOINFOHEADER *)mediaType->pbFormat;
+						tagVIDEOINFOHEADER* kVideoInfo = (tagVIDEOINFOHEADER *)mediaType->pbFormat;
 
 						ciRet = Math.Abs(
-							kH264VideoInfo->bmiHeader.biWidth);
+							kVideoInfo->bmiHeader.biWidth);
 					}
 
-					if ( bH264_2 )
+					if ( bVideoInfo2 )
 					{
-						tagVIDEOINFOHEADER2* kH264VideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
+						tagVIDEOINFOHEADER2* kVideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
 
 						ciRet = Math.Abs(
-							kH264VideoInfo2->bmiHeader.biWidth);
+							kVideoInfo2->bmiHeader.biWidth);
 					}
 				}
 
@@ -408,8 +408,8 @@ namespace Garleza.Helpers.Decoders
 
 				bool bMpeg1 = ( oType.FormatType  == FormatMpeg1Video  );
 				bool bMpeg2 = ( oType.FormatType == FormatMpeg2Video );
-				bool bH264  = ( oType.FormatType ==  FormatVideoInfo );
-				bool bH264_2 = ( oType.FormatType == FormatVideoInfo2 );
+				bool bVideoInfo  = ( oType.FormatType ==  FormatVideoInfo );
+				bool bVideoInfo2 = ( oType.FormatType == FormatVideoInfo2 );
 
 				unsafe
 				{
@@ -432,20 +432,20 @@ namespace Garleza.Helpers.Decoders
 							kMpeg2VideoInfo->hdr.bmiHeader.biHeight);
 					}
 
-					if ( bH264 )
+					if ( bVideoInfo )
 					{
-						tagVIDEOINFOHEADER* kH264VideoInfo = (tagVIDEOINFOHEADER *)mediaType->pbFormat;
+						tagVIDEOINFOHEADER* kVideoInfo = (tagVIDEOINFOHEADER *)mediaType->pbFormat;
 
 						ciRet = Math.Abs(
-							kH264VideoInfo->bmiHeader.biHeight);
+							kVideoInfo->bmiHeader.biHeight);
 					}
 
-					if ( bH264_2 )
+					if ( bVideoInfo2 )
 					{
-						tagVIDEOINFOHEADER2* kH264VideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
+						tagVIDEOINFOHEADER2* kVideoInfo2 = (tagVIDEOINFOHEADER2 *)mediaType->pbFormat;
 
 						ciRet = Math.Abs(
-							kH264VideoInfo2->bmiHeader.biHeight);
+							kVideoInfo2->bmiHeader.biHeight);
 					}
 				}
 
