@@ -109,7 +109,7 @@ namespace StreamCatcher
                     string debugFormPath = Path.Combine(Application.StartupPath, "DebugForm.dll");
                     if (File.Exists(debugFormPath))
                     {
-                        Form debugForm = CreateDebugFrom(debugFormPath);
+                        Form debugForm = CreateDebugForm(debugFormPath);
                         // Once the form is closed its writer is gone, so the console is pointed
                         // back at the default writer.
                         debugForm.FormClosing += delegate { Console.SetOut(defaultOut); };
@@ -122,8 +122,7 @@ namespace StreamCatcher
                     {
                         // Thrown only to reach the catch below, which shows the missing path as a
                         // message box.
-                        Exception ex = new Exception(debugFormPath + " existiert nicht");
-                        throw ex;
+                        throw new Exception(debugFormPath + " existiert nicht");
                     }
                 }
                 catch (Exception e)
@@ -134,7 +133,7 @@ namespace StreamCatcher
             return retVal;
         }
 
-        static Form CreateDebugFrom(string path) 
+        static Form CreateDebugForm(string path) 
         {
 
             // LoadFile needs an absolute path, which the caller builds from the startup directory.

@@ -95,12 +95,12 @@ namespace StreamCatcher.Config
             List<DsDeviceItem> lList = new List<DsDeviceItem>();
             // Compressors whose device or name is null, or whose lower-cased name contains any
             // entry of the "|"-separated disabled list, are left out.
-            List<DsDeviceItem> hallo = DsUtils.GetCompressorsOfCat(FilterCategory.AudioCompressorCategory);
+            List<DsDeviceItem> compressors = DsUtils.GetCompressorsOfCat(FilterCategory.AudioCompressorCategory);
 
             string[] lDisabled = StreamCatcher.Properties.Resources.disabledAVIAudioCodecs.Split(new char[] { '|' });
 
             bool add;
-            foreach(DsDeviceItem item in hallo)
+            foreach(DsDeviceItem item in compressors)
             {
                 add = true;
                 foreach (string a in lDisabled)

@@ -143,15 +143,15 @@ namespace StreamCatcher.Config
                 string[] paths = text.Substring(1).Split('|');
                 
                 AdditionalPath path;
-                foreach (string text2 in paths)
+                foreach (string entry in paths)
                 {
                     // Every element must have at least the flag character; an empty element (for
-                    // example from "||") throws on text2[0]. A path containing "|" would be split
+                    // example from "||") throws on entry[0]. A path containing "|" would be split
                     // apart.
                     path = new AdditionalPath() 
                     { 
-                        Active = text2[0]=='+',
-                        Path = text2.Substring(1)
+                        Active = entry[0]=='+',
+                        Path = entry.Substring(1)
                     };
                     addPaths.Add(path);
                 }

@@ -353,68 +353,68 @@ namespace StreamCatcher.Config
             // One variable is reused for every field. TryParse returns false for a null or
             // non-numeric value, so that field keeps its current value and the rest are still
             // read.
-            int visib = 0;
-            if (Int32.TryParse(value, out visib))
+            int number = 0;
+            if (Int32.TryParse(value, out number))
             {
                 // The cast does not check the range, so an unknown number passes through as an
                 // undefined DockVisibility value.
-                settings.Visibility = (DevExpress.XtraBars.Docking.DockVisibility)visib;
+                settings.Visibility = (DevExpress.XtraBars.Docking.DockVisibility)number;
             }
 
             value = settingsStore.ReadString(settings.Name, "Dock");
-            if (Int32.TryParse(value, out visib))
+            if (Int32.TryParse(value, out number))
             {
                 // The cast does not check the range, so an unknown number passes through as an
                 // undefined DockingStyle value.
-                settings.Dock = (DevExpress.XtraBars.Docking.DockingStyle)visib;
+                settings.Dock = (DevExpress.XtraBars.Docking.DockingStyle)number;
             }
 
             value = settingsStore.ReadString(settings.Name, "Width");
-            if (Int32.TryParse(value, out visib))
+            if (Int32.TryParse(value, out number))
             {
-                settings.Width = visib;
+                settings.Width = number;
             }
 
             value = settingsStore.ReadString(settings.Name, "Height");
-            if (Int32.TryParse(value, out visib))
+            if (Int32.TryParse(value, out number))
             {
-                settings.Height = visib;
+                settings.Height = number;
             }
 
             value = settingsStore.ReadString(settings.Name, "Left");
-            if (Int32.TryParse(value, out visib))
+            if (Int32.TryParse(value, out number))
             {
-                settings.Left = visib;
+                settings.Left = number;
             }
 
             value = settingsStore.ReadString(settings.Name, "Top");
-            if (Int32.TryParse(value, out visib))
+            if (Int32.TryParse(value, out number))
             {
-                settings.Top = visib;
+                settings.Top = number;
             }
 
             value = settingsStore.ReadString(settings.Name, "FloatingWidth");
-            if (Int32.TryParse(value, out visib))
+            if (Int32.TryParse(value, out number))
             {
-                settings.FloatingWidth = visib;
+                settings.FloatingWidth = number;
             }
 
             value = settingsStore.ReadString(settings.Name, "FloatingHeight");
-            if (Int32.TryParse(value, out visib))
+            if (Int32.TryParse(value, out number))
             {
-                settings.FloatingHeight = visib;
+                settings.FloatingHeight = number;
             }
 
             value = settingsStore.ReadString(settings.Name, "FloatingLeft");
-            if (Int32.TryParse(value, out visib))
+            if (Int32.TryParse(value, out number))
             {
-                settings.FloatingLeft = visib;
+                settings.FloatingLeft = number;
             }
             
             value = settingsStore.ReadString(settings.Name, "FloatingTop");
-            if (Int32.TryParse(value, out visib))
+            if (Int32.TryParse(value, out number))
             {
-                settings.FloatingTop = visib;
+                settings.FloatingTop = number;
             }
         }
 

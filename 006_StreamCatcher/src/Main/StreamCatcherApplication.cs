@@ -84,16 +84,11 @@ namespace StreamCatcher.Main
       }
     }
 
-    /// <summary>
-    /// The initial RecorderModule value is always replaced by the dialog's result.
-    /// </summary>
     private static StreamCatcher.Main.View.StartupScreen.StartupModeType HandleStartupScreen()
     {
-      StreamCatcher.Main.View.StartupScreen.StartupModeType result = StreamCatcher.Main.View.StartupScreen.StartupModeType.RecorderModule;
       StreamCatcher.Main.View.StartupScreen ss = new StreamCatcher.Main.View.StartupScreen();
       ss.ShowDialog();
-      result = ss.StartupMode;
-      return result;
+      return ss.StartupMode;
     }
 
     private void InitMainProgramForm(StreamCatcher.Main.View.StartupScreen.StartupModeType startupMode) 
@@ -154,15 +149,13 @@ namespace StreamCatcher.Main
       // check.
       if (Environment.OSVersion.Version.Major == 6)
       {
-        // Always false, so both branches depend only on the stereo-mix state.
-        bool doNothing = false;
         // in vista.. we have to activate the stereomix, otherwise we wont see it
 
-        if (!doNothing && AudioDeviceUtils.HasStereoMixVista && !AudioDeviceUtils.StereoMixStateActiveatedVista)
+        if (AudioDeviceUtils.HasStereoMixVista && !AudioDeviceUtils.StereoMixStateActivatedVista)
         {
           this.ActivateStereoMixImpl();
         }
-        else if (!AudioDeviceUtils.HasStereoMixVista && !doNothing)
+        else if (!AudioDeviceUtils.HasStereoMixVista)
         {
           ErrorHandling.ShowInfoMessage(StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.ihrSystemhatKeinStereomixKanal"));
         }
@@ -181,7 +174,7 @@ namespace StreamCatcher.Main
         ErrorHandling.ShowWarningMessage(msg);
         return;
       }
-      if (!AudioDeviceUtils.StereoMixStateActiveatedVista)
+      if (!AudioDeviceUtils.StereoMixStateActivatedVista)
       {
         // ask for activation
         DialogResult result = new DoyouWantToActivateAudioDeviceFrom().ShowDialog();

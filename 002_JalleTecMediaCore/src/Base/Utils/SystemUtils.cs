@@ -43,7 +43,7 @@ namespace JalleTec.Media.Core.Base.Utils
         }
 
         /// <summary>A listed Stereo Mix input is an enabled one.</summary>
-        public static bool StereoMixStateActiveatedVista
+        public static bool StereoMixStateActivatedVista
         {
             get { return HasStereoMixVista; }
         }

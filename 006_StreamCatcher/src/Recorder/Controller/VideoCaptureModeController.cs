@@ -26,23 +26,9 @@ using StreamCatcher.UI.Progress;
 
 namespace StreamCatcher.Recorder.Controller
 {
-    using JalleTec.Media.Core.Base.Utils.MediaAnalyzer;
     using StreamCatcher.Config;
-    using StreamCatcher.Export.Model;
-    using StreamCatcher.Main;
     using StreamCatcher.Properties;
-    using StreamCatcher.Recorder.View;
-    using StreamCatcher.Recorder.View.Settings;
-    using StreamCatcher.Services;
-    using StreamCatcher.Services.UI;
-    using StreamCatcher.UI.Progress;
-    using System;
-    using System.Drawing;
-    using System.IO;
     using System.Runtime.CompilerServices;
-    using System.Text;
-    using System.Threading;
-    using System.Windows.Forms;
 
     internal class VideoCaptureModeController : ICaptureModeController, IDisposable, IMediaFileCreator
     {
@@ -263,10 +249,10 @@ namespace StreamCatcher.Recorder.Controller
         /// </summary>
         private Rectangle CalculateRecordTimerPosition()
         {
-            int timerWith = 70;
+            int timerWidth = 70;
             int timerHeight = 40;
             int formCenter = this.mCaptureForm.AsForm.Location.X + (this.mCaptureForm.AsForm.Width / 2);
-            return new Rectangle(formCenter - (timerWith / 2), this.mCaptureForm.AsForm.Top - timerHeight, timerWith, timerHeight);
+            return new Rectangle(formCenter - (timerWidth / 2), this.mCaptureForm.AsForm.Top - timerHeight, timerWidth, timerHeight);
         }
 
         /// <summary>
@@ -335,10 +321,10 @@ namespace StreamCatcher.Recorder.Controller
                     int roundingFactor = 8;
                     // Math.Round uses banker's rounding, so a remainder of exactly 4 can round
                     // down: 1300 becomes 1296, and 1316 becomes 1312.
-                    int mod = Convert.ToInt32(Math.Round(Convert.ToDouble(screenCaptureConfig.Width) / Convert.ToDouble(roundingFactor)));
-                    screenCaptureConfig.Width = mod * roundingFactor;
-                    mod = Convert.ToInt32(Math.Round(Convert.ToDouble(screenCaptureConfig.Height) / Convert.ToDouble(roundingFactor)));
-                    screenCaptureConfig.Height = mod * roundingFactor;
+                    int multiple = Convert.ToInt32(Math.Round(Convert.ToDouble(screenCaptureConfig.Width) / Convert.ToDouble(roundingFactor)));
+                    screenCaptureConfig.Width = multiple * roundingFactor;
+                    multiple = Convert.ToInt32(Math.Round(Convert.ToDouble(screenCaptureConfig.Height) / Convert.ToDouble(roundingFactor)));
+                    screenCaptureConfig.Height = multiple * roundingFactor;
                     return;
                 }
             }

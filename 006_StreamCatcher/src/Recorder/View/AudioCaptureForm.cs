@@ -101,7 +101,7 @@ namespace StreamCatcher.Recorder.View
 
         private delegate void Change();
 
-        private void UpdatePeakProgressBar(int pPosistion)
+        private void UpdatePeakProgressBar(int pPosition)
         {
             // Events arrive off the UI thread, so the call is marshalled back through Invoke and
             // then runs again with InvokeRequired false.
@@ -111,7 +111,7 @@ namespace StreamCatcher.Recorder.View
                 {
                     Change change = delegate()
                     {
-                        UpdatePeakProgressBar(pPosistion);
+                        UpdatePeakProgressBar(pPosition);
                     };
                     this.pbPeak.Invoke(change);
                 }
@@ -122,7 +122,7 @@ namespace StreamCatcher.Recorder.View
             }
             else if (this.Visible == true)
             {
-                pbPeak.Position = pPosistion;
+                pbPeak.Position = pPosition;
             }
         }
 

@@ -78,10 +78,10 @@ namespace StreamCatcher.Recorder.View
 
             this.Text = StreamCatcherApplication.ApplicationFormTitle;
             this.Shown += new EventHandler(CapToolBarForm_Shown);
-            Init2();
+            InitCaptureToolBar();
         }
 
-        private void Init2()
+        private void InitCaptureToolBar()
         {
             captureToolBar.BtnClose.MouseEnter += new EventHandler(btnClose_MouseEnter);
             captureToolBar.BtnClose.MouseLeave += new EventHandler(btnClose_MouseLeave);
@@ -688,7 +688,7 @@ namespace StreamCatcher.Recorder.View
         ICaptureForm CreateViewer()
         {
             ViewPort result = new ViewPort(true);
-            RegisterHandlers(result as Form);
+            RegisterHandlers(result);
             return result;
 
         }
@@ -696,7 +696,7 @@ namespace StreamCatcher.Recorder.View
         {
 
             ViewPort result = new ViewPort(false);
-            RegisterHandlers(result as Form);
+            RegisterHandlers(result);
             return result;
 
         }

@@ -12,10 +12,10 @@ namespace StreamCatcher.Recorder.View
         public static Resolution RoundResolution(Resolution res)
         {            
         int roundingFactor = 8;
-        int mod = Convert.ToInt32(Math.Round(Convert.ToDouble(res.Width) / Convert.ToDouble(roundingFactor)));
-        res.Width = mod * roundingFactor;
-        mod = Convert.ToInt32(Math.Round(Convert.ToDouble(res.Height) / Convert.ToDouble(roundingFactor)));
-        res.Height = mod * roundingFactor;
+        int multiple = Convert.ToInt32(Math.Round(Convert.ToDouble(res.Width) / Convert.ToDouble(roundingFactor)));
+        res.Width = multiple * roundingFactor;
+        multiple = Convert.ToInt32(Math.Round(Convert.ToDouble(res.Height) / Convert.ToDouble(roundingFactor)));
+        res.Height = multiple * roundingFactor;
 
         return res;
         }

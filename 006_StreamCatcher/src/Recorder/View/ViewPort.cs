@@ -60,7 +60,7 @@ namespace StreamCatcher.Recorder.View
 
         private Panel _drawingPanelControl;
 
-        public ViewPort(bool drawinPanelVisible)
+        public ViewPort(bool drawingPanelVisible)
         {
             InitializeComponent();
             _tl.BorderStyle = BorderStyle.FixedSingle;
@@ -78,7 +78,7 @@ namespace StreamCatcher.Recorder.View
             ResizerEdgeLength = 5;
             // Must run after InitializeComponent; BorderWidth depends on the current window size,
             // and ResizerEdgeLength lays out handles from Width and Height.
-            DrawingPanelVisible = drawinPanelVisible;
+            DrawingPanelVisible = drawingPanelVisible;
 
             _drawingPanelControl.Location = new Point(BorderWidth, BorderWidth);
             _drawingPanelControl.Width = ClientRectangle.Width - 2 * BorderWidth;

@@ -222,21 +222,21 @@ namespace StreamCatcher.Recorder.View.Settings
         }
 
 
-        private void UpdatePeakProgressBar(int pPosistion)
+        private void UpdatePeakProgressBar(int pPosition)
         {
             // Peak updates arrive off the UI thread and are marshalled through Invoke, which
             // blocks until the UI thread runs the call. The redirected call re-enters this method
             // on the UI thread, where InvokeRequired is false.
             if (pbPeak.InvokeRequired && !pbPeak.IsDisposed)
             {
-                Change call = delegate { this.UpdatePeakProgressBar(pPosistion); };
+                Change call = delegate { this.UpdatePeakProgressBar(pPosition); };
                 pbPeak.Invoke(call);
                 return;
             }
             // Peaks that arrive while the panel is hidden are dropped, so the meter never repaints
             // off screen.
             if (this.Visible)
-                pbPeak.Position = pPosistion;
+                pbPeak.Position = pPosition;
         }
 
         /// <summary>
