@@ -776,7 +776,7 @@ namespace JalleTec.Media.Core.Base.Utils
                         if (lMuxFilter != null)
                         {
                             bool videoSuccessful = false;
-                            bool audioSuccessfull = false;
+                            bool audioSuccessful = false;
                             
                             if (mInputVideoHook != null)
                             {
@@ -787,19 +787,19 @@ namespace JalleTec.Media.Core.Base.Utils
                             if (mInputAudioHook != null)
                             {
                                 System.Console.WriteLine("InputOutputGraph.ConnectAudioHook");
-                                audioSuccessfull = tryConnectFilter(mInputAudioHook, lMuxFilter, lBeginFilterItems[0]);
+                                audioSuccessful = tryConnectFilter(mInputAudioHook, lMuxFilter, lBeginFilterItems[0]);
                             }
 
                             // Video is tried again after audio succeeds, since a mux may offer a
                             // suitable input pin only once another pin is connected.
-                            if (audioSuccessfull && ! videoSuccessful && mInputVideoHook != null)
+                            if (audioSuccessful && ! videoSuccessful && mInputVideoHook != null)
                             {
                                 System.Console.WriteLine("InputOutputGraph.ConnectVideoHook2");
                                 videoSuccessful = tryConnectFilter(mInputVideoHook, lMuxFilter, lBeginFilterItems[0]);
                             }
                             // The method fails only if neither stream connects. One connected
                             // stream is accepted.
-                            if (!videoSuccessful && !audioSuccessfull)
+                            if (!videoSuccessful && !audioSuccessful)
                             {
                                 throw new Exception("Could not connect filters.");
                             }

@@ -50,8 +50,7 @@ namespace StreamCatcher.Export.Controller
     private static DSConverterGraph CreateConverter(ConverterConfiguration config)
     {
       // create new DSConverterGraph
-      DSConverterGraph dsconv = new DSConverterGraph(StreamCatcherApplication.MainController.MainProgramForm, null, config.OutputFileName);
-      return dsconv;
+      return new DSConverterGraph(StreamCatcherApplication.MainController.MainProgramForm, null, config.OutputFileName);
     }
 
     public static void ConfigureConverter(IDSConverter2 dsConverter, ConverterConfiguration config, Resolution inputResolution)

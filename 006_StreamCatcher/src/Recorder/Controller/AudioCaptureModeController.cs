@@ -24,7 +24,7 @@ namespace StreamCatcher.Recorder.Controller
             mAudioSettings = new AudioSettings();
             mAudioSettings.Visible = false;
             mAudioCaptureForm = new AudioCaptureForm();
-            _recordTimeViewer.RecordTimeExpired += new RecordTimeControler.RedordTimeExpiredEventHandler(_recordTimeViewer_RecordTimeExpired);
+            _recordTimeViewer.RecordTimeExpired += new RecordTimeControler.RecordTimeExpiredEventHandler(_recordTimeViewer_RecordTimeExpired);
         }
 
         private void _recordTimeViewer_RecordTimeExpired(object sender)

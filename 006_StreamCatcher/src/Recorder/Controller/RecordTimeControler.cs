@@ -22,12 +22,12 @@ namespace StreamCatcher.Recorder.Controller
         ///Wenn eine maximale Aufnahmezeit vorgegeben ist, gibt es ein RecordTimeExpired Event vom RecordTimeControler. Wenn sie null ist, ist das Event nicht zu erwarten.</summary>
         private DateTime? _recordingStopTime;
 
-        public delegate void RedordTimeExpiredEventHandler(object sender);
+        public delegate void RecordTimeExpiredEventHandler(object sender);
 
         /// <summary>
         /// Wird bei Überschreitung des Zeitlimits ausgelöst.
         /// </summary>
-        public event RedordTimeExpiredEventHandler RecordTimeExpired;
+        public event RecordTimeExpiredEventHandler RecordTimeExpired;
 
 
         /// <summary>

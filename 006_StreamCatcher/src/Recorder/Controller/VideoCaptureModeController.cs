@@ -59,7 +59,7 @@ namespace StreamCatcher.Recorder.Controller
             this.mFormatSettings = new FormatSettingsVideoCapture();
             this.mFormatSettings.SplitSizeChanged += new EventHandler<BSEventArgs<int>>(this.mFormatSettings_SplitSizeChanged);
             this.mFormatSettings.Visible = false;
-            this._recordTimeViewer.RecordTimeExpired += new RecordTimeControler.RedordTimeExpiredEventHandler(this._recordTimeViewer_RecordTimeExpired);
+            this._recordTimeViewer.RecordTimeExpired += new RecordTimeControler.RecordTimeExpiredEventHandler(this._recordTimeViewer_RecordTimeExpired);
         }
 
         /// <summary>

@@ -57,16 +57,15 @@ namespace StreamCatcher.Recorder.View
 		/// </summary>
 		private IntPtr GetWindowHandle()
 		{
-			int beforeOpacity = WinAPI.GetWindowLong(Handle, WinAPI.GWL_EXSTYLE);
+			int oldExStyle = WinAPI.GetWindowLong(Handle, WinAPI.GWL_EXSTYLE);
 			try
 			{
-				WinAPI.SetWindowLong(Handle, WinAPI.GWL_EXSTYLE, beforeOpacity | WinAPI.WS_EX_TRANSPARENT);
-				IntPtr result = WinAPI.WindowFromPoint(Control.MousePosition);
-				return result;
+				WinAPI.SetWindowLong(Handle, WinAPI.GWL_EXSTYLE, oldExStyle | WinAPI.WS_EX_TRANSPARENT);
+				return WinAPI.WindowFromPoint(Control.MousePosition);
 			}
 			finally
 			{
-				WinAPI.SetWindowLong(Handle, WinAPI.GWL_EXSTYLE, beforeOpacity);
+				WinAPI.SetWindowLong(Handle, WinAPI.GWL_EXSTYLE, oldExStyle);
 			}
 		}
 

@@ -185,7 +185,7 @@ namespace StreamCatcher.Recorder.View
                 new List<Control>{pictureBox1, _drawingPanelControl}, true, false);
 
             _resizeAndMoveManager.ResizeBorderWidth = ResizerEdgeLength;
-            SetTrancperancyMode(TransparencyMode.Key);
+            SetTransparencyMode(TransparencyMode.Key);
         }
 
         private void RepositionResize()
@@ -291,17 +291,17 @@ namespace StreamCatcher.Recorder.View
         {
             // While a handle is grabbed the form is shaped to its frame, and the handle is
             // remembered as the resize anchor.
-            SetTrancperancyMode(TransparencyMode.Region);
+            SetTransparencyMode(TransparencyMode.Region);
             lastResizeControl = sender as Control;
         }
 
         private void keyModeBox_MouseDown(object sender, MouseEventArgs e)
         {
-            SetTrancperancyMode(TransparencyMode.Key);
+            SetTransparencyMode(TransparencyMode.Key);
             lastResizeControl = sender as Control;
         }
 
-        private void SetTrancperancyMode(TransparencyMode transparencyMode)
+        private void SetTransparencyMode(TransparencyMode transparencyMode)
         {
             if (DrawingPanelVisible)
             {
@@ -410,14 +410,14 @@ namespace StreamCatcher.Recorder.View
             ResizerColor = Color.Blue;
             // Hides the handles and the centre icon while recording and reshapes the region so
             // that only the frame is left.
-            SetMovementControlsVisibile(false);       
+            SetMovementControlsVisible(false);       
         }
 
         public void StopRecording()
         {
             BorderColor = Color.Green;
             ResizerColor = Color.White;
-            SetMovementControlsVisibile(true);
+            SetMovementControlsVisible(true);
         }
 
         /// <summary>
@@ -466,7 +466,7 @@ namespace StreamCatcher.Recorder.View
                 
                 CaptureArea = newBounds;
                 // The new size needs the region rebuilt to fit.
-                SetTrancperancyMode(TransparencyMode.Region);
+                SetTransparencyMode(TransparencyMode.Region);
             }
         }
 
@@ -503,7 +503,7 @@ namespace StreamCatcher.Recorder.View
            
         }
 
-        private void SetMovementControlsVisibile(bool visible)
+        private void SetMovementControlsVisible(bool visible)
         {
             _tl.Visible = visible;
             _mt.Visible = visible;

@@ -16,8 +16,8 @@ namespace StreamCatcher.Recorder.View.Settings
 		#region Members
 
 		private BindingList<AudioQuality> mQuality;
-		private AudioQuality mChoosenQuality;
-		private AudioFormat mChoosenFormat;
+		private AudioQuality mChosenQuality;
+		private AudioFormat mChosenFormat;
 
 		private System.ComponentModel.IContainer components = null;
 		private DevExpress.XtraEditors.RadioGroup radioGroup1;
@@ -34,14 +34,14 @@ namespace StreamCatcher.Recorder.View.Settings
 		public FormatSettingsAudioCapture()
 		{
 			this.InitializeComponent();
-			this.mChoosenFormat = AudioFormat.MP3;
+			this.mChosenFormat = AudioFormat.MP3;
 			// Without this codec file in the system directory the panel starts on WAV; setting
 			// SelectedIndex here raises the change handler, which updates the enabled state of the
 			// MP3 controls.
 			if (!File.Exists(Path.Combine(Environment.SystemDirectory, "l3codecp.acm")))
 			{
 				this.radioGroup1.SelectedIndex = 0;
-				this.mChoosenFormat = AudioFormat.WAV;
+				this.mChosenFormat = AudioFormat.WAV;
 			}
 			this.Init();
 			this.panelAudio.Text = StreamCatcherApplication.GetLocalizer().GetLocalizedString("general.audioFormat");
@@ -54,12 +54,12 @@ namespace StreamCatcher.Recorder.View.Settings
 
 		public AudioFormat AudioCaptureFormat
 		{
-			get { return this.mChoosenFormat; }
+			get { return this.mChosenFormat; }
 		}
 
 		public AudioQuality MP3Quality
 		{
-			get { return this.mChoosenQuality; }
+			get { return this.mChosenQuality; }
 		}
 
 		#endregion
@@ -78,9 +78,9 @@ namespace StreamCatcher.Recorder.View.Settings
 			trackBar1.Properties.TickStyle = System.Windows.Forms.TickStyle.BottomRight;
 			// The slider points to the quality list's entry; WAV, chosen above without the codec,
 			// shows no quality.
-			mChoosenQuality = mQuality[3];
+			mChosenQuality = mQuality[3];
 			trackBar1.Value = 3;
-			textEdit1.Text = mChoosenFormat == AudioFormat.MP3 ? mChoosenQuality.ToString() : String.Empty;
+			textEdit1.Text = mChosenFormat == AudioFormat.MP3 ? mChosenQuality.ToString() : String.Empty;
 			trackBar1.ValueChanged += new EventHandler(Bar_ValueChanged);
 		}
 
@@ -88,8 +88,8 @@ namespace StreamCatcher.Recorder.View.Settings
         {
 			// The slider value is used directly as a list index, so Maximum 5 requires at least
 			// six EAudioQuality values or this throws.
-			mChoosenQuality = mQuality[trackBar1.Value];
-			this.textEdit1.Text = mChoosenQuality.ToString();
+			mChosenQuality = mQuality[trackBar1.Value];
+			this.textEdit1.Text = mChosenQuality.ToString();
         }
  
 		#endregion
@@ -109,11 +109,11 @@ namespace StreamCatcher.Recorder.View.Settings
 				}
 			}
 			bool isMp3 = (this.radioGroup1.SelectedIndex == 1);
-			this.mChoosenFormat = isMp3 ? AudioFormat.MP3 : AudioFormat.WAV;
+			this.mChosenFormat = isMp3 ? AudioFormat.MP3 : AudioFormat.WAV;
 			this.textEdit1.Enabled = trackBar1.Enabled = this.label1.Enabled = this.lbMinus.Enabled = isMp3;
 			// The quality text is cleared for WAV and restored from the stored choice when MP3 is
 			// picked again.
-			this.textEdit1.Text = isMp3 ? this.mChoosenQuality.ToString() : String.Empty;
+			this.textEdit1.Text = isMp3 ? this.mChosenQuality.ToString() : String.Empty;
 		}
 
 		#endregion
