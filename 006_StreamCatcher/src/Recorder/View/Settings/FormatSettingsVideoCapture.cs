@@ -1009,12 +1009,12 @@ namespace StreamCatcher.Recorder.View.Settings
         {
             get
             {
-                List<StretchModeItem> rF = new List<StretchModeItem>();
+                List<StretchModeItem> sM = new List<StretchModeItem>();
                 foreach (StretchModeItem item in comboStretchMode.Properties.Items)
                 {
-                    rF.Add(item);
+                    sM.Add(item);
                 }
-                return rF;
+                return sM;
             }
             set
             {
