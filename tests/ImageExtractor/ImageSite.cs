@@ -16,7 +16,7 @@ namespace StreamCatcher.Tests.ImageExtractor
     sealed class ImageSite : IDisposable
     {
         private readonly HttpListener mServer = new HttpListener();
-        public readonly string Address = "http://127.0.0.1:" + new Random().Next(20000, 40000) + "/";
+        public readonly string Address = "http://127.0.0.1:" + new Random(Guid.NewGuid().GetHashCode()).Next(20000, 40000) + "/";
 
         public ImageSite()
         {
